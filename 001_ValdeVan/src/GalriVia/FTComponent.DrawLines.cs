@@ -19,7 +19,7 @@ namespace GalriVia
 			{
 				public partial struct LayerPrimitive
 				{
-					public static void _f2050_(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
+					public static void DrawLineEnd(Graphics e, Pen ori_pen, Color color, PointD point, LineEndCap cap, 
 						double comp_scale_x, double comp_scale_y, double l_scale_x, double l_scale_y, double thickness, 
 						double zoom, double arrow_rot, double comp_rot, double l_rot, bool reverse, bool _f37d2_, double basic_unit)
 					{
@@ -404,9 +404,9 @@ namespace GalriVia
 					/// <summary>
 					/// Convenience form: unit scales, zoom 1.5, no rotations, size factor 1.
 					/// </summary>
-					public static void _f2050_(Graphics e, Pen pen, Color color, PointD point, LineEndCap cap, bool reverse, bool _f37d2_)
+					public static void DrawLineEnd(Graphics e, Pen pen, Color color, PointD point, LineEndCap cap, bool reverse, bool _f37d2_)
 					{
-						_f2050_(e, pen, color, point, cap, 1.0, 1.0, 1.0, 1.0, 1.0, 1.5, 0.0, 0.0, 0.0, reverse, _f37d2_, 1.0);
+						DrawLineEnd(e, pen, color, point, cap, 1.0, 1.0, 1.0, 1.0, 1.0, 1.5, 0.0, 0.0, 0.0, reverse, _f37d2_, 1.0);
 					}
 
 					/// <summary>
@@ -709,7 +709,7 @@ namespace GalriVia
 								}
 
 								// The cap angles come from the unscaled points, while the line
-								// scale and rotations are passed separately. _f2050_ applies them
+								// scale and rotations are passed separately. DrawLineEnd applies them
 								// to the head itself.
 								double cap_scale_x = line_scale_x;
 								double cap_scale_y = line_scale_y;
@@ -718,11 +718,11 @@ namespace GalriVia
 								{
 									// The start cap is drawn with reverse = true, so it points
 									// away from the line, opposite to the end cap.
-									_f2050_(g, pen2, color, new PointD(start_x, start_y), start_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, start_angle, c_rotation, line_rotation, true, options._f37d2_, options.basic_unit);
+									DrawLineEnd(g, pen2, color, new PointD(start_x, start_y), start_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, start_angle, c_rotation, line_rotation, true, options._f37d2_, options.basic_unit);
 								}
 								if (end_cap != LineEndCap.CAP_NONE)
 								{
-									_f2050_(g, pen2, color, new PointD(end_x, end_y), end_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, end_angle, c_rotation, line_rotation, false, options._f37d2_, options.basic_unit);
+									DrawLineEnd(g, pen2, color, new PointD(end_x, end_y), end_cap, scale_x, scale_y, cap_scale_x, cap_scale_y, options._f37cc_ ? Math.Max(0, thickness / cap_zoom) : 0, cap_zoom, end_angle, c_rotation, line_rotation, false, options._f37d2_, options.basic_unit);
 								}
 							}
 						}

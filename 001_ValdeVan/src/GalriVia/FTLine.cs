@@ -1871,14 +1871,14 @@ namespace GalriVia
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[i2].Y, screen_point[0].X - screen_point[i2].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLineEnd(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                             if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                             {
                                 int i2 = screen_point.Length - 1;
                                 double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[0].Y, screen_point[i2].X - screen_point[0].X) * 180 / Math.PI;
-                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLineEnd(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                        pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                             }
                         }
@@ -1936,14 +1936,14 @@ namespace GalriVia
                             // The cap angle comes from the first or last segment in screen space
                             // and is negated, because screen Y grows downward.
                             double angle_deg = -Math.Atan2(screen_point[0].Y - screen_point[1].Y, screen_point[0].X - screen_point[1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLineEnd(g, pen, pen.Color, new PointD(screen_point[0]), GraphProps._f3527_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                         if (GraphProps._f3528_ != LineEndCap.CAP_NONE)
                         {
                             int i2 = screen_point.Length - 1;
                             double angle_deg = -Math.Atan2(screen_point[i2].Y - screen_point[i2 - 1].Y, screen_point[i2].X - screen_point[i2 - 1].X) * 180 / Math.PI;
-                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
+                            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLineEnd(g, pen, pen.Color, new PointD(screen_point[i2]), GraphProps._f3528_, 1, 1, 1, 1,
                                    pen.Width, zoom, angle_deg, 0, 0, false, false, _f1cde_);
                         }
                     }

@@ -90,7 +90,7 @@ namespace FluidTools
             circ = ref_circ;
             mainFrame = parent_wnd;
             // The dialog registers itself with the main frame and is removed again in FormClosed.
-            mainFrame._f1aa3_.Add(this);
+            mainFrame.minorForms.Add(this);
             componentId = id;
             initialTab = selected_tab;
             // The tick every 100 ms re-applies the animated highlight.
@@ -204,7 +204,7 @@ namespace FluidTools
         void CompProps_FormClosed(object sender, FormClosedEventArgs e)
         {
             // This undoes the registration done in the constructor.
-            mainFrame._f1aa3_.Remove(this);
+            mainFrame.minorForms.Remove(this);
             circ.RemoveOrphanTexts();
             foreach (TabPage t in tabControl1.TabPages)
             {
@@ -909,12 +909,12 @@ namespace FluidTools
                             }
                         }
                         mainFrame.InvalidateAllViews(cb, false);
-                        // The Find button applies pending edits before _f24b_ is called with the
+                        // The Find button applies pending edits before ShowCircuit is called with the
                         // line's circuit.
                         if (dataGridView.Rows[rid].Cells[cid] is DataGridViewButtonCell)
                         {
                             ButtonApply_Click(sender, e);
-                            mainFrame._f24b_(cb);
+                            mainFrame.ShowCircuit(cb);
                         }
                         try
                         {

@@ -85,7 +85,7 @@ namespace FluidTools
 
             // Registers the dialog in the main frame's list. Dialog_FormClosed removes it again,
             // so the two must stay paired.
-            mainFrame._f1aa3_.Add(this);
+            mainFrame.minorForms.Add(this);
 
             objectId = id;
             circuitFlag = circ._f2fd5_(prj);
@@ -537,7 +537,7 @@ namespace FluidTools
         private void Dialog_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             // Undoes the registration done in the constructor.
-            mainFrame._f1aa3_.Remove(this);
+            mainFrame.minorForms.Remove(this);
         }
 
         private void ButtonApply_Click(object sender, System.EventArgs e)
@@ -908,7 +908,7 @@ namespace FluidTools
 
             labelControl._f2bd1_ = new LabelCtrl.ActivateCallBackDelegate(SetActivationLock);
             labelControl._f4ccf_ = new LabelCtrl.OpenCompPropsDelegate(mainFrame.OpenCompPropsDlg);
-            labelControl._f4cd0_ = new LabelCtrl.SetCircuitViewCallBackDelegate(mainFrame._f24b_);
+            labelControl._f4cd0_ = new LabelCtrl.SetCircuitViewCallBackDelegate(mainFrame.ShowCircuit);
             labelControl.ButtonApply_Click = new LabelCtrl.ButtonApply_ClickDelegate(ButtonApply_Click);
 
             // Sizes the form so the margin right of Help equals the left margin of OK, plus the

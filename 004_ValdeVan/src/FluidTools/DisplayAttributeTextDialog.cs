@@ -80,7 +80,7 @@ namespace FluidTools
 			this.prj = project;
 			// The dialog stays registered with the main frame while open and is removed again in
 			// Form_FormClosed.
-			this.mainFrame._f1aa3_.Add(this);
+			this.mainFrame.minorForms.Add(this);
 			this.componentId = id;
 			this.comboBoxFrameStyle.Items.Clear();
 			this.comboBoxFrameStyle.Items.Add(SharedResources.TransProg("~MenuItemDrawRectangle"));
@@ -134,7 +134,7 @@ namespace FluidTools
 
 		private void Form_FormClosed(object sender, FormClosedEventArgs e)
 		{
-			this.mainFrame._f1aa3_.Remove(this);
+			this.mainFrame.minorForms.Remove(this);
 		}
 
 		private void PopulateLayerList()

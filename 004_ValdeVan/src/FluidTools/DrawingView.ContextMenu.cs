@@ -632,7 +632,7 @@ namespace FluidTools
                                     tsi.Text = str_goto_objects;
                                     tsi.ToolTipText = str_goto_objects_descr;
                                     tsi.Tag = timp.ID;
-                                    tsi.Click += new EventHandler(_f1109_);
+                                    tsi.Click += new EventHandler(MenuItemGotoObject_Click);
                                     try
                                     {
                                         // Uses the same icon sizing as the online-services items.
@@ -686,7 +686,7 @@ namespace FluidTools
                                     {
                                     }
                                     tsi.DropDownItems.AddRange(menu_goto_objects.ToArray());
-                                    tsi.Click += new EventHandler(_f1109_);
+                                    tsi.Click += new EventHandler(MenuItemGotoObject_Click);
                                     #endregion GOTO OBJECT LIST GENERATION
 
                                     #region INSERT CROSS REFERENCE LIST GENERATION
@@ -702,7 +702,7 @@ namespace FluidTools
                                     {
                                     }
                                     tsi_inc.DropDownItems.AddRange(menu_insert_cross_ref.ToArray());
-                                    tsi_inc.Click += new EventHandler(_f1109_);
+                                    tsi_inc.Click += new EventHandler(MenuItemGotoObject_Click);
                                     #endregion INSERT CROSS REFERENCE LIST GENERATION
                                 }
                             }
@@ -782,7 +782,7 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Recursively disposes the submenu bitmaps and detaches _f1109_ throughout the tree. The
+        /// Recursively disposes the submenu bitmaps and detaches MenuItemGotoObject_Click throughout the tree. The
         /// image is detached before disposal.
         /// </summary>
         private void DisposeSubmenuImages(ToolStripMenuItem menu)
@@ -799,7 +799,7 @@ namespace FluidTools
                             item.Image = null;
                             keeper.Dispose();
                         }
-                        item.Click -= _f1109_;
+                        item.Click -= MenuItemGotoObject_Click;
                         DisposeSubmenuImages(item);
                     }
                 }
@@ -810,7 +810,7 @@ namespace FluidTools
         }
 
         /// <summary>
-        /// Recursively detaches images without disposing them. Items with children lose _f1109_ and
+        /// Recursively detaches images without disposing them. Items with children lose MenuItemGotoObject_Click and
         /// leaves lose _f110a_.
         /// </summary>
         private void DetachSubmenuImages(ToolStripMenuItem menu)
@@ -826,7 +826,7 @@ namespace FluidTools
                             item.Image = null;
                         }
                         if (item.DropDownItems.Count > 0)
-                            item.Click -= _f1109_;
+                            item.Click -= MenuItemGotoObject_Click;
                         else
                             item.Click -= _f110a_;
                         DetachSubmenuImages(item);
@@ -892,10 +892,10 @@ namespace FluidTools
                         catch
                         {
                         }
-                        // Parents carry _f1109_ and leaves carry _f110a_, so the matching handler
+                        // Parents carry MenuItemGotoObject_Click and leaves carry _f110a_, so the matching handler
                         // is removed.
                         if (item.DropDownItems.Count > 0)
-                            item.Click -= _f1109_;
+                            item.Click -= MenuItemGotoObject_Click;
                         else
                             item.Click -= _f110a_;
                     }
@@ -922,8 +922,8 @@ namespace FluidTools
                                 keeper.Dispose();
                             }
                         }
-                        // _f1109_ is removed from every item in this list.
-                        item.Click -= _f1109_;
+                        // MenuItemGotoObject_Click is removed from every item in this list.
+                        item.Click -= MenuItemGotoObject_Click;
                     }
                 }
             }
@@ -962,7 +962,7 @@ namespace FluidTools
                         {
                         }
                         if (item.DropDownItems.Count > 0)
-                            item.Click -= _f1109_;
+                            item.Click -= MenuItemGotoObject_Click;
                         else
                             item.Click -= _f110a_;
                     }

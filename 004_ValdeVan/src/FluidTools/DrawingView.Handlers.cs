@@ -118,7 +118,7 @@ namespace FluidTools
 		private void DrawPanelForm_Deactivate(object sender, EventArgs e) { View_Deactivate(sender, e); }
 		private void DrawPanelForm_FormClosing(object sender, FormClosingEventArgs e) { _ff67_(sender, e); }
 		private void DrawPanelForm_FormClosed(object sender, FormClosedEventArgs e) { _ff68_(sender, e); }
-		private void DrawPanelForm_Resize(object sender, EventArgs e) { _fe98_(); }
+		private void DrawPanelForm_Resize(object sender, EventArgs e) { UpdateRulersAndPageDividers(); }
 		private void DrawPanel_Resize(object sender, EventArgs e) { DrawPanel_Changed(sender, e); }
 		private void DrawPanel_MouseUp(object sender, MouseEventArgs e) { _f1073_(sender, e); }
 
@@ -212,7 +212,7 @@ namespace FluidTools
 		/// <summary>
 		/// Goto object (_f1134_ builds the items, Tag = the object's id): shows the object's drawing and selects the object.
 		/// </summary>
-		private void _f1109_(object sender, EventArgs e)
+		private void MenuItemGotoObject_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -224,7 +224,7 @@ namespace FluidTools
 				if (comp == null || circ == null)
 					return;
 				if (circ != _fdac_)
-					_f24b_(circ);
+					ShowCircuit(circ);
 				circ._ff61_();
 				comp._f353b_(FTComponent.ComponentGraphics.DrawState.Selected, ParentWnd._f1a58_, ParentWnd._f1a56_, circ.DrawingLayers.currentLayer, false);
 				ParentWnd.InvalidateAllViews(circ, false);

@@ -344,7 +344,7 @@ namespace FluidTools
 			_f10e3_();
 		}
 		// ==============================================================================
-		public void _f1193_()
+		public void UpdatePageList()
 		{
 			try
 			{
@@ -361,7 +361,7 @@ namespace FluidTools
 					if (nop < 1 && panelPageList.Visible ||
 						nop > 0 && !panelPageList.Visible)
 					{
-						_fe98_();
+						UpdateRulersAndPageDividers();
 					}
 					else
 					{
@@ -374,7 +374,7 @@ namespace FluidTools
 			}
 		}
 		// ==============================================================================
-		public void _f1194_()
+		public void UpdateRulers()
 		{
 			try
 			{
@@ -463,7 +463,7 @@ namespace FluidTools
 					double offset = 0;
 					double delta = DrawPanel.PointToScreen(DrawPanel.ClientRectangle.Location).X - RulerH.PointToScreen(RulerH.ClientRectangle.Location).X;
 					double cx = mousepos.X + delta;
-					Font textfont = _fdd1_();
+					Font textfont = GetRulerFont();
 					StringFormat format = new StringFormat();
 					format.Alignment = StringAlignment.Center;
 					format.LineAlignment = StringAlignment.Center;
@@ -509,7 +509,7 @@ namespace FluidTools
 					// aktueller Mauszeiger
 					double cursorx = scroll.X + offset + delta;
 					buffer.DrawLine(System.Drawing.Pens.Blue, (float)(cursorx), 1, (float)(cursorx), RulerH.ClientSize.Height - 2);
-					if (ParentWnd._f1acb_(Cursor.Position) == this)
+					if (ParentWnd.FindDrawingViewAtPoint(Cursor.Position) == this)
 					{
 						buffer.DrawLine(System.Drawing.Pens.Red, (float)cx, 1, (float)cx, RulerH.ClientSize.Height - 2);
 					}
@@ -560,7 +560,7 @@ namespace FluidTools
 					double delta = DrawPanel.PointToScreen(DrawPanel.ClientRectangle.Location).Y - RulerV.PointToScreen(RulerV.ClientRectangle.Location).Y;
 					double cy = mousepos.Y + delta;
 
-					Font textfont = _fdd1_();
+					Font textfont = GetRulerFont();
 					StringFormat format = new StringFormat();
 					format.Alignment = StringAlignment.Center;
 					format.LineAlignment = StringAlignment.Center;
@@ -602,7 +602,7 @@ namespace FluidTools
 					// aktueller Mauszeiger
 					double cursory = scroll.Y + offset + delta;
 					buffer.DrawLine(System.Drawing.Pens.Blue, 1, (float)cursory, RulerV.ClientSize.Width - 2, (float)cursory);
-					if (ParentWnd._f1acb_(Cursor.Position) == this)
+					if (ParentWnd.FindDrawingViewAtPoint(Cursor.Position) == this)
 					{
 						buffer.DrawLine(System.Drawing.Pens.Red, 1, (float)cy, this.RulerV.ClientSize.Width - 2, (float)cy);
 					}
@@ -627,7 +627,7 @@ namespace FluidTools
 				}
 			}
 
-			_f1194_();
+			UpdateRulers();
 		}
 		// ==============================================================================
 		private void DrawPanel_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)

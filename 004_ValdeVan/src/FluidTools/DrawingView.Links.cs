@@ -26,7 +26,7 @@ namespace FluidTools
 
                         if (ev.obj.StartsWith(prefix) && ev.obj.LastIndexOf('.') == prefix.Length)
                         {
-                            _f24b_(c);
+                            ShowCircuit(c);
 
                             string desig = ev.obj.Substring(prefix.Length + 1);
                             foreach (FTComponent comp in c.Components)
@@ -48,7 +48,7 @@ namespace FluidTools
                         string prefix = prj.circuit_tree._f4359_(c);
                         if (ev.obj == prefix)
                         {
-                            _f24b_(c);
+                            ShowCircuit(c);
 
                             return true;
                         }

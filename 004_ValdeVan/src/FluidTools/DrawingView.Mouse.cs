@@ -329,11 +329,11 @@ namespace FluidTools
 		/// </summary>
 		private void StartConnectionLine(PointD p)
 		{
-			FTConnector con = _ff5e_(p.X, p.Y, false, true, _fdc2_);
+			FTConnector con = _ff5e_(p.X, p.Y, false, true, currentSymbolType);
 			if (con == null || con.connection != null)
 			{
 				int segment;
-				FTLine line = _ff5a_(p.X, p.Y, out segment, true, null, _fdc2_);
+				FTLine line = _ff5a_(p.X, p.Y, out segment, true, null, currentSymbolType);
 				FTComponent start;
 				if (line != null)
 				{
@@ -341,7 +341,7 @@ namespace FluidTools
 					_f10a6_(start);
 				}
 				else
-					start = _fdac_.CreateTriConComp(_fdc2_, p, ParentWnd._f2006_, true, _fdac_.FindComponent(_fdd4_));
+					start = _fdac_.CreateTriConComp(currentSymbolType, p, ParentWnd._f2006_, true, _fdac_.FindComponent(_fdd4_));
 				if (_fdac_.DrawingLayers._f2e4b_ == false)
 					start.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 				_fdac_.SetChangedFlag();
@@ -429,7 +429,7 @@ namespace FluidTools
 		{
 		}
 
-		// The splitter at the edge of the books panel changes the panel's width; the window then lays out again (_fe98_).
+		// The splitter at the edge of the books panel changes the panel's width; the window then lays out again (UpdateRulersAndPageDividers).
 		private void Splitter_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)
@@ -441,7 +441,7 @@ namespace FluidTools
 			if (splitter_drag_x >= 0 && e.Button == MouseButtons.Left)
 			{
 				DidaTreeViewPanel.Width = Math.Max(Splitter.Width, DidaTreeViewPanel.Width - (e.X - splitter_drag_x));
-				_fe98_();
+				UpdateRulersAndPageDividers();
 			}
 		}
 

@@ -30,9 +30,9 @@ namespace FluidTools
         /// </summary>
         internal void _ffdc_(int x, int y, System.Windows.Forms.Panel panel, bool enter_next_table_edit_cell = false)
         {
-            // While _f10bc_ is showing, the hover state is left exactly as it was and nothing is
+            // While tableCellTextBox is showing, the hover state is left exactly as it was and nothing is
             // redrawn or rewritten in the status bar.
-            if (_f10bc_ != null && _f10bc_.Visible)
+            if (tableCellTextBox != null && tableCellTextBox.Visible)
                 return;
 
             bool started_next = false;
@@ -215,23 +215,23 @@ namespace FluidTools
 
                                                 // The timer is created once and reused, so the Tick
                                                 // handler is attached only one time.
-                                                if (_ffd2_ == null)
+                                                if (popupTimer == null)
                                                 {
-                                                    _ffd2_ = new System.Windows.Forms.Timer();
-                                                    _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
+                                                    popupTimer = new System.Windows.Forms.Timer();
+                                                    popupTimer.Tick += new EventHandler(PopupTimerResult_Tick);
                                                 }
                                                 // The tooltip appears only after the pointer has
                                                 // stayed still for 500 ms. PopupTimerResult_Tick reads the text and
                                                 // both positions from Tag.
-                                                _ffd2_.Interval = 500;
+                                                popupTimer.Interval = 500;
                                                 var pos1 = new Point(x + tt_positon.X, y + 8 + tt_positon.Y);
                                                 var pos2 = pos1;
                                                 // Any trailing '_' characters are trimmed from the
                                                 // joined warning text.
-                                                _ffd2_.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
+                                                popupTimer.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
 
 
-                                                _ffd2_.Start();
+                                                popupTimer.Start();
                                             }
                                         }
                                         else
@@ -358,20 +358,20 @@ namespace FluidTools
                                                 {
                                                     var tt_positon = _fe61_;
 
-                                                    if (_ffd2_ == null)
+                                                    if (popupTimer == null)
                                                     {
-                                                        _ffd2_ = new System.Windows.Forms.Timer();
-                                                        _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
+                                                        popupTimer = new System.Windows.Forms.Timer();
+                                                        popupTimer.Tick += new EventHandler(PopupTimerResult_Tick);
                                                     }
 
-                                                    _ffd2_.Interval = 500;
+                                                    popupTimer.Interval = 500;
                                                     // line_points is computed from the hit segment, but
                                                     // the tooltip is still placed at the pointer.
                                                     GalriVia.SegmentD line_points = hl._f354b_(_fe11_);
                                                     var pos1 = new Point(x + tt_positon.X, y + 8 + tt_positon.Y);
                                                     var pos2 = pos1;
-                                                    _ffd2_.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
-                                                    _ffd2_.Start();
+                                                    popupTimer.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
+                                                    popupTimer.Start();
                                                 }
                                             }
                                             else
@@ -657,20 +657,20 @@ namespace FluidTools
                                         {
                                             var tt_positon = _fe61_;
 
-                                            if (_ffd2_ == null)
+                                            if (popupTimer == null)
                                             {
-                                                _ffd2_ = new System.Windows.Forms.Timer();
-                                                _ffd2_.Tick += new EventHandler(PopupTimerResult_Tick);
+                                                popupTimer = new System.Windows.Forms.Timer();
+                                                popupTimer.Tick += new EventHandler(PopupTimerResult_Tick);
                                             }
-                                            _ffd2_.Interval = 500;
+                                            popupTimer.Interval = 500;
                                             // pos2 is the alternative position at the component's
                                             // top-right corner, 8 pixels above it.
                                             var orig = comp.GraphProps.GetRealExtent();
 
                                             var pos1 = new Point(x + tt_positon.X, y + 8 + tt_positon.Y);
                                             var pos2 = new Point((int)(orig.Right * zoom + tt_positon.X), (int)((orig.Y * zoom) - 8 + tt_positon.Y));
-                                            _ffd2_.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
-                                            _ffd2_.Start();
+                                            popupTimer.Tag = new object[] { sb.ToString().TrimEnd(new char[] { '_' }), pos1, pos2 };
+                                            popupTimer.Start();
                                         }
                                     }
                                     else

@@ -92,7 +92,7 @@ namespace FluidTools
 				//-------------------------------------------------
 				ParentWnd._f1add_(this);
 				//-------------------------------------------------
-				DrawingView viewAtPointer = ParentWnd._f1acb_(DrawPanel.PointToScreen(e.Location));
+				DrawingView viewAtPointer = ParentWnd.FindDrawingViewAtPoint(DrawPanel.PointToScreen(e.Location));
 				FTConnector createdConnector = null;
 				// A release over a different view only clears selection lines and repaints. _e15_
 				// is exempt and goes on to be processed in this view.
@@ -114,7 +114,7 @@ namespace FluidTools
 					if (ParentWnd._f1a9b_ && positionParts.Length != 0 && mx >= 0 && my >= 0)
 						try
 						{
-							_f10c7_();
+							HideTableCellEditor();
 							FTComponent pointedComponent = FindComponent(mx / (double)zoom, my / (double)zoom, zoom, out _fe26_, out _fe27_, out _fe28_, true, true, (_fdbf_ != EditMode._e1a_) && (_fdbf_ != EditMode._e1b_) && (_fdbf_ != EditMode._e1c_) && (_fdbf_ != EditMode._e1e_), true, (Panel)DrawPanel);
 							if (OpenCellEditor(pointedComponent, offset))
 								return;
@@ -301,7 +301,7 @@ namespace FluidTools
 							// at 254 uses the release point.
 							FTConnector sourceConnector = _ff5e_(mX, mY, false, true, FTObject.SymbolType.NA);	// source component
 							int segmentIndex;
-							FTLine hitLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out segmentIndex, false, null, _fdc2_);
+							FTLine hitLine = _ff5a_(mx / (double)zoom, my / (double)zoom, out segmentIndex, false, null, currentSymbolType);
 							FTComponent hitComponent = FindComponent(mX, mY, zoom, out _fe26_, out _fe27_, out _fe28_, true, false, false, false, (Panel)sender);
 							// If the press was on a line rather than a connector, a junction is
 							// inserted at the snapped release point. A connection is then drawn
@@ -381,17 +381,17 @@ namespace FluidTools
 									// of centre, the stored X is 5.
 									double rotX = GalriVia.FTObject._f3595_(1, -hitComponent.GraphProps.rotation, relX, relY);
 									double rotY = GalriVia.FTObject._f3595_(0, -hitComponent.GraphProps.rotation, relX, relY);
-									FTConnector newConnector = new FTConnector(_fdc2_);
+									FTConnector newConnector = new FTConnector(currentSymbolType);
 									// The electric kinds receive an extra target tag so the new
 									// connector can also be used as a valve-coil or motor
 									// interface target.
-									if (_fdc2_ == FTObject.SymbolType.ElectricLabel)	// set solenoid-valve-coil-target for defining electric connections as magnetic in addition
+									if (currentSymbolType == FTObject.SymbolType.ElectricLabel)	// set solenoid-valve-coil-target for defining electric connections as magnetic in addition
 									{
 										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "solenoid-valve-coil-target";
 										newConnector._f3a98_.description = "~ElectricValveActuation";
 									}
-									if (_fdc2_ == FTObject.SymbolType.ElectricSinglePole)	// set motor-interface-target for defining electric connections as motors in addition
+									if (currentSymbolType == FTObject.SymbolType.ElectricSinglePole)	// set motor-interface-target for defining electric connections as motors in addition
 									{
 										newConnector._f3a98_ = new FTConnector.ConnectorLabelInfo();
 										newConnector._f3a98_._f13f0_ = "motor-interface-target";
@@ -452,7 +452,7 @@ namespace FluidTools
 										potentialComponent._f35c2_ = true;
 									}
 									else
-										potentialComponent = _fdac_.CreateTriConComp(_fdc2_, pointX, pointY, FTComponent.ComponentGraphics.TriConStyle.Small, true, _fdac_.FindComponent(_fdd4_));
+										potentialComponent = _fdac_.CreateTriConComp(currentSymbolType, pointX, pointY, FTComponent.ComponentGraphics.TriConStyle.Small, true, _fdac_.FindComponent(_fdd4_));
 									// When the drawing does not use the layer carried by the
 									// object (_f2e4b_ false), the new object goes to the current
 									// layer currentLayer.
@@ -696,7 +696,7 @@ namespace FluidTools
 								// Releasing on empty space creates a new end component with a
 								// connector. The connection is drawn from the source connector
 								// _fe0d_ to it.
-								FTComponent endComponent = _fdac_.CreateTriConComp(_fdc2_, draw_point2, ParentWnd._f2007_, true, _fdac_.FindComponent(_fdd4_));
+								FTComponent endComponent = _fdac_.CreateTriConComp(currentSymbolType, draw_point2, ParentWnd._f2007_, true, _fdac_.FindComponent(_fdd4_));
 								if (_fdac_.DrawingLayers._f2e4b_ == false) endComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 								_fdac_.SetChangedFlag();
 								createdConnector = endComponent.GetFirstMarkedConnector();
@@ -763,7 +763,7 @@ namespace FluidTools
 										// same kind lies there and is_unattached holds. It splits a line
 										// of the original line's kind if one lies there instead.
 										// Otherwise it starts on a new component.
-										FTConnector foundConnector = _ff5e_(x0, y0, false, true, _fdc2_);
+										FTConnector foundConnector = _ff5e_(x0, y0, false, true, currentSymbolType);
 										if (foundConnector != null && foundConnector.is_unattached)
 										{
 											startConnector = foundConnector;
@@ -779,14 +779,14 @@ namespace FluidTools
 												_f10a6_(startComponent);
 											}
 											else
-												startComponent = _fdac_.CreateTriConComp(_fdc2_, new PointD(x0, y0), startStyle, true, _fdac_.FindComponent(_fdd4_));
+												startComponent = _fdac_.CreateTriConComp(currentSymbolType, new PointD(x0, y0), startStyle, true, _fdac_.FindComponent(_fdd4_));
 											if (_fdac_.DrawingLayers._f2e4b_ == false)
 												startComponent.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 											startConnector = startComponent.GetFirstMarkedConnector();
 										}
 										// The end of each copy is always a new component, drawn in
 										// the end style adjusted at 611.
-										FTComponent endComponent2 = _fdac_.CreateTriConComp(_fdc2_, new PointD(x1, y1), endStyle, true, _fdac_.FindComponent(_fdd4_));
+										FTComponent endComponent2 = _fdac_.CreateTriConComp(currentSymbolType, new PointD(x1, y1), endStyle, true, _fdac_.FindComponent(_fdd4_));
 										if (_fdac_.DrawingLayers._f2e4b_ == false)
 											endComponent2.GraphProps.layer = _fdac_.DrawingLayers.currentLayer;
 										FTConnector endConnector = endComponent2.GetFirstMarkedConnector();

@@ -375,22 +375,22 @@ namespace FluidTools
         {
             try
             {
-                if (_ffd3_ == null)
+                if (popupPanel == null)
                 {
-                    _ffd3_ = new Panel();
-                    _ffd3_.AutoSize = true;
-                    _ffd3_.BorderStyle = BorderStyle.FixedSingle;
-                    _ffd4_ = new Label();
-                    _ffd4_.AutoSize = true;
-                    _ffd4_.ForeColor = Color.FromKnownColor(KnownColor.InfoText); ;
-                    _ffd4_.BackColor = SharedResources.IsUserProgram(SharedResources.UserProgram.FluidDrawV7) ? Color.White : Color.FromKnownColor(KnownColor.Info);
-                    _ffd3_.Controls.Add(_ffd4_);
-                    _ffd4_.Dock = DockStyle.Fill;
-                    _ffd4_.MouseDown += mouse_down_delegate;
-                    _ffd3_.Visible = false;
-                    DrawPanel.Controls.Add(_ffd3_);
+                    popupPanel = new Panel();
+                    popupPanel.AutoSize = true;
+                    popupPanel.BorderStyle = BorderStyle.FixedSingle;
+                    popupLabel = new Label();
+                    popupLabel.AutoSize = true;
+                    popupLabel.ForeColor = Color.FromKnownColor(KnownColor.InfoText); ;
+                    popupLabel.BackColor = SharedResources.IsUserProgram(SharedResources.UserProgram.FluidDrawV7) ? Color.White : Color.FromKnownColor(KnownColor.Info);
+                    popupPanel.Controls.Add(popupLabel);
+                    popupLabel.Dock = DockStyle.Fill;
+                    popupLabel.MouseDown += mouse_down_delegate;
+                    popupPanel.Visible = false;
+                    DrawPanel.Controls.Add(popupPanel);
                 }
-                _ffd3_.Hide();
+                popupPanel.Hide();
                 Timer tmr = (Timer)state;
                 // Shows the tooltip only if the cursor is still over this drawing window.
                 // Otherwise the timer is stopped.
@@ -400,9 +400,9 @@ namespace FluidTools
                     string text = (string)objs[0];
                     Point p = (Point)objs[1];
                     Point mouse_pos = (Point)objs[2];
-                    _ffd3_.Size = new Size(10, 10);
-                    _ffd4_.Text = text;
-                    int width = _ffd4_.Width;
+                    popupPanel.Size = new Size(10, 10);
+                    popupLabel.Text = text;
+                    int width = popupLabel.Width;
                     int index = text.IndexOf('—');
                     if (index > 0)
                     {
@@ -410,27 +410,27 @@ namespace FluidTools
                         // measured label width changes from the first measurement. AutoSize makes
                         // Width follow the text, so the loop ends once the added dashes make the
                         // label wider. Without a width change it would never end.
-                        while (_ffd4_.Width == width)
+                        while (popupLabel.Width == width)
                         {
-                            _ffd4_.Text = _ffd4_.Text.Insert(index, "—");
+                            popupLabel.Text = popupLabel.Text.Insert(index, "—");
                         }
                     }
                     // With less than 32 px left below, the tip is flipped above the mouse
                     // position.
-                    if (p.Y + _ffd3_.Height + 32 > DrawPanel.ClientRectangle.Height)
+                    if (p.Y + popupPanel.Height + 32 > DrawPanel.ClientRectangle.Height)
                     {
-                        p.Y = mouse_pos.Y - _ffd3_.Height;
+                        p.Y = mouse_pos.Y - popupPanel.Height;
                     }
                     if (p.X < 0)
                     {
                         p.X = 0;
                     }
-                    if (p.X + _ffd3_.Width + 32 > DrawPanel.ClientRectangle.Width)
+                    if (p.X + popupPanel.Width + 32 > DrawPanel.ClientRectangle.Width)
                     {
-                        p.X = DrawPanel.ClientRectangle.Width - _ffd3_.Width;
+                        p.X = DrawPanel.ClientRectangle.Width - popupPanel.Width;
                     }
-                    _ffd3_.Location = p;
-                    _ffd3_.Show();
+                    popupPanel.Location = p;
+                    popupPanel.Show();
                     // Clearing Tag makes the next tick, 5 s later, close the tip instead of
                     // showing it again.
                     tmr.Interval = 5000;
@@ -451,14 +451,14 @@ namespace FluidTools
             {
                 // The timer is stopped before its Tag is cleared, so no pending tick reads a
                 // half-reset state.
-                if (_ffd2_ != null)
+                if (popupTimer != null)
                 {
-                    _ffd2_.Stop();
-                    if (_ffd3_ != null)
+                    popupTimer.Stop();
+                    if (popupPanel != null)
                     {
-                        _ffd3_.Hide();
+                        popupPanel.Hide();
                     }
-                    _ffd2_.Tag = null;
+                    popupTimer.Tag = null;
                 }
             }
             catch
@@ -471,7 +471,7 @@ namespace FluidTools
             {
                 try
                 {
-                    return (_f10bc_ != null) && _f10bc_.Visible;
+                    return (tableCellTextBox != null) && tableCellTextBox.Visible;
                 }
                 catch
                 {
@@ -487,7 +487,7 @@ namespace FluidTools
                 // swallowed.
                 if (Clipboard.ContainsText())
                 {
-                    _f10bc_.SelectedText = Clipboard.GetText();
+                    tableCellTextBox.SelectedText = Clipboard.GetText();
                 }
             }
             catch { }

@@ -69,7 +69,7 @@ namespace FluidTools
 		public void _ff62_() { RevalidateSelection(); }
 
 		// The paint handler (OnPaint paints through it while the shared flag is set) and the circuit view of the main window.
-		private void _f24b_(FTCircuit circ) { ParentWnd._f24b_(circ); }
+		private void ShowCircuit(FTCircuit circ) { ParentWnd.ShowCircuit(circ); }
 		// The table buttons: properties as the pop-up menu's properties item.
 		private void TablePropsButton_Click(object sender, System.EventArgs e) { EditReplacementProperties_Click(sender, e); }
 		private void _f118a_(bool b1, bool b2, bool b3, bool b4, bool b5, bool b6, string filter, FTCircuit.ComponentList<FTComponent> components,

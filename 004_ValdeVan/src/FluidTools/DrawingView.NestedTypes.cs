@@ -205,7 +205,7 @@ namespace FluidTools
             _e4f_,
             _e50_
         }
-        struct _s5_
+        struct ZoomState
         {
             public double zoom;
             public PointD screen_offset;

@@ -350,7 +350,7 @@ namespace FluidTools
                 if (ParentWnd._f1aa9_._f25a7_ && _fdb9_)
                 {
                     WindowState = FormWindowState.Maximized;
-                    _f1193_();
+                    UpdatePageList();
                     FitToWindow(1.0);
                     _fdcc_ = true;
                 }

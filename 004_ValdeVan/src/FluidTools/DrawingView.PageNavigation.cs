@@ -41,7 +41,7 @@ namespace FluidTools
                 _fdac_._fc94_ = 0;
             }
             UpdatePageLabel();
-            ParentWnd._f1ce6_(_fdac_);
+            ParentWnd.UpdateCaptions(_fdac_);
             InvalidateAllViews(true);
         }
 
@@ -55,7 +55,7 @@ namespace FluidTools
                 _fdac_._fc94_ = pages;
             }
             UpdatePageLabel();
-            ParentWnd._f1ce6_(_fdac_);
+            ParentWnd.UpdateCaptions(_fdac_);
             InvalidateAllViews(true);
         }
 
@@ -63,7 +63,7 @@ namespace FluidTools
         {
             _fdac_._fc94_ = 0;
             UpdatePageLabel();
-            ParentWnd._f1ce6_(_fdac_);
+            ParentWnd.UpdateCaptions(_fdac_);
             InvalidateAllViews(true);
         }
 
@@ -71,7 +71,7 @@ namespace FluidTools
         {
             _fdac_._fc94_ = _fdac_._f2e03_();
             UpdatePageLabel();
-            ParentWnd._f1ce6_(_fdac_);
+            ParentWnd.UpdateCaptions(_fdac_);
             InvalidateAllViews(true);
         }
 
@@ -81,7 +81,7 @@ namespace FluidTools
             // skips the rest.
             try
             {
-                _f10c7_();
+                HideTableCellEditor();
                 ParentWnd.ResetDrawingTools(true);
                 ParentWnd._f1a9b_ = SharedResources._f334e_ = true;
                 ParentWnd._f1a9d_ = true;

@@ -124,7 +124,7 @@ namespace FluidTools
                 bool cursorSet = false;
                 if (this.dragInProgress)
                 {
-                  var targetWindow = ParentWnd._f1acb_(Cursor.Position);
+                  var targetWindow = ParentWnd.FindDrawingViewAtPoint(Cursor.Position);
                   if (ParentWnd._f1a9e_ != null)
                   {
                     // Another control is only looked up when no window is under the cursor.
@@ -318,7 +318,7 @@ namespace FluidTools
                 }
               }
               // Hover info is only updated while this window is the one under the cursor.
-              if ((object)ParentWnd._f1acb_(Cursor.Position) == (object)this)
+              if ((object)ParentWnd.FindDrawingViewAtPoint(Cursor.Position) == (object)this)
                 UpdateHoverInfo();
               this.UpdateStatusText();
               if (circuit == null)

@@ -68,7 +68,7 @@ namespace FluidTools
 
 					PDlg.StartPosition = FormStartPosition.Manual;
 
-					// Freeze and highlight changes must be undone by _f2f46_ and _fe5c_ further
+					// Freeze and highlight changes must be undone by _f2f46_ and RestoreZoomState further
 					// down; every exit after this point either reaches those calls or discards the
 					// changes.
 					_fdac_._f2f44_(true);   // freeze form			
@@ -789,7 +789,7 @@ namespace FluidTools
 									}
 
 									_fdac_._f2f46_(); // release form
-									_fe5c_();
+									RestoreZoomState();
 
 									if (prj != null)
 									{

@@ -124,7 +124,7 @@ namespace FluidTools
 
 				_fdb5_ = null;
 
-				this._f10c7_();
+				this.HideTableCellEditor();
 				this.HideTableButtons();
 
 				_fdbf_ = EditMode.NormalMode;

@@ -23,7 +23,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this._f10c7_();
+				this.HideTableCellEditor();
 				this._fdac_._f2f44_(false);
 				this.HideTableButtons();
 				bool result;
@@ -42,38 +42,38 @@ namespace FluidTools
 							this.ParentWnd._f1a9b_ = true;
 							this.ParentWnd._f1aeb_();
 							bool panelCreated = false;
-							if (this._f10bd_ == null)
+							if (this.tableCellPanel == null)
 							{
-								this._f10bd_ = new Panel();
-								this._f10bd_.ForeColor = Color.Black;
-								this._f10bd_.BorderStyle = BorderStyle.FixedSingle;
+								this.tableCellPanel = new Panel();
+								this.tableCellPanel.ForeColor = Color.Black;
+								this.tableCellPanel.BorderStyle = BorderStyle.FixedSingle;
 								panelCreated = true;
 							}
-							if (this._f10bc_ == null)
+							if (this.tableCellTextBox == null)
 							{
-								this._f10bc_ = new TextBox();
-								this._f10bc_.KeyPress += new KeyPressEventHandler(this._f10c8_);
-								this._f10bc_.KeyDown += new KeyEventHandler(this._f10ca_);
-								this._f10bc_.PreviewKeyDown += new PreviewKeyDownEventHandler(this._f10cb_);
-								this._f10bc_.AutoSize = false;
+								this.tableCellTextBox = new TextBox();
+								this.tableCellTextBox.KeyPress += new KeyPressEventHandler(this.tableCellTextBox_KeyPress);
+								this.tableCellTextBox.KeyDown += new KeyEventHandler(this.tableCellTextBox_KeyDown);
+								this.tableCellTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(this.tableCellTextBox_PreviewKeyDown);
+								this.tableCellTextBox.AutoSize = false;
 							}
-							this._f10bc_.Tag = new _c9b_(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
+							this.tableCellTextBox.Tag = new _c9b_(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
 							Rectangle bounds = cell_text_box.GraphProps.GetRectangle(0.0, 0.0, 1.0);
 							// Cell bounds are unscaled, so they are multiplied by zoom and shifted
 							// by the offset; the extra 1 and the minus 1 in size keep the panel
 							// inside the cell border.
-							this._f10bd_.Location = new PointD((double)bounds.Location.X * this.zoom + (double)offset.X + 1.0, (double)bounds.Location.Y * this.zoom + (double)offset.Y + 1.0)._f3327_();
-							this._f10bd_.Size = new SizeD((double)bounds.Size.Width * this.zoom - 1.0, (double)bounds.Height * this.zoom - 1.0)._f3327_();
-							this._f10bc_.BackColor = Color.FromArgb(199, 214, 240);
+							this.tableCellPanel.Location = new PointD((double)bounds.Location.X * this.zoom + (double)offset.X + 1.0, (double)bounds.Location.Y * this.zoom + (double)offset.Y + 1.0)._f3327_();
+							this.tableCellPanel.Size = new SizeD((double)bounds.Size.Width * this.zoom - 1.0, (double)bounds.Height * this.zoom - 1.0)._f3327_();
+							this.tableCellTextBox.BackColor = Color.FromArgb(199, 214, 240);
 							// A non-empty _f367e_ takes precedence; otherwise the cell text is
 							// shown and may be replaced by the linked value below.
 							if (cell_text_box.GraphProps?.text_box?._f367e_?.Length > 0)
 							{
-								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box._f367e_);
+								this.tableCellTextBox.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box._f367e_);
 							}
 							else
 							{
-								this._f10bc_.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box.TextLines);
+								this.tableCellTextBox.Text = string.Join(Environment.NewLine, cell_text_box.GraphProps.text_box.TextLines);
 								try
 								{
 									FTProject project = this.ParentWnd._f1456_(this._fdac_);
@@ -147,8 +147,8 @@ namespace FluidTools
 														// resolved value.
 														if (FTCircuit._f2f0f_(sharedContext, linkedText, this._fdac_._f2f0d_(project)) != linkedText)
 														{
-															this._f10bc_.BackColor = Color.FromKnownColor(KnownColor.Info);
-															this._f10bc_.Text = linkedText;
+															this.tableCellTextBox.BackColor = Color.FromKnownColor(KnownColor.Info);
+															this.tableCellTextBox.Text = linkedText;
 														}
 													}
 												}
@@ -162,25 +162,25 @@ namespace FluidTools
 							}
 							// Multiline is turned on only when the text already contains a line
 							// break.
-							this._f10bc_.Multiline = this._f10bc_.Text.Contains(Environment.NewLine);
+							this.tableCellTextBox.Multiline = this.tableCellTextBox.Text.Contains(Environment.NewLine);
 							// Font height is scaled by zoom and divided by the DPI scale so the
 							// text matches the drawn cell size.
-							this._f10bc_.Font = SharedResources.GetFont(null, cell_text_box.GraphProps.text_box.font_name, cell_text_box.GraphProps.text_box.height * this.zoom / SharedResources.dpi_scale, cell_text_box.GraphProps.text_box._f242_);
-							this._f10bc_.BorderStyle = BorderStyle.None;
-							this._f10bd_.Controls.Add(this._f10bc_);
-							this._f10bc_.Dock = DockStyle.Fill;
+							this.tableCellTextBox.Font = SharedResources.GetFont(null, cell_text_box.GraphProps.text_box.font_name, cell_text_box.GraphProps.text_box.height * this.zoom / SharedResources.dpi_scale, cell_text_box.GraphProps.text_box._f242_);
+							this.tableCellTextBox.BorderStyle = BorderStyle.None;
+							this.tableCellPanel.Controls.Add(this.tableCellTextBox);
+							this.tableCellTextBox.Dock = DockStyle.Fill;
 							// The panel is added to DrawPanel only when just created; afterwards
 							// it is reused and only shown.
 							if (panelCreated)
 							{
-								this.DrawPanel.Controls.Add(this._f10bd_);
+								this.DrawPanel.Controls.Add(this.tableCellPanel);
 							}
 							else
 							{
-								this._f10bd_.Show();
+								this.tableCellPanel.Show();
 							}
-							this._f10bc_.Show();
-							this._f10bc_.Focus();
+							this.tableCellTextBox.Show();
+							this.tableCellTextBox.Focus();
 							result = true;
 							return result;
 						}
@@ -253,7 +253,7 @@ namespace FluidTools
 			{
 				try
 				{
-					if (this._f10bc_ != null && this._f10bc_.Visible)
+					if (this.tableCellTextBox != null && this.tableCellTextBox.Visible)
 					{
 						return true;
 					}
@@ -273,15 +273,15 @@ namespace FluidTools
 			}
 		}
 
-		public void _f10c7_()
+		public void HideTableCellEditor()
 		{
 			try
 			{
-				if (this._f10bd_ != null && this.DrawPanel.Controls.Contains(this._f10bd_))
+				if (this.tableCellPanel != null && this.DrawPanel.Controls.Contains(this.tableCellPanel))
 				{
-					this._f10bc_.Hide();
-					this._f10bd_.Controls.Remove(this._f10bc_);
-					this._f10bd_.Hide();
+					this.tableCellTextBox.Hide();
+					this.tableCellPanel.Controls.Remove(this.tableCellTextBox);
+					this.tableCellPanel.Hide();
 				}
 			}
 			catch
@@ -289,7 +289,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f10c8_(object sender, KeyPressEventArgs e)
+		public void tableCellTextBox_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			this._fdcc_ = false;
 		}
@@ -298,7 +298,7 @@ namespace FluidTools
 		/// Return, Escape and Tab are swallowed here; their action runs in the PreviewKeyDown
 		/// handler, which sees them before KeyDown.
 		/// </summary>
-		public void _f10ca_(object sender, KeyEventArgs e)
+		public void tableCellTextBox_KeyDown(object sender, KeyEventArgs e)
 		{
 			this._fdcc_ = false;
 			if (e.KeyCode == Keys.Return)
@@ -320,7 +320,7 @@ namespace FluidTools
 			}
 		}
 
-		public void _f10cb_(object sender, PreviewKeyDownEventArgs e)
+		public void tableCellTextBox_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{
 			try
 			{
@@ -330,11 +330,11 @@ namespace FluidTools
 				}
 				if (e.KeyCode == Keys.Escape)
 				{
-					this._f10c7_();
+					this.HideTableCellEditor();
 				}
-				if (this._f10bc_ != null && this._f10bc_.Visible && this._f10bc_.Tag is _c9b_)
+				if (this.tableCellTextBox != null && this.tableCellTextBox.Visible && this.tableCellTextBox.Tag is _c9b_)
 				{
-					_c9b_ cellProps = (_c9b_)this._f10bc_.Tag;
+					_c9b_ cellProps = (_c9b_)this.tableCellTextBox.Tag;
 					// Tab and arrows commit first and then move to the neighbouring cell;
 					// Shift+Tab moves left.
 					if (e.KeyCode == Keys.Tab)
@@ -401,7 +401,7 @@ namespace FluidTools
 					// The split uses comma as separator and trims spaces around each value, so
 					// "a, b" yields two values; if the value count differs from the reference count,
 					// every reference gets the whole unsplit text instead.
-					string[] values = this._f10bc_.Text.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
+					string[] values = this.tableCellTextBox.Text.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries).Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
 					string linkAttribute = null;
 					List<FTObject> linkedObjects = new List<FTObject>();
 					string linkedValue = null;
@@ -410,7 +410,7 @@ namespace FluidTools
 						values = new string[contentRefs.Length];
 						for (int n = 0; n < values.Length; n++)
 						{
-							values[n] = this._f10bc_.Text;
+							values[n] = this.tableCellTextBox.Text;
 						}
 					}
 					FTProject project = this.ParentWnd._f1456_(this._fdac_);
@@ -871,7 +871,7 @@ namespace FluidTools
 			catch
 			{
 			}
-			this._f10c7_();
+			this.HideTableCellEditor();
 		}
 
 		/// <summary>

@@ -71,7 +71,7 @@ namespace FluidTools
             _fdc0_ = permanent_mode;
             _fdbf_ = EditMode._e1d_;
             _fdc7_ = SubEditMode._e41_;
-            _fdc2_ = type;
+            currentSymbolType = type;
             // Each Activate method assigns the mode and sub-mode first and calls ReplayMouseMove last, so
             // that call sees the new state.
             ReplayMouseMove();
@@ -616,7 +616,7 @@ namespace FluidTools
         public void ActivateTypedToolB(GalriVia.FTObject.SymbolType type, bool permanent_mode)
         {
             _fdbf_ = EditMode._e1a_;
-            _fdc2_ = type;
+            currentSymbolType = type;
             _fdc0_ = permanent_mode;
         }
         public bool IsTypedToolBActive()
@@ -626,7 +626,7 @@ namespace FluidTools
         public void ActivateTypedToolC(GalriVia.FTObject.SymbolType type, bool option, bool permanent_mode)
         {
             _fdbf_ = EditMode._e1e_;
-            _fdc2_ = type;
+            currentSymbolType = type;
             ParentWnd._f200c_ = option;
             _fdc0_ = permanent_mode;
         }

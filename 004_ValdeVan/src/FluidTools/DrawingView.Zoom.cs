@@ -102,7 +102,7 @@ namespace FluidTools
                 /* Position der Maus */
                 Point pMouse = System.Windows.Forms.Cursor.Position;
 
-                if (!center_mouse_cursor || ParentWnd._f1acb_(pMouse) != this)
+                if (!center_mouse_cursor || ParentWnd.FindDrawingViewAtPoint(pMouse) != this)
                     pMouse = new Point(DrawPanel.ClientRectangle.Width / 2, DrawPanel.ClientRectangle.Height / 2);
                 else
                     pMouse = DrawPanel.PointToClient(pMouse);
@@ -270,7 +270,7 @@ namespace FluidTools
                     }
                 }
 
-                _f1194_();
+                UpdateRulers();
 
 				return true; 
 			} 
@@ -366,21 +366,21 @@ namespace FluidTools
 				
 				// An open in-place text editor is repositioned and its font rescaled, so it stays
 				// over its component at the new zoom.
-				if (_f10bc_ != null && _f10bc_.Visible && _f10bc_.Tag is DrawingView._c9b_)
+				if (tableCellTextBox != null && tableCellTextBox.Visible && tableCellTextBox.Tag is DrawingView._c9b_)
 				{ 
 					/* edit text box active */ 
-					DrawingView._c9b_ edit_info = (DrawingView._c9b_)_f10bc_.Tag; 
+					DrawingView._c9b_ edit_info = (DrawingView._c9b_)tableCellTextBox.Tag; 
 
 					GalriVia.FTComponent comp = FindComponent(edit_info._f10bf_.X, edit_info._f10bf_.Y, 1, out _fe26_, out _fe27_, out _fe28_, true, true, true, true, DrawPanel);
 					if (comp != null)
 					{
                         Rectangle text_rect = comp.GraphProps.GetRectangle(0, 0, 1);
 
-                        _f10bd_.Location = new PointD(text_rect.Location.X * zoom + _fe60_.X, text_rect.Location.Y * zoom + _fe60_.Y)._f3327_();
-                        _f10bd_.Size = new GalriVia.SizeD(text_rect.Size.Width * zoom, text_rect.Height * zoom)._f3327_();
+                        tableCellPanel.Location = new PointD(text_rect.Location.X * zoom + _fe60_.X, text_rect.Location.Y * zoom + _fe60_.Y)._f3327_();
+                        tableCellPanel.Size = new GalriVia.SizeD(text_rect.Size.Width * zoom, text_rect.Height * zoom)._f3327_();
 
-                        _f10bc_.Font = SharedResources.GetFont(null, comp.GraphProps.text_box.font_name, comp.GraphProps.text_box.height * zoom, comp.GraphProps.text_box._f242_);
-                        _f10bc_.Focus();
+                        tableCellTextBox.Font = SharedResources.GetFont(null, comp.GraphProps.text_box.font_name, comp.GraphProps.text_box.height * zoom, comp.GraphProps.text_box._f242_);
+                        tableCellTextBox.Focus();
                     }
 				}
 
@@ -628,7 +628,7 @@ namespace FluidTools
                         new PartsListCtrl.RefreshCallBackDelegate(ParentWnd.InvalidateAllViews),
                         new PartsListCtrl.PartsListPropsCallBackDelegate(ParentWnd._c10c_),
                         new PartsListCtrl.PartsListExportCallBackDelegate(ParentWnd.CsvExportOptionsDialog),
-                        new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
+                        new PartsListCtrl.SetCircuitViewCallBackDelegate(ShowCircuit),
                         new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => ParentWnd._fe71_(c, f)),
                         new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(ParentWnd._f1de5_),
                         new PartsListCtrl.SetChangedFlagCallBackDelegate(ParentWnd.SetChangedFlag),
@@ -650,7 +650,7 @@ namespace FluidTools
 
 				DrawPanel.Visible = false;
 
-				_fe98_(); 
+				UpdateRulersAndPageDividers(); 
 			} 
 			else 
 			{ 
@@ -673,11 +673,11 @@ namespace FluidTools
 					partsListCtrl = null;
 				}
 
-                _fe5c_();
+                RestoreZoomState();
 
 				DrawPanel.Visible = true;
 
-				_fe98_(); 
+				UpdateRulersAndPageDividers(); 
 			}
 
 			_fdac_._f3301_();
@@ -730,7 +730,7 @@ namespace FluidTools
 				DrawPanel.AutoScroll = false;
 			} 
 
-			_fe98_(); 
+			UpdateRulersAndPageDividers(); 
 
 			ContextMenuCompDescr.Visible = false; 
 			ContextMenuItemDeleteReferredMainObjects.Visible = true; 
@@ -872,7 +872,7 @@ namespace FluidTools
         #endregion
 
         //------------------------------------------------------------------- 
-        public void _fe98_() 
+        public void UpdateRulersAndPageDividers() 
         {
             try
 			{ 

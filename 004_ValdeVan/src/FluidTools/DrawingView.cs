@@ -114,7 +114,7 @@ namespace FluidTools
 		PointD _fdc3_;
 		ArrayList _fdbd_ = new ArrayList();
 		ArrayList _fdbe_ = new ArrayList();
-		public FTObject.SymbolType _fdc2_ = FTObject.SymbolType.Pneumatic;
+		public FTObject.SymbolType currentSymbolType = FTObject.SymbolType.Pneumatic;
 
 		PointD draw_point2;
 		PointD draw_point3;
@@ -136,7 +136,7 @@ namespace FluidTools
 		FTComponent.MeasuringChannelInfo.MeasuringChannel _fdcb_;
 		bool _fdcc_;
 		public ViewKind _fdce_;
-		Font _fdd0_;
+		Font rulerFont;
 
 		int _fe11_ = -1;
 		FTConnector _fe0d_ = null;
@@ -205,7 +205,7 @@ namespace FluidTools
 		PointD _fe55_ = new GalriVia.PointD(0, 0);
 		bool _fe56_ = false;
 
-		_s5_ _fe5b_ = new _s5_();
+		ZoomState savedZoomState = new ZoomState();
 
 		Cursor _fe63_;
 
@@ -225,9 +225,9 @@ namespace FluidTools
 
 		bool _ff66_ = false;
 
-		private System.Windows.Forms.Timer _ffd2_;
-		private Panel _ffd3_;
-		private Label _ffd4_;
+		private System.Windows.Forms.Timer popupTimer;
+		private Panel popupPanel;
+		private Label popupLabel;
 
 		string _f1005_;
 		string _f1006_ = "1";
@@ -246,8 +246,8 @@ namespace FluidTools
 		PointD _f1072_;
 
 		Dictionary<string, bool> all_plain_text = new Dictionary<string, bool>();
-		private TextBox _f10bc_;
-		private Panel _f10bd_;
+		private TextBox tableCellTextBox;
+		private Panel tableCellPanel;
 
 		/// <summary>
 		/// Erforderliche Designervariable.
@@ -417,13 +417,13 @@ namespace FluidTools
 		public MainFrame ParentWnd{get {return (MainFrame)this.MdiParent;}}
 
 //==============================================================================================================================
-		private Font _fdd1_()
+		private Font GetRulerFont()
 		{
 			// The font is cloned once and reused, so later changes to the form's Font do not reach
 			// it.
-			if(_fdd0_ == null)
-				_fdd0_ = (Font)this.Font.Clone();
-			return _fdd0_;
+			if(rulerFont == null)
+				rulerFont = (Font)this.Font.Clone();
+			return rulerFont;
 		}
 
 		public Panel _fe0c_ { get { return DrawPanel; } }
@@ -451,24 +451,24 @@ namespace FluidTools
 			base.OnInvalidated(e);
 		}
 
-		public void _fe5c_()
+		public void RestoreZoomState()
 		{
 			// Restores the zoom and scroll position stored by the method below; the stored
 			// position is negated because AutoScrollPosition reports negative offsets while the
 			// view setter expects positive ones.
-			_s5_ saved_view = _fe5b_;
+			ZoomState saved_view = savedZoomState;
 			SetZoomAndOffset(saved_view.zoom, new PointD(-saved_view.screen_offset.X, -saved_view.screen_offset.Y), true);
 		}
 
-		public bool _fe5d_
+		public bool CanRestoreZoomState
 		{
 			get
 			{
 				// The saved view counts as set only once its zoom is non-zero; it differs from the
 				// current view when the zoom differs or the scroll position moved by more than
 				// zero units.
-				return _fe5b_.zoom != 0
-					&& (!FTCompare._f3bf1_(zoom, _fe5b_.zoom) || FTCompare.Distance(_fe60_, _fe5b_.screen_offset) > 0);
+				return savedZoomState.zoom != 0
+					&& (!FTCompare._f3bf1_(zoom, savedZoomState.zoom) || FTCompare.Distance(_fe60_, savedZoomState.screen_offset) > 0);
 			}
 		}
 
@@ -478,8 +478,8 @@ namespace FluidTools
 		/// </summary>
 		public void SaveZoomState()
 		{
-			_fe5b_.zoom = zoom;
-			_fe5b_.screen_offset = _fe60_;
+			savedZoomState.zoom = zoom;
+			savedZoomState.screen_offset = _fe60_;
 		}
 
 //==============================================================================================================================
@@ -553,7 +553,7 @@ namespace FluidTools
 					// Fractional parts are truncated because AutoScrollPosition takes integer
 					// pixels; a value of 12.7 becomes 12.
 					DrawPanel.AutoScrollPosition = new Point((int)value.X, (int)value.Y);
-					_f1194_();
+					UpdateRulers();
 				}
 			}
 		}

@@ -203,7 +203,7 @@ namespace FluidTools
          this.mainFrame = parent_wnd;
          this.circ = ref_circ;
          this.prj = parent_wnd.FindProject(circ);
-         this.mainFrame._f1aa3_.Add(this);
+         this.mainFrame.minorForms.Add(this);
       
          this.componentId = id;
       }
@@ -878,7 +878,7 @@ namespace FluidTools
       private void EDrawPotential_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
       {
          // Pairs with the registration in the constructor.
-         this.mainFrame._f1aa3_.Remove(this);
+         this.mainFrame.minorForms.Remove(this);
       }
       private void buttonBrowse_Click(object sender, EventArgs e)
       {

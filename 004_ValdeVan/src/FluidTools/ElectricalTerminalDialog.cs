@@ -68,7 +68,7 @@ namespace FluidTools
          this.mainFrame = parent_wnd;
          this.circ = ref_circ;
          this.prj = this.mainFrame._f1456_(this.circ);
-         this.mainFrame._f1aa3_.Add(this);
+         this.mainFrame.minorForms.Add(this);
          this.componentId = id;
       }
 
@@ -308,7 +308,7 @@ namespace FluidTools
       private void CompProps_FormClosed(object sender, FormClosedEventArgs e)
       {
          // Removes the dialog from the main frame's list that the constructor added it to.
-         this.mainFrame._f1aa3_.Remove(this);
+         this.mainFrame.minorForms.Remove(this);
          this.circ.RemoveOrphanTexts();
       }
 

@@ -210,13 +210,13 @@ namespace FluidTools
                     }
                     else if (_fdac_ != null)
                     {
-                        if (_fdd0_ != null)
+                        if (rulerFont != null)
                         {
                             // Disposed and nulled before the file is released and _fdac_ is
                             // dropped.
-                            _fdd0_.Dispose();
+                            rulerFont.Dispose();
                         }
-                        _fdd0_ = null;
+                        rulerFont = null;
                         ParentWnd._f2161_(_fdac_.file_name);
                         _fdac_ = null;
                     }
@@ -243,28 +243,28 @@ namespace FluidTools
                 ParentWnd.RepaintOverviewWindow(true);
                 ParentWnd._f1aeb_();
                 _fdac_ = null;
-                _fdd0_ = null;
+                rulerFont = null;
                 if (ParentWnd.DrawingViews.Count < 1)
                 {
                     ParentWnd.UpdateNestedProjectDocuments();
                 }
-                if (_ffd2_ != null)
+                if (popupTimer != null)
                 {
                     // Handlers are detached before disposing so no event reaches a closed window.
-                    _ffd2_.Tick -= PopupTimerResult_Tick;
-                    _ffd2_.Dispose();
+                    popupTimer.Tick -= PopupTimerResult_Tick;
+                    popupTimer.Dispose();
                 }
-                if (_ffd3_ != null)
+                if (popupPanel != null)
                 {
-                    _ffd4_.MouseDown -= _f1052_;
-                    _ffd3_.Dispose();
+                    popupLabel.MouseDown -= _f1052_;
+                    popupPanel.Dispose();
                 }
-                if (_f10bc_ != null)
+                if (tableCellTextBox != null)
                 {
-                    _f10bc_.KeyPress -= _f10c8_;
-                    _f10bc_.KeyDown -= _f10ca_;
-                    _f10bc_.PreviewKeyDown -= _f10cb_;
-                    _f10bc_ = null;
+                    tableCellTextBox.KeyPress -= tableCellTextBox_KeyPress;
+                    tableCellTextBox.KeyDown -= tableCellTextBox_KeyDown;
+                    tableCellTextBox.PreviewKeyDown -= tableCellTextBox_PreviewKeyDown;
+                    tableCellTextBox = null;
                 }
                 if (!ParentWnd._f1aa4_)
                 {

@@ -383,12 +383,12 @@ _ca9_
 				_f401_					=	_f23f_._f401_,
 				ProductDatabases			=	_f23f_._f11f2_,
 				_f1c9f_	=	_f23f_._f1c9f_,
-				_f24b_		=	_f23f_._f24b_,
+				ShowCircuit		=	_f23f_.ShowCircuit,
 				OpenCompPropsDlg	=	_f23f_.OpenCompPropsDlg,
 				_f1067_			=	_f23f_._f1067_,
 				_f1d12_					=	_f23f_._f1d12_,
 				_f1351_		=	_f23f_.libraryWindow._f1351_,
-				CompanionDialogClosed		=	(x) => _f23f_._f1aa3_.Remove(x),
+				CompanionDialogClosed		=	(x) => _f23f_.minorForms.Remove(x),
 				InvalidateAllViews		=	_f23f_.InvalidateAllViews,
 				UpdateAutomaticData				=	(prj_) => _f23f_.UpdateAutomaticData(prj_, null),
 				_f2dc_						=	_f23f_._f2dc_,
@@ -440,7 +440,7 @@ _ca9_
 
 			// The dialog is registered before it is shown; the callback that removes it is passed
 			// to the dialog options above.
-			_f23f_._f1aa3_.Add(Dlg);
+			_f23f_.minorForms.Add(Dlg);
 			// In modeless mode the method returns OK at once, so the connected-line refresh below
 			// runs only for modal dialogs.
 			if(SharedResources.ModelessDialogs)

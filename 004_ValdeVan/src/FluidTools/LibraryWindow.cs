@@ -831,7 +831,7 @@ namespace FluidTools
             }
             if (_fdbf_ == EditMode._e13_ && _f12ed_.Count > 0)
             {
-                DrawingView editor = ParentWnd._f1acb_(_f3cd_.PointToScreen(e.Location));
+                DrawingView editor = ParentWnd.FindDrawingViewAtPoint(_f3cd_.PointToScreen(e.Location));
                 // An editor whose _f2dcc_ is nonzero does not accept the drop, so the drag stays
                 // in this window.
                 if (editor != null && (int)editor._fdac_._f2dcc_ != 0)

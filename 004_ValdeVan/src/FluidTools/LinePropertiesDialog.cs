@@ -124,7 +124,7 @@ namespace FluidTools
 
                 // Registered with the main frame's open-dialog list; LineProperties_FormClosed
                 // removes it again.
-                mainFrame._f1aa3_.Add((Form)this);
+                mainFrame.minorForms.Add((Form)this);
                 lineId = id;
                 lineClass = cls;
                 tab = activated_tab;
@@ -735,7 +735,7 @@ namespace FluidTools
         /// </summary>
         private void LineProperties_FormClosed(object sender, FormClosedEventArgs e)
         {
-            mainFrame._f1aa3_.Remove((Form)this);
+            mainFrame.minorForms.Remove((Form)this);
             foreach (TabPage page in tabControlProperties.TabPages)
             {
                 if (hiddenTabPages.Contains(page))

@@ -641,7 +641,7 @@ namespace FluidTools
                                                 // and OnMouseEnter has not been called yet.
                                                 Point mouse_pt = this.PointToClient(Cursor.Position);
 
-                                                if (_f1acb_(System.Windows.Forms.Cursor.Position) == aview)
+                                                if (FindDrawingViewAtPoint(System.Windows.Forms.Cursor.Position) == aview)
                                                 {
                                                     // The mouse position is converted to the view's
                                                     // client area and moved by _fe61_, then passed to

@@ -15,11 +15,11 @@ namespace FluidTools
 		/// Removing a form that is not in the list, or any exception, is ignored, so this may be
 		/// called more than once for the same dialog.
 		/// </summary>
-		public void _f24a_(Form form)
+		public void RemoveMinorForm(Form form)
 		{
 			try
 			{
-				_f1aa3_.Remove(form);
+				minorForms.Remove(form);
 			}
 			catch { }
 		
@@ -29,7 +29,7 @@ namespace FluidTools
 		/// Brings an already open view of the circuit of type _cb6_ to the front at 100 % zoom;
 		/// only when none exists is the file opened and the view switched.
 		/// </summary>
-		public void _f24b_(FTCircuit circ)
+		public void ShowCircuit(FTCircuit circ)
 		{
 			foreach (DrawingView frm in DrawingViews)
 			{
@@ -194,7 +194,7 @@ namespace FluidTools
 					}
 					if (l.IsDigital || l.IsGrafcet || l.IsContactConnection)
 					{
-						foreach (Form frm in _f1aa3_)
+						foreach (Form frm in minorForms)
 							if (frm is SignalLinePropertiesDialog && ((SignalLinePropertiesDialog)frm)._f23e_ == l.ID)
 							{
 								frm.Activate();
@@ -213,7 +213,7 @@ namespace FluidTools
 					}
 					else
 					{
-						foreach (Form frm in _f1aa3_)
+						foreach (Form frm in minorForms)
 							if (frm is LinePropertiesDialog && ((LinePropertiesDialog)frm)._f23e_ == l.ID)
 							{
 								frm.Activate();
@@ -280,7 +280,7 @@ namespace FluidTools
 				// them, so the null check further down marks only dialogs of objects whose circuit
 				// has its _f2f48_ flag set.
 				Dictionary<long, FTCircuit> circ_ids = new Dictionary<long, FTCircuit>(10000);
-				if (_f1aa3_.Count > 0)
+				if (minorForms.Count > 0)
 				{
 					Dictionary<FTCircuit, bool> circs = new Dictionary<FTCircuit, bool>(DrawingViews.Count);
 					foreach (DrawingView frm in DrawingViews)
@@ -322,8 +322,8 @@ namespace FluidTools
 						}
 					}
 
-					List<Form> close_list = new List<Form>(_f1aa3_.Count);
-					foreach (Form frm in _f1aa3_)
+					List<Form> close_list = new List<Form>(minorForms.Count);
+					foreach (Form frm in minorForms)
 					{
 						long id = 0;
 						if (frm is ObjectPropertiesDialog)
@@ -405,7 +405,7 @@ namespace FluidTools
 					foreach (FTCircuit circ in circs.Keys)
 						circ._f2f48_ = false;
 					// Forms are closed only after the loop ends, because closing one may remove it
-					// from _f1aa3_ while that list is being enumerated.
+					// from minorForms while that list is being enumerated.
 					foreach (Form frm in close_list)
 						frm.Close();
 				}
@@ -415,7 +415,7 @@ namespace FluidTools
 
 		public void _f10f0_(FTCircuit circ, FTComponent c)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is PartsListWindow && ((PartsListWindow)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -432,7 +432,7 @@ namespace FluidTools
                     edbform = new ManageDataBase.ManageProductDataBase(_f132f_, _f1ab3_, new ManageDataBase.ManageProductDataBase.GetLastPathDelegate(GetInitialDirectory), new ManageDataBase.ManageProductDataBase.SetLastPathDelegate(SetInitialDirectory), new ManageDataBase.ManageProductDataBase.AddCompLibDelegate(libraryWindow.AddLibraryTab), new ManageDataBase.ManageProductDataBase.GetCompLibByFileNameDelegate(libraryWindow.FindLibraryByFileName), new ManageDataBase.ManageProductDataBase.GetLibsDelegate(libraryWindow._f1351_), _f1a5f_, true, _f11f2_, tbnCircuitPath, MainFrame.AppName, _f1a2e_, circ, _f1aa9_._f2320_, libraryWindow.StandardSymbolTree, _f1aa9_._f147e_, _f1aa9_._f233b_, _f1aa9_._f233a_, _f1aa9_._f2338_, _f1aa9_._f2339_);
                 }
                 var dlg_ctrl = new PartsListCtrl.PartsListControl(new PartsListCtrl.GotoCrossReferenceCompDelegate(_f2dc_), new PartsListCtrl.UpdateMenuCallBackDelegate(_f1aeb_), new PartsListCtrl.RefreshCallBackDelegate(InvalidateAllViews),
-					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this.CsvExportOptionsDialog), new PartsListCtrl.SetCircuitViewCallBackDelegate(_f24b_),
+					new PartsListCtrl.PartsListPropsCallBackDelegate(this._c10c_), new PartsListCtrl.PartsListExportCallBackDelegate(this.CsvExportOptionsDialog), new PartsListCtrl.SetCircuitViewCallBackDelegate(ShowCircuit),
                     new PartsListCtrl.ResetAllPartsListsDelegate((c, f) => _fe71_(c, f)), new PartsListCtrl.AddRequiredShoppingBasketAttribsCallBackDelegate(_f1de5_), new PartsListCtrl.SetChangedFlagCallBackDelegate(SetChangedFlag), AppName, c.ID, _f401_, edbform);
 
 				var dlg = new PartsListWindow(this, circ, c.ID, dlg_ctrl);
@@ -452,7 +452,7 @@ namespace FluidTools
 
 		public void _f1fcc_(FTCircuit circ, FTComponent c)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -470,7 +470,7 @@ namespace FluidTools
 
 		public void _f1fcd_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -488,7 +488,7 @@ namespace FluidTools
 
 		public void _f1fce_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -506,7 +506,7 @@ namespace FluidTools
 
 		public void _f1fcf_(FTCircuit circ, FTComponent c, ObjectPropertiesDialog.DialogTab selected_tab)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is TablePropertiesDialog && ((TablePropertiesDialog)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -524,7 +524,7 @@ namespace FluidTools
 
 		public void _f1fd0_(FTCircuit circ, FTComponent c)
 		{
-			foreach (Form frm in _f1aa3_)
+			foreach (Form frm in minorForms)
 				if (frm is CompCtrls._c1c_ && ((CompCtrls._c1c_)frm)._f23e_ == c.ID)
 				{
 					frm.Activate();
@@ -534,12 +534,12 @@ namespace FluidTools
 			{
 				var dlg = new CompCtrls._c1c_(this, circ, _f1456_(circ), c.ID,
 						new CompCtrls.InvalidateAllViewsDelegate(this.InvalidateAllViews),
-						new CompCtrls.SetCircuitViewCallBackDelegate(this._f24b_),
-						new CompCtrls.RemoveObjectPropsFormsDelegate(this._f24a_)
+						new CompCtrls.SetCircuitViewCallBackDelegate(this.ShowCircuit),
+						new CompCtrls.RemoveObjectPropsFormsDelegate(this.RemoveMinorForm)
 					);
 				// This dialog is registered in the list of open property forms here, and it gets
-				// _f24a_ so that it can remove itself again when it closes.
-				_f1aa3_.Add(dlg);
+				// RemoveMinorForm so that it can remove itself again when it closes.
+				minorForms.Add(dlg);
 				if (SharedResources.ModelessDialogs)
 					dlg.Show();
 				else

@@ -78,7 +78,7 @@ namespace FluidTools
 
         public Hashtable _f1a95_ = new Hashtable();  //hashtable for objects or whatever, can be accessed rom all objects in system
 
-        public List<Form> _f1aa3_ = new List<Form>(); //list of minor forms
+        public List<Form> minorForms = new List<Form>(); //list of minor forms
 
         int _f1ac0_ = 8774;
         public bool _f1ac3_ = true;
@@ -548,7 +548,7 @@ namespace FluidTools
         /// the panel inside it. A registered drawing window is returned directly when it is the top
         /// hit.
         /// </summary>
-        public DrawingView _f1acb_(System.Drawing.Point p)
+        public DrawingView FindDrawingViewAtPoint(System.Drawing.Point p)
         {
             Point locmouse = this.PointToClient(p);
             try

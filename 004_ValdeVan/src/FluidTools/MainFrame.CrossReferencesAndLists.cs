@@ -273,7 +273,7 @@ namespace FluidTools
         // Stops if this check on the current project fails.
         if (!IsEditAllowed(_f1a5f_, null, true))
           return;
-        foreach (Form f in _f1aa3_)
+        foreach (Form f in minorForms)
         {
           if (f is ManageCrossReferences)
           {
@@ -309,7 +309,7 @@ namespace FluidTools
       FTProject prj = page ? null : _f1a5f_;
       if ((circ == null && (prj == null || prj.circuit_tree == null)) || !IsEditAllowed(prj, circ, true))
         return;
-      foreach (Form f in _f1aa3_)
+      foreach (Form f in minorForms)
       {
         if (f is ManageTerminalStrips && ((ManageTerminalStrips)f)._f240a_ == type && ((ManageTerminalStrips)f)._f23e_ == (circ != null ? circ.ID : prj.circuit_tree.ID))
         {
@@ -777,7 +777,7 @@ namespace FluidTools
       {
         if (_f1aca_ != null && _f1aca_.circ != null)
         {
-          DefineConnectionDialog dlg = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, true, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_.circ.basic_unit), FTComponent.ComponentGraphics.TriConStyle.Undefined, FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+          DefineConnectionDialog dlg = new DefineConnectionDialog(_f1aca_.currentSymbolType, false, false, true, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_.circ.basic_unit), FTComponent.ComponentGraphics.TriConStyle.Undefined, FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
           if (dlg.ShowDialog(this) == DialogResult.OK)
           {
             _f1aca_._f10e3_();

@@ -963,12 +963,12 @@ namespace FluidTools
 		/// Draws a line end with unit scale factors, the current dpi scale on both axes and no
 		/// offset, passing the reverse flag through.
 		/// </summary>
-		private void _f2050_( Graphics e, Pen pen, Color color, PointD point,
+		private void DrawLineEnd( Graphics e, Pen pen, Color color, PointD point,
 			LineEndCap cap, bool reverse)
 		{
         double dpi_scale = SharedResources.dpi_scale;
 
-				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive._f2050_( e, pen, color,
+				FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawLineEnd( e, pen, color,
 					point, cap, 1.0, 1.0, 1.0, 1.0,
 					dpi_scale, dpi_scale, 0, 0,
 					0, reverse, true, 1.0);

@@ -400,7 +400,7 @@ namespace FluidTools
 
 			if (_f1aca_ != null)
 			{
-				if (!_f1a9b_) _f1aca_._f10c7_();
+				if (!_f1a9b_) _f1aca_.HideTableCellEditor();
 
 				_f1aca_._fdac_._f2e58_();
 				InvalidateAllViews(_f1aca_._fdac_, true);

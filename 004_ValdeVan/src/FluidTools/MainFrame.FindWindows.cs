@@ -147,7 +147,7 @@ namespace FluidTools
 				// The handle found under the point may be a nested control, so each form's
 				// children are searched recursively.
 				System.IntPtr handle = GalriVia.OS.Win32Interop.WindowFromPoint(new GalriVia.OS.POINT(p.X, p.Y));
-				foreach (Form frm in _f1aa3_)
+				foreach (Form frm in minorForms)
 				{
 					if (frm is StateDiagramDialog)
 					{

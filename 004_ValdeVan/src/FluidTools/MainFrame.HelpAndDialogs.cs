@@ -249,19 +249,19 @@ namespace FluidTools
                 PackedBinary cookies = null;
                 // The window is built on the calling thread. It runs as a modal dialog, so this
                 // thread blocks until the window closes.
-                this._f1fb3_ = new BrowserWindow.ChromiumWnd(AppName, cookies, _f1a53_, null, null,
+                this.helpBrowserWindow = new BrowserWindow.ChromiumWnd(AppName, cookies, _f1a53_, null, null,
                     this.ZoomKey, _f1aa9_._f2595_, show_books, GalriVia.SharedResources.language_program,
                     page, true);
-                this._f1fb3_.TopMost = true;
-                this._f1fb3_.ShowDialog();
-                this._f1fb3_.Dispose();
+                this.helpBrowserWindow.TopMost = true;
+                this.helpBrowserWindow.ShowDialog();
+                this.helpBrowserWindow.Dispose();
             }
             catch
             {
             }
             // Cleared in every case, including after an exception. OpenBrowserWindow then sees no
             // live window and starts a new thread on the next call.
-            this._f1fb3_ = null;
+            this.helpBrowserWindow = null;
         }
 
         public bool OpenBrowserWindow(Form owner, string page, string sub_page,
@@ -296,27 +296,27 @@ namespace FluidTools
                 else
                 {
                     // The browser thread is already running, so the open window is reused and
-                    // navigated. _f1fb3_ may still be null while that thread builds the window,
+                    // navigated. helpBrowserWindow may still be null while that thread builds the window,
                     // and in that case the request is dropped.
-                    if (this._f1fb3_ != null)
+                    if (this.helpBrowserWindow != null)
                     {
                         var full_page = page;
                         if (!string.IsNullOrEmpty(sub_page)) full_page += "_" + sub_page;
                         // full_page is empty only when page is empty and sub_page is empty too.
                         if (!string.IsNullOrEmpty(full_page))
                         {
-                            this._f1fb3_._f85_(full_page);
+                            this.helpBrowserWindow._f85_(full_page);
                         }
                         else
                         {
-                            this._f1fb3_.Search(page);
+                            this.helpBrowserWindow.Search(page);
                         }
                         // The window belongs to the browser thread. Every UI change is marshalled
                         // there through Invoke.
-                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.Visible = true));
-                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.WindowState = FormWindowState.Normal));
-                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.Activate()));
-                        this._f1fb3_.Invoke(new Action(() => this._f1fb3_.BringToFront()));
+                        this.helpBrowserWindow.Invoke(new Action(() => this.helpBrowserWindow.Visible = true));
+                        this.helpBrowserWindow.Invoke(new Action(() => this.helpBrowserWindow.WindowState = FormWindowState.Normal));
+                        this.helpBrowserWindow.Invoke(new Action(() => this.helpBrowserWindow.Activate()));
+                        this.helpBrowserWindow.Invoke(new Action(() => this.helpBrowserWindow.BringToFront()));
                     }
                 }
                 return true;
@@ -352,7 +352,7 @@ namespace FluidTools
             if (comp == null) return;
             if (!comp._f35d0_) return;
             // Single instance: GRAFCET-Glossary-Dialog
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is GrafcetDialogs.GrafcetStepDialog)
                 {
@@ -363,11 +363,11 @@ namespace FluidTools
                     }
                 }
             }
-            // The dialog is added to _f1aa3_ so the single-instance search above finds it next
+            // The dialog is added to minorForms so the single-instance search above finds it next
             // time. Whether it is shown modeless or modal follows the ModelessDialogs setting.
             GrafcetDialogs.GrafcetStepDialog dlg = new GrafcetDialogs.GrafcetStepDialog(circ, comp.ID,
-                this, InvalidateAllViews, _f24a_);
-            _f1aa3_.Add(dlg);
+                this, InvalidateAllViews, RemoveMinorForm);
+            minorForms.Add(dlg);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -385,7 +385,7 @@ namespace FluidTools
             if (comp == null) return;
             if (!comp.is_grafcet_action) return;
             // Single instance: Grafcet action comment dlg
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is GrafcetDialogs._c32_)
                 {
@@ -398,8 +398,8 @@ namespace FluidTools
             }
             GrafcetDialogs._c32_ dlg = new GrafcetDialogs._c32_(circ,
                 _f1456_(circ), comp.ID, this, _f1aa9_._f516_,
-                InvalidateAllViews, _f24a_);
-            _f1aa3_.Add(dlg);
+                InvalidateAllViews, RemoveMinorForm);
+            minorForms.Add(dlg);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -417,7 +417,7 @@ namespace FluidTools
             if (comp == null) return;
             if (!comp._f35d2_) return;
             // Single instance: GRAFCET-Code-Dialog
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is GrafcetDialogs._c39_)
                 {
@@ -430,8 +430,8 @@ namespace FluidTools
             }
             GrafcetDialogs._c39_ dlg = new GrafcetDialogs._c39_(circ,
                 comp.ID, this, _f1aa9_._f516_,
-                _f1456_(circ), InvalidateAllViews, _f24a_);
-            _f1aa3_.Add(dlg);
+                _f1456_(circ), InvalidateAllViews, RemoveMinorForm);
+            minorForms.Add(dlg);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -449,7 +449,7 @@ namespace FluidTools
             if (comp == null) return;
             if (!comp._f35d4_) return;
             // Single instance: Grafcet action dlg
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is GrafcetDialogs.PartialGrafcetDialog)
                 {
@@ -462,8 +462,8 @@ namespace FluidTools
             }
             GrafcetDialogs.PartialGrafcetDialog dlg = new GrafcetDialogs.PartialGrafcetDialog(circ,
                 comp.ID, this,
-                InvalidateAllViews, _f24a_);
-            _f1aa3_.Add(dlg);
+                InvalidateAllViews, RemoveMinorForm);
+            minorForms.Add(dlg);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -481,7 +481,7 @@ namespace FluidTools
             if (comp == null) return;
             if (!comp.is_position_sensor) return;
             // Single instance: Simple position comment dlg
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is CompCtrls._c27_)
                 {
@@ -493,8 +493,8 @@ namespace FluidTools
                 }
             }
             CompCtrls._c27_ dlg = new CompCtrls._c27_(circ, comp.ID,
-                this, InvalidateAllViews, _f24a_);
-            _f1aa3_.Add(dlg);
+                this, InvalidateAllViews, RemoveMinorForm);
+            minorForms.Add(dlg);
             dlg.SetupDialog();
             if (GalriVia.SharedResources.ModelessDialogs)
             {
@@ -521,7 +521,7 @@ namespace FluidTools
                 con.ConnectionType == GalriVia.FTObject.SymbolType.Grafcet)
                 return;
             // Single instance: Connector connections dlg
-            foreach (Form form in _f1aa3_)
+            foreach (Form form in minorForms)
             {
                 if (form is ConnectorPropertiesDialog)
                 {
@@ -532,7 +532,7 @@ namespace FluidTools
                     }
                 }
             }
-            // Unlike the GRAFCET dialogs, this one is not added to _f1aa3_, so the single-instance
+            // Unlike the GRAFCET dialogs, this one is not added to minorForms, so the single-instance
             // search above will not find it.
             ConnectorPropertiesDialog dlg = new ConnectorPropertiesDialog(circ, con.ID, this);
             dlg.SetupDialog();
@@ -734,7 +734,7 @@ namespace FluidTools
                     }
 
                     // Single instance: Component dialogs
-                    foreach (Form form in _f1aa3_)
+                    foreach (Form form in minorForms)
                     {
                         if (form is ObjectPropertiesDialog)
                         {
@@ -811,8 +811,8 @@ namespace FluidTools
                                     && c.is_cross_reference_object /* Project-wide cross reference */)
                                 {
                                     CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
-                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, _f24a_);
-                                    _f1aa3_.Add(dlg);
+                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, RemoveMinorForm);
+                                    minorForms.Add(dlg);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {
@@ -826,8 +826,8 @@ namespace FluidTools
                                 else if (c.ClassType == FTObject.ObjectType.Text && c.is_cross_reference_object /* Project-wide cross reference */)
                                 {
                                     CompCtrls._c1f_ dlg = new CompCtrls._c1f_(circ, _f1456_(circ),
-                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, _f24a_);
-                                    _f1aa3_.Add(dlg);
+                                        c.ID, this, InvalidateAllViews, _f2db_, _f2dc_, RemoveMinorForm);
+                                    minorForms.Add(dlg);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {
@@ -841,8 +841,8 @@ namespace FluidTools
                                 else if (c.ClassType == GalriVia.FTObject.ObjectType._e16c_)
                                 {
                                     CompCtrls._c25_ dlg = new CompCtrls._c25_(circ, _f1456_(circ),
-                                        c.ID, this, c.GetAttributeValue("~DimensionUnit"), InvalidateAllViews, _f24a_);
-                                    _f1aa3_.Add(dlg);
+                                        c.ID, this, c.GetAttributeValue("~DimensionUnit"), InvalidateAllViews, RemoveMinorForm);
+                                    minorForms.Add(dlg);
                                     dlg.SetupDialog();
                                     if (GalriVia.SharedResources.ModelessDialogs)
                                     {

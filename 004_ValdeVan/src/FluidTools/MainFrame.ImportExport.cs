@@ -420,7 +420,7 @@ namespace FluidTools
                 if (_f1aca_ != null && _f1aca_._fdac_ != null)
                 {
                     DefineConnectionDialog d;
-                    d = new DefineConnectionDialog(_f1aca_._fdc2_, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_._fdac_.basic_unit), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
+                    d = new DefineConnectionDialog(_f1aca_.currentSymbolType, false, false, false, 0, _f1aa9_._f2301_, _f1aa9_.GridSpacing(_f1aca_._fdac_.basic_unit), GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, GalriVia.FTComponent.ComponentGraphics.TriConStyle.Undefined, false, false, false, false);
                     if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)
                     {
                         _f1aca_._f10e3_();
@@ -1029,7 +1029,7 @@ namespace FluidTools
                             }
                             
                             DefineConnectionDialog d;
-                            d = new DefineConnectionDialog(_f1aca_._fdc2_, false, true, false, _f2003_, _f2005_, _f2004_, _f2006_, _f2007_, _f2008_, _f200a_, _f2009_, _f200b_);
+                            d = new DefineConnectionDialog(_f1aca_.currentSymbolType, false, true, false, _f2003_, _f2005_, _f2004_, _f2006_, _f2007_, _f2008_, _f200a_, _f2009_, _f200b_);
                             
                             bool change_global_settings = true;
                             if (d.ShowDialog((System.Windows.Forms.IWin32Window)this) == System.Windows.Forms.DialogResult.OK)

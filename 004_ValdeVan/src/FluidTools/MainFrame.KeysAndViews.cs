@@ -328,7 +328,7 @@ namespace FluidTools
             {
                 if (view._fdac_ == circ)
                 {
-                    view._f1193_();
+                    view.UpdatePageList();
                 }
             }
         }
@@ -355,7 +355,7 @@ namespace FluidTools
                 if (view._fdac_ == circ)
                 {
                     view.Invalidate();
-                    view._f1194_();
+                    view.UpdateRulers();
                     if (force_refresh)
                     {
                         // Update paints synchronously and must run on the thread that owns the
@@ -471,7 +471,7 @@ namespace FluidTools
                                 // display it are collected.
                                 view._fdac_._f2f4a_();
 
-                                foreach (Form form in _f1aa3_)
+                                foreach (Form form in minorForms)
                                 {
                                     if (form is PartsListWindow && ((PartsListWindow)form)._f23e_ == component.ID)
                                     {

@@ -141,7 +141,7 @@ namespace FluidTools
 		// tool tip handlers, MainFrame_Activated and Document_MouseEnter).
 		public void _f1c87_() { MenuOpenedDocuments_Popup(); }
 		// The drawing window under a screen point.
-		public DrawingView GetDrawFromPoint(System.Drawing.Point screen_point) { return _f1acb_(screen_point); }
+		public DrawingView GetDrawFromPoint(System.Drawing.Point screen_point) { return FindDrawingViewAtPoint(screen_point); }
 
 		// State the drawing windows share: _f1a98_ scale handles (with _f1a99_ rotate, _f1a9a_ polyline points, _f1a9b_
 		// table cells), _f1a9e_ the drawing a copy or drag comes from, _f1a9f_ set when it comes from a library,

@@ -150,7 +150,7 @@ namespace FluidTools
 		// of the drawings carry the window's unique id in Tag and its title in ToolTipText, MainFrame.ProjectTabs.cs), the file load
 		// (OpenDocument, same parameters), the recent files list (_f1c71_) and the browse folder (GetInitialDirectory/SetInitialDirectory).
 		private LibraryWindow FormOverControl(System.Drawing.Point p) { return _f1ad5_(p); }
-		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return _f1acb_(p); }
+		private DrawingView ChildSetOverControl(System.Drawing.Point p) { return FindDrawingViewAtPoint(p); }
 		private DrawingView GetChildSetById(long unique_id) { return FindWindowByUniqueId(unique_id); }
 		private DrawingView GetChildSetBySelectedTab(string title) { return FindWindowByTitle(title); }
 		private DrawingView[] GetChildSetsOfDocument(FTCircuit circ) { return FindWindowsByCircuit(circ); }
@@ -242,13 +242,13 @@ namespace FluidTools
 		/// Shows the new page numbers of a drawing: the caption of each window showing it (after its pages were
 		/// renumbered or its current page changed).
 		/// </summary>
-		public void _f1ce6_(FTCircuit circ)
+		public void UpdateCaptions(FTCircuit circ)
 		{
 			foreach (DrawingView view in DrawingViews)
 				if (view._fdac_ == circ)
 					view.SetCaption();
 		}
-		public void _f1ce6_(object circ) { if (circ is FTCircuit c) _f1ce6_(c); }
+		public void UpdateCaptions(object circ) { if (circ is FTCircuit c) UpdateCaptions(c); }
 
 		/// <summary>After parts were inserted from a list: the active drawing's parts lists follow, the menus too.</summary>
 		private void _f1fac_()
@@ -262,7 +262,7 @@ namespace FluidTools
 		}
 
 		private System.Threading.Thread _f1fb2_;
-		private BrowserWindow.ChromiumWnd _f1fb3_;
+		private BrowserWindow.ChromiumWnd helpBrowserWindow;
 		private bool _f1fb4_;
 		/// <summary>Wait dialogs of the long running jobs (closed with OK when the job ends).</summary>
 		private PleaseWaitForm _f1a85_, _f1a89_;

@@ -706,7 +706,7 @@ namespace FluidTools
                     }
                 }
                 _f1a93_._f1d74_(prj);
-                foreach (var c in prj.circuit_tree) _f1ce6_(c);
+                foreach (var c in prj.circuit_tree) UpdateCaptions(c);
                 _f1aeb_();
                 UpdateProjectTabs();
                 return true;

@@ -80,7 +80,7 @@ namespace FluidTools
                     try
                     {
                         foreach (FTCircuit circ in Project.circuit_tree)
-                            _f1ce6_(circ);
+                            UpdateCaptions(circ);
                     }
                     catch { }
 
@@ -427,7 +427,7 @@ namespace FluidTools
                         try
                         {
                             foreach (FTCircuit circ_ in project.circuit_tree)
-                                _f1ce6_(circ_);
+                                UpdateCaptions(circ_);
                         }
                         catch { }
                     }

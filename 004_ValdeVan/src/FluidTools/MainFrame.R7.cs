@@ -106,9 +106,9 @@ namespace FluidTools
 		private void MenuItemViewZoomOut_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ZoomOut(false); }
 		private void MenuItemViewZoomAll_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.FitToWindow(); }
 		// Zoom to an area: the view's mode in which a dragged rectangle is zoomed to (DrawingView.MouseUp.cs); the last view: the view's
-		// saved zoom and position (_fe5b_, saved before each zoom) restored.
+		// saved zoom and position (savedZoomState, saved before each zoom) restored.
 		private void MenuItemViewZoomRect_Click(object sender, EventArgs e) { if (_f1aca_ != null) _f1aca_.ActivateToolO(); }
-		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_._fe5d_) _f1aca_._fe5c_(); }
+		private void MenuItemViewPreviousView_Click(object sender, EventArgs e) { if (_f1aca_ != null && _f1aca_.CanRestoreZoomState) _f1aca_.RestoreZoomState(); }
 		// The View menu's Grafcet modes of the active page, as the items _f1a4e_, _f1a4f_ and _f1a4d_ set them (_f2153_).
 		private void MenuItemGrafcetAlwaysFormula_Click(object sender, EventArgs e) { _f2153_(_f1a4e_, e); }
 		private void MenuItemGrafcetDesignationIfAvailable_Click(object sender, EventArgs e) { _f2153_(_f1a4f_, e); }

@@ -1162,11 +1162,11 @@ namespace FluidTools
 
 					if (HasWarnings)
 					{
-						// When the checked circuit is not the one in the active view, _f24b_ is
+						// When the checked circuit is not the one in the active view, ShowCircuit is
 						// called before the warning dialog opens.
 						if (circ != _f1aca_._fdac_)
 						{
-							_f24b_(circ);
+							ShowCircuit(circ);
 						}
 						DrawingCheckDialog efrm = new DrawingCheckDialog(_f1aa9_._f1753_);
 

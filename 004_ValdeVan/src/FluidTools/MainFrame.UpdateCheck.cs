@@ -871,7 +871,7 @@ namespace FluidTools
                                 // Opens the circuit if needed. Text links are refreshed only when
                                 // the circuit was not open already.
                                 OpenDocument(fc.file_name, out wasOpen, true, false, p);
-                                _f24b_(fc);
+                                ShowCircuit(fc);
                                 if (!wasOpen)
                                     FTCircuit.UpdateTextLinks(fc, p, _f132f_);
                                 lock (fc)

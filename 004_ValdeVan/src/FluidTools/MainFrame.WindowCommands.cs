@@ -46,8 +46,8 @@ namespace FluidTools
         // close browser control
         try
         {
-          if (_f1fb3_ != null)
-            _f1fb3_.Invoke(new Action(() => _f1fb3_.Close()));
+          if (helpBrowserWindow != null)
+            helpBrowserWindow.Invoke(new Action(() => helpBrowserWindow.Close()));
         }
         catch { };
 

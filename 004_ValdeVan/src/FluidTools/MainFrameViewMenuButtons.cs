@@ -111,7 +111,7 @@ namespace FluidTools
 
           // The end cap goes on the right end with flag false. The start button draws at the left
           // end with true.
-          _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), _f1aa9_._f22f2_, false);
+          DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), _f1aa9_._f22f2_, false);
           SolidBrush brush = SharedResources.GetBrush(Color.FromKnownColor(KnownColor.MenuText));
           e.Graphics.DrawString(SharedResources.TransProg("~LineEnd"), Font, brush, ((ToolStripDropDownButton)sender).ContentRectangle.X, right_y - Font.Height / 2);
         }
@@ -149,39 +149,39 @@ namespace FluidTools
 
           if (sender == toolStripLineEnd_Arrow1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW1, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW1, false);
           }
           if (sender == toolStripLineEnd_Arrow2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW2, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW2, false);
           }
           if (sender == toolStripLineEnd_Arrow3)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW3, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW3, false);
           }
           if (sender == toolStripLineEnd_BlindPlug0)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG0, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG0, false);
           }
           if (sender == toolStripLineEnd_BlindPlug1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG1, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG1, false);
           }
           if (sender == toolStripLineEnd_BlindPlug2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG2, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_BLIND_PLUG2, false);
           }
           if (sender == toolStripLineEnd_ArrowR1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW1R, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW1R, false);
           }
           if (sender == toolStripLineEnd_ArrowR2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW2R, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW2R, false);
           }
           if (sender == toolStripLineEnd_ArrowR3)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW3R, false);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(right_x, right_y), LineEndCap.CAP_ARROW3R, false);
           }
         }
       }
@@ -345,7 +345,7 @@ namespace FluidTools
           e.Graphics.DrawLine(pen, left_x, left_y, right_x, right_y);
 
           // The start cap is drawn at the left end, with the flag true.
-          _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), _f1aa9_._f22f1_, true);
+          DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), _f1aa9_._f22f1_, true);
           SolidBrush brush = SharedResources.GetBrush(Color.FromKnownColor(KnownColor.MenuText));
           e.Graphics.DrawString(SharedResources.TransProg("~LineStart"), Font, brush, ((ToolStripDropDownButton)sender).ContentRectangle.X, right_y - Font.Height / 2);
         }
@@ -375,39 +375,39 @@ namespace FluidTools
 
           if (sender == toolStripLineStart_Arrow1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW1, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW1, true);
           }
           if (sender == toolStripLineStart_Arrow2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW2, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW2, true);
           }
           if (sender == toolStripLineStart_Arrow3)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW3, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW3, true);
           }
           if (sender == toolStripLineStart_BlindPlug0)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG0, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG0, true);
           }
           if (sender == toolStripLineStart_BlindPlug1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG1, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG1, true);
           }
           if (sender == toolStripLineStart_BlindPlug2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG2, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_BLIND_PLUG2, true);
           }
           if (sender == toolStripLineStart_ArrowR1)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW1R, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW1R, true);
           }
           if (sender == toolStripLineStart_ArrowR2)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW2R, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW2R, true);
           }
           if (sender == toolStripLineStart_ArrowR3)
           {
-            _f2050_(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW3R, true);
+            DrawLineEnd(e.Graphics, pen, color, new PointD(left_x, left_y), LineEndCap.CAP_ARROW3R, true);
           }
         }
       }
@@ -882,11 +882,11 @@ namespace FluidTools
     {
       if (m_FTView != null && m_FTView._fdac_ != null)
       {
-        // The setting is mirrored into _f1aa9_, then _f1aa9_'s _fe98_ is called before all views
+        // The setting is mirrored into _f1aa9_, then _f1aa9_'s UpdateRulersAndPageDividers is called before all views
         // are repainted.
         m_FTView._fe46_ = !m_FTView._fe46_;
         _f1aa9_._fe46_ = m_FTView._fe46_;
-        m_FTView._fe98_();
+        m_FTView.UpdateRulersAndPageDividers();
         InvalidateAllViews(m_FTView._fdac_, false);
         _f1aeb_();
       }
@@ -898,7 +898,7 @@ namespace FluidTools
       {
         m_FTView._fe47_ = !m_FTView._fe47_;
         _f1aa9_._fe47_ = m_FTView._fe47_;
-        m_FTView._fe98_();
+        m_FTView.UpdateRulersAndPageDividers();
         InvalidateAllViews(m_FTView._fdac_, false);
         _f1aeb_();
       }

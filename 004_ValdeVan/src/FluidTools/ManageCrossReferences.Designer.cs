@@ -86,7 +86,7 @@ namespace FluidTools
 				this.TranslateControls();
 				this.mainFrame = parent_wnd;
 				this.prj = project;
-				this.mainFrame._f1aa3_.Add(this);
+				this.mainFrame.minorForms.Add(this);
 			}
 			catch
 			{
@@ -284,7 +284,7 @@ namespace FluidTools
 		{
 			try
 			{
-				this.mainFrame._f1aa3_.Remove(this);
+				this.mainFrame.minorForms.Remove(this);
 			}
 			catch
 			{

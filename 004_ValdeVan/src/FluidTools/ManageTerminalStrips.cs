@@ -104,7 +104,7 @@ namespace FluidTools
                 _f240a_ = o_type;
 
                 // Removed again in FormClosed.
-                mainFrame._f1aa3_.Add(this);
+                mainFrame.minorForms.Add(this);
             }
             catch
             {
@@ -871,7 +871,7 @@ namespace FluidTools
 
         private void ManageTerminalStrips_FormClosed(object sender, FormClosedEventArgs e)
         {
-            this.mainFrame._f1aa3_.Remove(this);
+            this.mainFrame.minorForms.Remove(this);
         }
 
         private void toolStripButtonUserDelete_Click(object sender, EventArgs e)

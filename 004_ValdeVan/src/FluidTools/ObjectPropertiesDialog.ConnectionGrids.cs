@@ -99,10 +99,10 @@ namespace FluidTools
                     FTConnector con1 = FindTargetCon(con, ref circ1);
                     if (con1 != null && con1.component != null)
                     {
-                        // Opening an object in another circuit first calls _f24b_ on that circuit.
+                        // Opening an object in another circuit first calls ShowCircuit on that circuit.
                         if (!object.ReferenceEquals(circ1, circ))
                         {
-                            _f23f_._f24b_(circ1);
+                            _f23f_.ShowCircuit(circ1);
                         }
                         _f23f_.OpenCompPropsDlg(circ1, con1.component, this);
                     }
@@ -161,7 +161,7 @@ namespace FluidTools
                                 {
                                     if (!object.ReferenceEquals(circ1, circ))
                                     {
-                                        _f23f_._f24b_(circ1);
+                                        _f23f_.ShowCircuit(circ1);
                                     }
 
                                     if (obj is FTComponent)
@@ -817,11 +817,11 @@ namespace FluidTools
                             _f23f_.InvalidateAllViews(circ_found, false);
 
                             // A click on the button cell first applies the pending edits, then
-                            // calls _f24b_ on the circuit that holds the component.
+                            // calls ShowCircuit on the circuit that holds the component.
                             if (dataGridViewTerminals.Rows[ri].Cells[ci] is DataGridViewButtonCell)
                             {
                                 ButtonApply_Click(sender, e);
-                                _f23f_._f24b_(circ_found);
+                                _f23f_.ShowCircuit(circ_found);
                             }
 
                             if (c1.GraphProps.visible)
@@ -888,7 +888,7 @@ namespace FluidTools
                             if (dataGridViewCables.Rows[ri].Cells[ci] is DataGridViewButtonCell)
                             {
                                 ButtonApply_Click(sender, e);
-                                _f23f_._f24b_(circ_found);
+                                _f23f_.ShowCircuit(circ_found);
                             }
 
                             if (c1.GraphProps.visible)

@@ -527,7 +527,7 @@ namespace FluidTools
                 libraryWindow = parent_lib_wnd;
                 // The dialog registers itself with the main frame's collection, so the frame can
                 // reach every open properties dialog.
-                _f23f_._f1aa3_.Add(this);
+                _f23f_.minorForms.Add(this);
                 _f14fa_ = caller_dlg;
                 _f23d_ = id;
                 _f14d6_ = is_id;

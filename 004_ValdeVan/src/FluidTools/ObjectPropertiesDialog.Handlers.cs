@@ -179,7 +179,7 @@ namespace FluidTools
 				if (label != null)
 				{
 					label.Visible = false;
-					label._f4cd0_ = _f23f_._f24b_;
+					label._f4cd0_ = _f23f_.ShowCircuit;
 				}
 			}
 			int index = 0;
@@ -401,7 +401,7 @@ namespace FluidTools
 			try
 			{
 				_f249_.Stop();
-				_f23f_._f1aa3_.Remove(this);
+				_f23f_.minorForms.Remove(this);
 				if (_f14fa_ != null)
 				{
 					_f14fa_.Activate();

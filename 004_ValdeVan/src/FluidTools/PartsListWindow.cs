@@ -8,7 +8,7 @@ namespace FluidTools
 	/// <summary>
 	/// The window of a parts list object (_f10f0_ opens it for a component whose text box carries parts list
 	/// settings): it shows the parts list control partsListCtrl filled in, and like the other object windows it stands
-	/// in the main window's list of open object windows (_f1aa3_) while it is open, under the object's ID _f23e_.
+	/// in the main window's list of open object windows (minorForms) while it is open, under the object's ID _f23e_.
 	/// </summary>
 	public class PartsListWindow : Form
 	{
@@ -30,8 +30,8 @@ namespace FluidTools
 			Owner = parent;
 			parts_list_ctrl.Dock = DockStyle.Fill;
 			Controls.Add(parts_list_ctrl);
-			mainFrame._f1aa3_.Add(this);
-			FormClosed += (sender, e) => mainFrame._f1aa3_.Remove(this);
+			mainFrame.minorForms.Add(this);
+			FormClosed += (sender, e) => mainFrame.minorForms.Remove(this);
 		}
 	}
 }

@@ -155,7 +155,7 @@ namespace FluidTools
 			try
 			{
 				contactControl._f4ccf_ = new LabelCtrl.OpenCompPropsDelegate( mainFrame.OpenCompPropsDlg );
-				contactControl._f4cd0_ = new LabelCtrl.SetCircuitViewCallBackDelegate( mainFrame._f24b_ );
+				contactControl._f4cd0_ = new LabelCtrl.SetCircuitViewCallBackDelegate( mainFrame.ShowCircuit );
 				contactControl.ButtonApply_Click = new LabelCtrl.ButtonApply_ClickDelegate( buttonOK_Click );
 				contactControl.DirectApply = false; //no direct Apply
 				GalriVia.FTComponent tmp_comp = null;

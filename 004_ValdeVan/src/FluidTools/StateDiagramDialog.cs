@@ -93,7 +93,7 @@ namespace FluidTools
 			circ = ref_circ;
 			mainFrame = parent_wnd;
 			// The dialog registers itself with the main frame; FormClosed removes it again.
-			mainFrame._f1aa3_.Add(this);
+			mainFrame.minorForms.Add(this);
 
 			this.componentId = id;
 
@@ -360,7 +360,7 @@ namespace FluidTools
 
 		private void StateDiagramDialog_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
 		{
-			mainFrame._f1aa3_.Remove(this);
+			mainFrame.minorForms.Remove(this);
 		}
 
 		private void buttonBrowse_Click(object sender, System.EventArgs e)
@@ -744,7 +744,7 @@ namespace FluidTools
 					// While a drag list is held, the mouse is tested against other windows; the
 					// first one found that is not already capturing takes over the list and mouse
 					// capture, and this dialog drops its list.
-					DrawingView other1 = mainFrame._f1acb_((PointToScreen(e.Location)));
+					DrawingView other1 = mainFrame.FindDrawingViewAtPoint((PointToScreen(e.Location)));
 					LibraryWindow other2 = mainFrame._f1ad5_((PointToScreen(e.Location)));
 					StateDiagramDialog other3 = mainFrame._f1ad7_((PointToScreen(e.Location)));
 

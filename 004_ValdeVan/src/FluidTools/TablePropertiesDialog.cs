@@ -115,7 +115,7 @@ namespace FluidTools
             prj = main_window._f1456_(circ);
 
             // Registered with the main window; Form_FormClosed removes it again.
-            main_window._f1aa3_.Add(this);
+            main_window.minorForms.Add(this);
 
             component_id = id;
             this.selected_tab = selected_tab;
@@ -1092,7 +1092,7 @@ namespace FluidTools
         private void Form_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Counterpart of the Add in the constructor.
-            main_window._f1aa3_.Remove(this);
+            main_window.minorForms.Remove(this);
             circ.RemoveOrphanTexts();
 
             // Remove any unused tab pages

@@ -71,7 +71,7 @@ namespace FluidTools {
             //Register the dialog
             mainFrame = parent_wnd;
 			// Registers the dialog with the main window. It is removed again in FormClosed.
-			mainFrame._f1aa3_.Add((Form) this);
+			mainFrame.minorForms.Add((Form) this);
 
             componentId = id;
             circ = ref_circ;
@@ -578,7 +578,7 @@ namespace FluidTools {
         private void VirtualMeterDialog_FormClosed(object sender, FormClosedEventArgs e) {
 			// Matches the registration in the constructor, so the main window never keeps a closed
 			// dialog.
-			mainFrame._f1aa3_.Remove(this);
+			mainFrame.minorForms.Remove(this);
 		}
 
         private void radioButtonElectric_CheckedChanged(object sender, EventArgs e) {

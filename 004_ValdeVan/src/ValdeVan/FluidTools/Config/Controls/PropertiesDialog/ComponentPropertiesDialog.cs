@@ -1722,7 +1722,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog {
                     if ( bringPageToFront ) {
                         // Pending edits are applied before the circuit is brought to the front.
                         ButtonApply_Click( null, null );
-                        this.DialogContext?._f24b_?.Invoke( ftcTemp );
+                        this.DialogContext?.ShowCircuit?.Invoke( ftcTemp );
                     }
 
                     if ( ftCompTemp.GraphProps.visible ) {

@@ -26,8 +26,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog
         public SetStatusTextDelegate _f1c9f_ { get => SetStatusText; set => SetStatusText = value; }
 
         /// <summary>Brings the drawing window of a circuit to the front (SetCircuitViewCallBack).</summary>
-        public Action<FTCircuit> _f24b_ { get => SetCircuitViewCallBack; set => SetCircuitViewCallBack = value; }
-        public Action<FTCircuit> OpenCircuit { get => _f24b_; set => _f24b_ = value; }
+        public Action<FTCircuit> ShowCircuit { get => SetCircuitViewCallBack; set => SetCircuitViewCallBack = value; }
+        public Action<FTCircuit> OpenCircuit { get => ShowCircuit; set => ShowCircuit = value; }
 
         /// <summary>Opens the dialog of a line (OpenLineDlg).</summary>
         public Action<FTCircuit, FTLine> OpenLinePropsDlg { get => OpenLineDlg; set => OpenLineDlg = value; }

@@ -921,7 +921,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
                         // lies in another circuit.
                         if (hcirc != _circuit)
                         {
-                            _context?._f24b_?.Invoke(hcirc);
+                            _context?.ShowCircuit?.Invoke(hcirc);
                         }
 
                         _context?.OpenCompPropsDlg?.Invoke(hcirc, conn.component);
