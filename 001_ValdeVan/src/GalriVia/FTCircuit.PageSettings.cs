@@ -159,7 +159,7 @@ public partial class FTCircuit
   }
 
   // Component specific translation for boardlists, tablelists and databases in tree exports
-  public void _f130e_(List<XMLInOut.DkiDbStruct> db_entries, string language)
+  public void TranslateTexts(List<XMLInOut.DkiDbStruct> db_entries, string language)
   {
     if(db_entries != null)
     {
@@ -373,7 +373,7 @@ public partial class FTCircuit
     catch { }
     return changed;
   }
-  public void _f130e_(SharedResources.LanguageTable translations, FTProject prj)
+  public void TranslateTexts(SharedResources.LanguageTable translations, FTProject prj)
   {
     if(translations != null)
     {

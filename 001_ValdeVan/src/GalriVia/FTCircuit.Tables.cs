@@ -729,7 +729,7 @@ namespace GalriVia	{
                         // Translation errors are ignored, so the rendered table is kept
                         // untranslated and still counts as updated.
                         if (translations != null) {
-                            tbl_circ._f130e_(translations, prj);
+                            tbl_circ.TranslateTexts(translations, prj);
                         }
                     }
                     catch {

@@ -3136,7 +3136,7 @@ namespace GalriVia
                             // Pages and subnodes that have their own _f22fb_, or _f22fc_ in the
                             // second overload, are skipped, together with everything below them.
                             if (circ._f22fb_ == null) {
-                                circ._f130e_(_f18a5_, _f263e_);
+                                circ.TranslateTexts(_f18a5_, _f263e_);
                             }
                         }
                     }
@@ -3162,7 +3162,7 @@ namespace GalriVia
                     if (node.Circuits != null) {
                         foreach (FTCircuit circ in node.Circuits) {
                             if (circ._f22fc_ == null) {
-                                circ._f130e_(translations, this);
+                                circ.TranslateTexts(translations, this);
                             }
                         }
                     }

@@ -39,24 +39,24 @@ namespace FluidTools
 				{
 					if(_fdbf_==EditMode._EditMove)
 					{
-						if(_f1377_!=null)
+						if(dragNode!=null)
 						{
 							FTTreeNode dest_node;
-							dest_node = FindHitNode(e.Location,_f12e9_._top_node);
-							if(dest_node!=null && dest_node!=_f1377_)
+							dest_node = FindHitNode(e.Location,currentLibrary._top_node);
+							if(dest_node!=null && dest_node!=dragNode)
 							{
 								// Dropping onto the top node itself is ignored, because the top
 								// node has no parent list to insert into.
-								if(dest_node!=_f12e9_._top_node)
+								if(dest_node!=currentLibrary._top_node)
 								{
 									// The node is taken out of its old list before insertion, so
 									// IndexOf on the destination list gives the slot in front of
 									// the drop target even when both share a parent.
-									_f1377_.Parent.TreeNodes.Remove(_f1377_);
+									dragNode.Parent.TreeNodes.Remove(dragNode);
 									FTTreeNode parent_node = dest_node.Parent;
-									parent_node.TreeNodes.Insert(parent_node.TreeNodes.IndexOf(dest_node),_f1377_);
-									_f1377_.Parent = parent_node;
-									_f12e9_._changed = true;
+									parent_node.TreeNodes.Insert(parent_node.TreeNodes.IndexOf(dest_node),dragNode);
+									dragNode.Parent = parent_node;
+									currentLibrary._changed = true;
 								}
 							}
 							else
@@ -64,36 +64,36 @@ namespace FluidTools
 								// When no node row is hit directly, the area under the cursor
 								// picks an owner node, and the moved node becomes its last child
 								// rather than a sibling.
-								dest_node = FindOwnerNode(e.Location,_f12e9_._top_node);
-								if(dest_node!=null && dest_node!=_f1377_ && dest_node!=_f1377_.Parent)
+								dest_node = FindOwnerNode(e.Location,currentLibrary._top_node);
+								if(dest_node!=null && dest_node!=dragNode && dest_node!=dragNode.Parent)
 								{
-									_f1377_.Parent.TreeNodes.Remove(_f1377_);
+									dragNode.Parent.TreeNodes.Remove(dragNode);
 									if(dest_node.TreeNodes==null)
 										dest_node.TreeNodes = new List<FTTreeNode>(1);
-									dest_node.TreeNodes.Add(_f1377_);
+									dest_node.TreeNodes.Add(dragNode);
 									// If the drop target lies inside the moved node's own subtree,
 									// the new parent would end up under its own child. The target
 									// is lifted up to the moved node's old parent to break that
 									// cycle before the parent link is reset.
-									if(dest_node._IsDescendantOf(_f1377_))
+									if(dest_node._IsDescendantOf(dragNode))
 									{
-										_f1377_.Parent.TreeNodes.Add(dest_node);
+										dragNode.Parent.TreeNodes.Add(dest_node);
 										dest_node.Parent.TreeNodes.Remove(dest_node);
-										dest_node.Parent = _f1377_.Parent;
+										dest_node.Parent = dragNode.Parent;
 									}
-									_f1377_.Parent = dest_node;
+									dragNode.Parent = dest_node;
 									dest_node._is_prepopulated = false;
-									_f12e9_._changed = true;
+									currentLibrary._changed = true;
 								}
 							}
 						}
-						_f1377_ = null;
+						dragNode = null;
 						_fdbf_ = EditMode.NormalMode;
 					}
 
 					if(_f12ed_!=null && _f12ed_.Count>0 && _fdbf_ != EditMode.EditTransform)
 					{
-						if(_f12e9_ != null && !_f12e9_.is_report_book)
+						if(currentLibrary != null && !currentLibrary.is_report_book)
 						{
 							if(ParentWnd._copied_sel_comp!=null && ParentWnd._copied_sel_comp._cliptext!=null)
 							{
@@ -113,18 +113,18 @@ namespace FluidTools
 								SelectedCircuits.Clear();
 								ParentWnd._copied_sel_comp._cliptext._Clear();
 
-								FTCircuit target_cct = _FindObjectCircuitByPoint(e.Location,_f12e9_._top_node);
+								FTCircuit target_cct = _FindObjectCircuitByPoint(e.Location,currentLibrary._top_node);
 								if(target_cct!=null)
 								{
 									FTTreeNode target;
-									target = _f12e9_._top_node._FindNode(target_cct);
+									target = currentLibrary._top_node._FindNode(target_cct);
 									if(target!=null)
 									{
 										target._is_prepopulated = false;
 										List<FTCircuit> cl = target.Circuits;
 										if(cl!=null)
 										{
-											_f12e9_._changed = true;
+											currentLibrary._changed = true;
 											// The circuit list is rebuilt so that the pasted
 											// circuit lands just in front of the circuit under the
 											// cursor and keeps the order of all the others.
@@ -140,19 +140,19 @@ namespace FluidTools
 								}
 								else
 								{
-									_f12e9_._changed = true;
+									currentLibrary._changed = true;
 
 									FTTreeNode target;
-									target = FindHitNode(e.Location,_f12e9_._top_node);
+									target = FindHitNode(e.Location,currentLibrary._top_node);
 									if(target==null)
-										target = FindOwnerNode(e.Location,_f12e9_._top_node);
+										target = FindOwnerNode(e.Location,currentLibrary._top_node);
 									if(target==null)
-										target = _f12e9_._top_node;
+										target = currentLibrary._top_node;
 									target._AddCircuit(dest_circ);
 									target._is_prepopulated = false;
 								}
 
-								_UpdateTextLinksinFullTree(_f12e9_._top_node);
+								_UpdateTextLinksinFullTree(currentLibrary._top_node);
 
 								dest_circ.GraphProps.state = FTComponent.ComponentGraphics.ObjState.Selected;	// no unselecting at later time
 								SelectedCircuits.Add(dest_circ);
@@ -165,7 +165,7 @@ namespace FluidTools
 
 								// Query for project symbol names:
 								string switch_text = "";
-								if(_f12e9_._is_symbol_project)
+								if(currentLibrary._is_symbol_project)
 								{
 									if(dest_circ.comp_count>0)
 										switch_text = dest_circ.description;
@@ -239,7 +239,7 @@ namespace FluidTools
 										int counter = 1;
 										if(string.IsNullOrEmpty(target_file_name))
 											target_file_name = (name_preamble = "$sym") + "_" + counter++.ToString();
-										while(_f12e9_._DoesTableExist(target_file_name,false))
+										while(currentLibrary._DoesTableExist(target_file_name,false))
 											target_file_name = name_preamble + "_" + counter++.ToString();
 									}
 									catch{}
@@ -247,7 +247,7 @@ namespace FluidTools
 									// Display Insert symbol window and query for descriptive text and symbol name
 									SymbolNameDialog name_dlg = (new SymbolNameDialog());
 									name_dlg.descrTextBox.Text = switch_text;
-									if(_f12e9_._is_symbol_project)
+									if(currentLibrary._is_symbol_project)
 									{
 										name_dlg.SymbolNameLabel.Visible = name_dlg.SymbolNameTextBox.Visible = false;
 									}
@@ -261,7 +261,7 @@ namespace FluidTools
 											dest_circ.description = name_dlg.descrTextBox.Text;
 										// Symbol projects only need the description, since their
 										// file names are assigned further down.
-										if(_f12e9_._is_symbol_project)
+										if(currentLibrary._is_symbol_project)
 											break;
 										// Add to project
 										if(string.IsNullOrEmpty(name_dlg.SymbolNameTextBox.Text))
@@ -270,14 +270,14 @@ namespace FluidTools
 										}
 										else
 										{
-											if(_f12e9_._DoesTableExist(name_dlg.SymbolNameTextBox.Text,false))
+											if(currentLibrary._DoesTableExist(name_dlg.SymbolNameTextBox.Text,false))
 											{
 												// Answering No returns to the dialog with the
 												// entered text kept; Yes deletes the existing symbol
 												// of that name first, so the new one takes its place
 												// instead of sitting beside it.
 												if(MessageBox.Show(SharedResources.TransProg("~QuestionDataBaseOverrideSymbolName").Replace("#SymbolName#",name_dlg.SymbolNameTextBox.Text),"FluidDraw Professional",MessageBoxButtons.YesNo,MessageBoxIcon.Exclamation)==DialogResult.Yes)
-													_f12e9_._DeleteCircuit(_f12e9_._top_node._FindSymbolCircuitByName(name_dlg.SymbolNameTextBox.Text));
+													currentLibrary._DeleteCircuit(currentLibrary._top_node._FindSymbolCircuitByName(name_dlg.SymbolNameTextBox.Text));
 												else
 													continue;
 											}
@@ -291,18 +291,18 @@ namespace FluidTools
 									// is never left in a non-symbol project.
 									if(res!=DialogResult.OK)
 									{
-										_f12e9_._DeleteCircuit(dest_circ);
+										currentLibrary._DeleteCircuit(dest_circ);
 									}
 								} // if project symbol name not found
 								// Ensure project symbols are real symbols:
-								if(_f12e9_._is_symbol_project)
+								if(currentLibrary._is_symbol_project)
 								{
-									FTProject dest_proj = ParentWnd._GetTabTableProject(_f12e9_._top_node);
+									FTProject dest_proj = ParentWnd._GetTabTableProject(currentLibrary._top_node);
 									if(dest_proj!=null)
 									{
 										dest_proj._changed = true;
 										// Make sure every circuit has a name by now:
-										foreach(FTCircuit cct in _f12e9_._top_node)
+										foreach(FTCircuit cct in currentLibrary._top_node)
 											if(cct.file_name==null || cct.file_name.Length<1)
 											{
 												cct.file_name = ParentWnd._GetUniqueTableName("unplaced",Path.GetDirectoryName(dest_proj.file_name));
@@ -316,7 +316,7 @@ namespace FluidTools
 							} // if copied from worksheet
 							else // if not copied from worksheet
 							{
-								FTCircuit selcirc = _FindConnectorCircuitByPoint(e.Location,_f12e9_._top_node);
+								FTCircuit selcirc = _FindConnectorCircuitByPoint(e.Location,currentLibrary._top_node);
 								if(selcirc!=null) // first drag & drop from one circuit to another
 								{
 									// The selected circuits are first taken out of wherever they
@@ -324,12 +324,12 @@ namespace FluidTools
 									// under the cursor. This reorders them without making
 									// duplicates.
 									foreach(FTCircuit cct in SelectedCircuits)
-										_f12e9_._DeleteCircuit(cct);
+										currentLibrary._DeleteCircuit(cct);
 									FTTreeNode target;
-									target = _f12e9_._top_node._FindNode(selcirc);
+									target = currentLibrary._top_node._FindNode(selcirc);
 									if(target!=null)
 									{
-										_f12e9_._changed = true;
+										currentLibrary._changed = true;
 										target._is_prepopulated = false;
 										List<FTCircuit> cl = target.Circuits;
 										if(cl!=null)
@@ -353,19 +353,19 @@ namespace FluidTools
 								}
 								else
 								{
-									selcirc = _FindCircuitClusterByPoint(e.Location,_f12e9_._top_node);
+									selcirc = _FindCircuitClusterByPoint(e.Location,currentLibrary._top_node);
 									// A drop lands only on empty space, clear of every circuit's
 									// bounding rectangle; a drop onto a cluster leaves everything
 									// where it was.
 									if(selcirc==null) // last drag & drop onto empty space
 									{
-										_f12e9_._changed = true;
+										currentLibrary._changed = true;
 										foreach(FTCircuit cct in SelectedCircuits)
-											_f12e9_._DeleteCircuit(cct);
+											currentLibrary._DeleteCircuit(cct);
 										FTTreeNode target;
-										target = this.FindOwnerNode(e.Location,_f12e9_._top_node);
+										target = this.FindOwnerNode(e.Location,currentLibrary._top_node);
 										if(target==null)
-											target = _f12e9_._top_node;
+											target = currentLibrary._top_node;
 										if(target!=null)
 										{
 											target._is_prepopulated = false;
@@ -391,7 +391,7 @@ namespace FluidTools
 						}
 					}
 					else
-						_LoadTreeToTreeView(_f12e9_._top_node);
+						_LoadTreeToTreeView(currentLibrary._top_node);
 				}
 				catch // it's ok, just catch the runtime exception, if any
 				{
@@ -401,7 +401,7 @@ namespace FluidTools
 
 			// This cleanup runs after every menu-active mouse-down, whether or not a move was
 			// pending.
-			_UpdateTreeView(_f12e9_._top_node,false);
+			_UpdateTreeView(currentLibrary._top_node,false);
 			_f12ee_.Height = _f12ee_.Width = 0;
 			_fdbf_ = EditMode.NormalMode;
 			_f3cd_.Invalidate();
@@ -896,7 +896,7 @@ namespace FluidTools
 			{
 				// A null tree falls back to the active project's top node.
 				if(tree==null)
-					tree = _f12e9_._top_node;
+					tree = currentLibrary._top_node;
 				if(tree.Circuits!=null)
 					foreach(FTCircuit cct in tree.Circuits)
 					{

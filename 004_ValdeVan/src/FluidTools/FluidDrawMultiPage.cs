@@ -127,7 +127,7 @@ namespace FluidTools
 					{
 						// While this node is the delete target in delete mode, the fill is left
 						// out so the row shows no background.
-						if (_fdbf_ != EditMode.delete || _f1377_ != tree)
+						if (_fdbf_ != EditMode.delete || dragNode != tree)
 						{
 							if (tree.is_folder == true)
 							{
@@ -170,7 +170,7 @@ namespace FluidTools
 					var text_string = tree.text;
 					// Strings starting with "~" are translation keys and are only translated when
 					// this flag is set.
-					if (_f12f2_)
+					if (showTranslationIdents)
 					{
 						if (text_string.StartsWith("~"))
 						{
@@ -536,7 +536,7 @@ namespace FluidTools
 												default_designation_string = Path.GetFileName(circuit.file_name);
 											}
 
-											if (_f12f2_)
+											if (showTranslationIdents)
 											{
 												if (default_designation_string.StartsWith("~"))
 												{

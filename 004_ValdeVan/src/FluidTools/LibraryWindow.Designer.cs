@@ -112,10 +112,10 @@ namespace FluidTools
 			tabControlLibraries.Size = new Size(487, 40);
 			tabControlLibraries.TabIndex = 0;
 			tabControlLibraries.TabStop = false;
-			tabControlLibraries.TabCloseClicked += _f146a_;
-			tabControlLibraries.SelectedIndexChanged += _f1447_;
-			tabControlLibraries.KeyPress += _f1431_;
-			tabControlLibraries.MouseDown += _f1463_;
+			tabControlLibraries.TabCloseClicked += tabControlLibraries_TabCloseClicked;
+			tabControlLibraries.SelectedIndexChanged += tabControlLibraries_SelectedIndexChanged;
+			tabControlLibraries.KeyPress += tabControlLibraries_KeyPress;
+			tabControlLibraries.MouseDown += tabControlLibraries_MouseDown;
 			//
 			// contextMenuStripTabs
 			//
@@ -123,7 +123,7 @@ namespace FluidTools
 			contextMenuStripTabs.Name = "_f14b5_";
 			contextMenuStripTabs.RenderMode = System.Windows.Forms.ToolStripRenderMode.System;
 			contextMenuStripTabs.Size = new Size(221, 164);
-			contextMenuStripTabs.Opening += _f1464_;
+			contextMenuStripTabs.Opening += contextMenuStripTabs_Opening;
 			//
 			// MenuItemCloseFile
 			//
@@ -159,7 +159,7 @@ namespace FluidTools
 			MenuItemRenameLibraryFile.Name = "_f14b7_";
 			MenuItemRenameLibraryFile.Size = new Size(220, 22);
 			MenuItemRenameLibraryFile.Text = "~MenuItemRenameFile";
-			MenuItemRenameLibraryFile.Click += _f1461_;
+			MenuItemRenameLibraryFile.Click += MenuItemRenameLibraryFile_Click;
 			//
 			// _f14bf_
 			//
@@ -181,7 +181,7 @@ namespace FluidTools
 			MenuItemShowTranslations.Size = new Size(220, 22);
 			MenuItemShowTranslations.Text = "Show Translations";
 			MenuItemShowTranslations.Visible = false;
-			MenuItemShowTranslations.Click += _f1471_;
+			MenuItemShowTranslations.Click += MenuItemShowTranslations_Click;
 			//
 			// imageList1
 			//
@@ -203,7 +203,7 @@ namespace FluidTools
 			buttonClearSearch.Text = "×";
 			_f11ef_.SetToolTip(buttonClearSearch, "~ButtonDelete");
 			buttonClearSearch.UseVisualStyleBackColor = true;
-			buttonClearSearch.Click += _f148f_;
+			buttonClearSearch.Click += buttonClearSearch_Click;
 			//
 			// _f14a6_
 			//
@@ -243,7 +243,7 @@ namespace FluidTools
 			MenuItemRenameFile.Name = "_f14ac_";
 			MenuItemRenameFile.Size = new System.Drawing.Size(276, 22);
 			MenuItemRenameFile.Text = "~MenuItemRenameFile";
-			MenuItemRenameFile.Click += _f142c_;
+			MenuItemRenameFile.Click += MenuItemRenameFile_Click;
 			//
 			// _f14b1_
 			//
@@ -476,8 +476,8 @@ namespace FluidTools
 			textBoxSearch.Name = "_f14c7_";
 			textBoxSearch.Size = new Size(454, 20);
 			textBoxSearch.TabIndex = 0;
-			textBoxSearch.TextChanged += _f148c_;
-			textBoxSearch.PreviewKeyDown += _f1491_;
+			textBoxSearch.TextChanged += textBoxSearch_TextChanged;
+			textBoxSearch.PreviewKeyDown += textBoxSearch_PreviewKeyDown;
 			//
 			// checkBoxFuzzySearch
 			//
@@ -551,7 +551,7 @@ namespace FluidTools
 			checkBoxCustomize.TabIndex = 3;
 			checkBoxCustomize.Text = "~MenuItemCustomize";
 			checkBoxCustomize.UseVisualStyleBackColor = true;
-			checkBoxCustomize.CheckedChanged += _f148e_;
+			checkBoxCustomize.CheckedChanged += checkBoxCustomize_CheckedChanged;
 			//
 			// _f14cc_
 			//
@@ -590,9 +590,9 @@ namespace FluidTools
 			labelTitle.Size = new Size(439, 20);
 			labelTitle.TabIndex = 2;
 			labelTitle.Text = "~TitleComponentLibrary";
-			labelTitle.MouseDown += _f1496_;
-			labelTitle.MouseMove += _f1497_;
-			labelTitle.MouseUp += _f1498_;
+			labelTitle.MouseDown += labelTitle_MouseDown;
+			labelTitle.MouseMove += labelTitle_MouseMove;
+			labelTitle.MouseUp += labelTitle_MouseUp;
 			//
 			// buttonUnpin
 			//
@@ -604,7 +604,7 @@ namespace FluidTools
 			buttonUnpin.Size = new Size(23, 23);
 			buttonUnpin.TabIndex = 1;
 			buttonUnpin.UseVisualStyleBackColor = false;
-			buttonUnpin.Click += _f1492_;
+			buttonUnpin.Click += buttonUnpin_Click;
 			//
 			// buttonClose
 			//
@@ -616,7 +616,7 @@ namespace FluidTools
 			buttonClose.Size = new Size(23, 23);
 			buttonClose.TabIndex = 0;
 			buttonClose.UseVisualStyleBackColor = false;
-			buttonClose.Click += _f1493_;
+			buttonClose.Click += buttonClose_Click;
 			//
 			// LibraryWindow
 			//

@@ -16,18 +16,18 @@ namespace FluidTools
 		/// <summary>
 		/// The library of the selected tab; the tab's Tag holds it.
 		/// </summary>
-		private FTProject _f12e9_;
+		private FTProject currentLibrary;
 		/// <summary>
 		/// The library tree node under the pointer when a drag of a node starts.
 		/// </summary>
-		private FTTreeNode _f1377_;
+		private FTTreeNode dragNode;
 
 		/// <summary>
 		/// Library tab changed: the selected tab's library becomes the current one and is drawn.
 		/// </summary>
-		private void _f1447_(object sender, EventArgs e)
+		private void tabControlLibraries_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			_f12e9_ = GetSelectedLibrary();
+			currentLibrary = GetSelectedLibrary();
 			LayoutLibrary();
 		}
 

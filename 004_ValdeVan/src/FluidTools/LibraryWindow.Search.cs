@@ -70,10 +70,10 @@ namespace FluidTools
 			mainFrame._f1aeb_();
 		}
 
-		void _f1471_(object sender, EventArgs e)
+		void MenuItemShowTranslations_Click(object sender, EventArgs e)
 		{
-			_f12f2_ = !_f12f2_;
-			MenuItemShowTranslations.Checked = _f12f2_;
+			showTranslationIdents = !showTranslationIdents;
+			MenuItemShowTranslations.Checked = showTranslationIdents;
 
 			try
 			{
@@ -97,9 +97,9 @@ namespace FluidTools
 							_f1438_(recents, prj.circuit_tree);
 						// The toggle has already flipped the flag, so this applies the program
 						// language only when the new state is on.
-						if (_f12f2_)
+						if (showTranslationIdents)
 						{
-							_f130e_(mainFrame._f1aa9_.language_program, prj, false);
+							TranslateTexts(mainFrame._f1aa9_.language_program, prj, false);
 						}
 					}
 					else if (System.IO.File.Exists(prj.file_name))
@@ -109,7 +109,7 @@ namespace FluidTools
 							// A single-file library is re-processed only when its flag is set. It
 							// gets the program language when the toggle is on, or null when it is
 							// off.
-							_f130e_(_f12f2_ ? mainFrame._f1aa9_.language_program : null, prj, false);
+							TranslateTexts(showTranslationIdents ? mainFrame._f1aa9_.language_program : null, prj, false);
 						}
 					}
 				}
@@ -139,8 +139,8 @@ namespace FluidTools
 							// When the flag is on, the toggle handler is called first. That clears
 							// the flag and reloads, so the saved library does not carry the
 							// language state.
-							if (_f12f2_)
-								_f1471_(sender, e);
+							if (showTranslationIdents)
+								MenuItemShowTranslations_Click(sender, e);
 							GalriVia.FTProject new_prj = ReadFolderLibrary(prj.file_name, true, null, default(System.Threading.CancellationToken), null);
 							string path = prj.file_name;
 							bool prj_changed = prj._f14_;
@@ -160,8 +160,8 @@ namespace FluidTools
 						}
 						else
 						{
-							if (_f12f2_)
-								_f1471_(sender, e);
+							if (showTranslationIdents)
+								MenuItemShowTranslations_Click(sender, e);
 							if (mainFrame.SaveCircuits(prj, true, true))
 							{
 								MessageBox.Show("Library saved at" + Environment.NewLine + prj.file_name, "FluidDraw Professional", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -449,7 +449,7 @@ namespace FluidTools
 			}
 			catch { }
 		}
-		void _f148c_(object sender, EventArgs e)
+		void textBoxSearch_TextChanged(object sender, EventArgs e)
 		{
 			_f1484_();
 		}
@@ -459,11 +459,11 @@ namespace FluidTools
 			_f1484_();
 		}
 
-		void _f148e_(object sender, EventArgs e)
+		void checkBoxCustomize_CheckedChanged(object sender, EventArgs e)
 		{
 		}
 
-		void _f148f_(object sender, EventArgs e)
+		void buttonClearSearch_Click(object sender, EventArgs e)
 		{
 			_f1490_( true);
 		}
@@ -474,14 +474,14 @@ namespace FluidTools
 			if (focus)
 				textBoxSearch.Focus();
 		}
-		void _f1491_(object sender, PreviewKeyDownEventArgs e)
+		void textBoxSearch_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
 		{
 			// Marking every key as an input key lets keys such as arrows and Tab reach the search
 			// box instead of being used for navigation.
 			e.IsInputKey = true;
 		}
 
-		void _f1492_(object sender, EventArgs e)
+		void buttonUnpin_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -498,12 +498,12 @@ namespace FluidTools
 			catch { }
 		}
 
-		void _f1493_(object sender, EventArgs e)
+		void buttonClose_Click(object sender, EventArgs e)
 		{
 			mainFrame.ToggleLibraryWindow();
 		}
 
-		void _f1496_(object sender, MouseEventArgs e)
+		void labelTitle_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (e.Button == MouseButtons.Left)
 			{
@@ -512,7 +512,7 @@ namespace FluidTools
 			}
 		}
 
-		void _f1497_(object sender, MouseEventArgs e)
+		void labelTitle_MouseMove(object sender, MouseEventArgs e)
 		{
 			if (_f1494_)
 			{
@@ -522,12 +522,12 @@ namespace FluidTools
 				if (Math.Abs(_f1495_.X - e.Location.X) + Math.Abs(_f1495_.Y - e.Location.Y) > 16 * GalriVia.SharedResources.dpi_scale)
 				{
 					_f1494_ = false;
-					_f1492_(this, new EventArgs());
+					buttonUnpin_Click(this, new EventArgs());
 				}
 			}
 		}
 
-		void _f1498_(object sender, MouseEventArgs e)
+		void labelTitle_MouseUp(object sender, MouseEventArgs e)
 		{
 			_f1494_ = false;
 		}

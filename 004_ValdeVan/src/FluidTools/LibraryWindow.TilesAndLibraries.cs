@@ -35,8 +35,8 @@ namespace FluidTools
 		/// <summary>Tile size of a symbol (menu: large/medium/small) and the display scale it is multiplied with.</summary>
 		private int _f12f0_ = 64;
 		private double _f12f1_ = SharedResources.dpi_scale;
-		/// <summary>"Show translations" (_f1471_).</summary>
-		private bool _f12f2_;
+		/// <summary>"Show translations" (MenuItemShowTranslations_Click).</summary>
+		private bool showTranslationIdents;
 		/// <summary>The filter row is part of the layout (_f1499_).</summary>
 		private bool _f134d_ = true;
 		/// <summary>Part numbers whose ident code could not be resolved now and may be later (FluidDrawForm.cs).</summary>
@@ -73,14 +73,14 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f12e9_ == null || _f12e9_.circuit_tree == null)
+				if (currentLibrary == null || currentLibrary.circuit_tree == null)
 				{
 					_f3cd_.Invalidate();
 					return;
 				}
 				int width = Math.Max(TileSize, (int)((_f3cd_.ClientSize.Width - SystemInformation.VerticalScrollBarWidth) / zoom));
 				int y = 0;
-				LayoutNode(_f12e9_.circuit_tree, 0, width, ref y, true);
+				LayoutNode(currentLibrary.circuit_tree, 0, width, ref y, true);
 				_f3cd_.AutoScrollMinSize = new Size(0, (int)((y + RowHeight) * zoom));
 				_f3cd_.Invalidate();
 			}
@@ -155,9 +155,9 @@ namespace FluidTools
 			{
 				Graphics g = e.Graphics;
 				g.Clear(_f3cd_.BackColor);
-				if (_f12e9_ == null || _f12e9_.circuit_tree == null)
+				if (currentLibrary == null || currentLibrary.circuit_tree == null)
 					return;
-				PaintNode(g, e.ClipRectangle, _f12e9_.circuit_tree, true);
+				PaintNode(g, e.ClipRectangle, currentLibrary.circuit_tree, true);
 				// The frame of a frame selection and the height of a dragged folder.
 				if (_fdbf_ == EditMode._e15_ || _fdbf_ == EditMode._e59_)
 				{
@@ -316,8 +316,8 @@ namespace FluidTools
 		/// <summary>A circuit's mark was toggled: the library counts as changed and is redrawn.</summary>
 		private void _f1423_(FTCircuit circ, FTTreeNode tree)
 		{
-			if (_f12e9_ != null && !_f12e9_._f14_)
-				_f12e9_._f2f49_ = true;
+			if (currentLibrary != null && !currentLibrary._f14_)
+				currentLibrary._f2f49_ = true;
 			_f3cd_.Invalidate();
 		}
 
@@ -328,45 +328,45 @@ namespace FluidTools
 			try
 			{
 				ParentWnd._f1aa0_ = false;
-				if (_f12e9_ == null)
+				if (currentLibrary == null)
 					return;
 				if (_fdbf_ == EditMode._e15_)
-					_f1376_(_f12e9_.circuit_tree);
-				else if (_fdbf_ == EditMode._e13_ && !_f12e9_._f14_ && _f12ed_.Count > 0)
+					_f1376_(currentLibrary.circuit_tree);
+				else if (_fdbf_ == EditMode._e13_ && !currentLibrary._f14_ && _f12ed_.Count > 0)
 				{
 					// Circuits dropped on another folder of an unlocked library move into it; circuits dragged in from
 					// a drawing window are added there.
-					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_.circuit_tree);
+					FTTreeNode owner = FindOwnerNode(e.Location, currentLibrary.circuit_tree);
 					if (owner != null)
 						foreach (FTCircuit circ in _f12ed_)
 						{
-							FTTreeNode from = _f12e9_.circuit_tree.FindNodeOfCircuit(circ);
-							if (from == null && !_f12e9_._f4375_)
+							FTTreeNode from = currentLibrary.circuit_tree.FindNodeOfCircuit(circ);
+							if (from == null && !currentLibrary._f4375_)
 							{
 								owner.AddCircuitToTree(circ);
-								_f12e9_._f2f49_ = true;
+								currentLibrary._f2f49_ = true;
 							}
 							else if (from != null && !object.ReferenceEquals(from, owner))
 							{
 								from.Circuits.Remove(circ);
 								owner.AddCircuitToTree(circ);
-								_f12e9_._f2f49_ = true;
+								currentLibrary._f2f49_ = true;
 							}
 						}
 				}
-				else if (_fdbf_ == EditMode._e59_ && _f1377_ != null && !_f12e9_._f14_)
+				else if (_fdbf_ == EditMode._e59_ && dragNode != null && !currentLibrary._f14_)
 				{
 					// A folder dropped on another open folder becomes its last subfolder.
-					FTTreeNode owner = FindOwnerNode(e.Location, _f12e9_.circuit_tree);
-					if (owner != null && !object.ReferenceEquals(owner, _f1377_) && !owner.IsDescendantOf(_f1377_) && _f1377_.Parent != null
-						&& !object.ReferenceEquals(owner, _f1377_.Parent))
+					FTTreeNode owner = FindOwnerNode(e.Location, currentLibrary.circuit_tree);
+					if (owner != null && !object.ReferenceEquals(owner, dragNode) && !owner.IsDescendantOf(dragNode) && dragNode.Parent != null
+						&& !object.ReferenceEquals(owner, dragNode.Parent))
 					{
-						_f1377_.Parent.TreeNodes.Remove(_f1377_);
+						dragNode.Parent.TreeNodes.Remove(dragNode);
 						if (owner.TreeNodes == null)
 							owner.TreeNodes = new List<FTTreeNode>();
-						owner.TreeNodes.Add(_f1377_);
-						_f1377_.Parent = owner;
-						_f12e9_._f2f49_ = true;
+						owner.TreeNodes.Add(dragNode);
+						dragNode.Parent = owner;
+						currentLibrary._f2f49_ = true;
 					}
 				}
 			}
@@ -381,9 +381,9 @@ namespace FluidTools
 
 		private void _f1421_(object sender, MouseEventArgs e)
 		{
-			if (_f12e9_ == null || e.Button != MouseButtons.Left)
+			if (currentLibrary == null || e.Button != MouseButtons.Left)
 				return;
-			FTTreeNode node = FindHitNode(e.Location, _f12e9_.circuit_tree);
+			FTTreeNode node = FindHitNode(e.Location, currentLibrary.circuit_tree);
 			if (node != null && node.Parent != null)
 			{
 				// A click on a folder row opens or closes the folder.
@@ -394,10 +394,10 @@ namespace FluidTools
 
 		private void _f1427_(object sender, MouseEventArgs e)
 		{
-			if (_f12e9_ == null || e.Button != MouseButtons.Left)
+			if (currentLibrary == null || e.Button != MouseButtons.Left)
 				return;
 			// A double click on a symbol drops it into the active drawing window.
-			FTCircuit hit = _f137d_(e.Location, _f12e9_.circuit_tree);
+			FTCircuit hit = _f137d_(e.Location, currentLibrary.circuit_tree);
 			DrawingView view = ParentWnd._f1aca_;
 			if (hit == null || view == null || view._fdac_ == null)
 				return;
@@ -405,8 +405,8 @@ namespace FluidTools
 			if (components.Count < 1)
 				return;
 			ParentWnd.AddMissingStandardAttributes(components, view._fdac_);
-			ParentWnd._f1a9f_ = !_f12e9_._f14_;
-			view._fe6e_(components, new Point(0, 0), 1d, _f12e9_._f4375_, object.ReferenceEquals(_f12e9_, StandardSymbolTree));
+			ParentWnd._f1a9f_ = !currentLibrary._f14_;
+			view._fe6e_(components, new Point(0, 0), 1d, currentLibrary._f4375_, object.ReferenceEquals(currentLibrary, StandardSymbolTree));
 		}
 
 		private void _f1434_(object sender, EventArgs e)
@@ -436,8 +436,8 @@ namespace FluidTools
 			Point scroll = _f3cd_.AutoScrollPosition;
 			int step = scroll_amount > 0 ? scroll_amount : 64;
 			_f3cd_.AutoScrollPosition = new Point(-scroll.X, Math.Max(0, -scroll.Y - Math.Sign(e.Delta) * step));
-			if (_f12e9_ != null)
-				_fe61_[_f12e9_] = _f3cd_.AutoScrollPosition;
+			if (currentLibrary != null)
+				_fe61_[currentLibrary] = _f3cd_.AutoScrollPosition;
 			_f3cd_.Invalidate();
 			return true;
 		}
@@ -460,7 +460,7 @@ namespace FluidTools
 			{
 				toolTipWnd = new ToolTipWnd(this, SharedResources._f3369_(SharedResources._f3363_.FluidDrawV7));
 				checkBoxCustomize.Visible = false;
-				MenuItemShowTranslations.Checked = _f12f2_;
+				MenuItemShowTranslations.Checked = showTranslationIdents;
 				TabPage standard_page = new TabPage();
 				tabControlLibraries.SetTabTitle(standard_page, SharedResources.TransProg("~TabStandardSymbols"), false);
 				standard_page.Tag = StandardSymbolTree;
@@ -481,7 +481,7 @@ namespace FluidTools
 					zalleviaTab.ImageIndex = 0;
 				}
 				tabControlLibraries.SelectedTab = standard_page;
-				_f12e9_ = StandardSymbolTree;
+				currentLibrary = StandardSymbolTree;
 				LayoutLibrary();
 			}
 			catch { }
@@ -529,9 +529,9 @@ namespace FluidTools
 				MenuItemCopy_Click(sender, e);
 			else if (e.Control && e.KeyCode == Keys.V)
 				_f143e_(sender, e);
-			else if (e.Control && e.KeyCode == Keys.A && _f12e9_ != null)
+			else if (e.Control && e.KeyCode == Keys.A && currentLibrary != null)
 			{
-				foreach (FTCircuit circ in _f12e9_.circuit_tree)
+				foreach (FTCircuit circ in currentLibrary.circuit_tree)
 					if (!circ.page_view.draw_rect.IsEmpty)
 					{
 						circ.page_view.state = Selected;
@@ -558,14 +558,14 @@ namespace FluidTools
 			e.Handled = true;
 		}
 
-		private void _f1431_(object sender, KeyPressEventArgs e)
+		private void tabControlLibraries_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			_f142f_(sender, e);
 		}
 
 		// ---------------------------------------------------------------- tabs
 
-		private void _f146a_(object sender, TabControlX.TabCloseClickedEventArgs e)
+		private void tabControlLibraries_TabCloseClicked(object sender, TabControlX.TabCloseClickedEventArgs e)
 		{
 			if (e.Index >= 0 && e.Index < tabControlLibraries.TabCount)
 			{
@@ -575,7 +575,7 @@ namespace FluidTools
 			}
 		}
 
-		private void _f1463_(object sender, MouseEventArgs e)
+		private void tabControlLibraries_MouseDown(object sender, MouseEventArgs e)
 		{
 			if (e.Button != MouseButtons.Right)
 				return;
@@ -587,13 +587,13 @@ namespace FluidTools
 				}
 		}
 
-		private void _f1464_(object sender, System.ComponentModel.CancelEventArgs e)
+		private void contextMenuStripTabs_Opening(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			MenuItemCloseFile.Enabled = CloseSelectedLibrary(true);
 			MenuItemEdit.Enabled = _f1366_(true);
 			MenuItemUnlockFile.Enabled = _f1367_(true);
 			MenuItemSave.Enabled = _f1365_(true);
-			MenuItemRenameLibraryFile.Enabled = _f12e9_ != null && !_f12e9_._f14_ && !string.IsNullOrEmpty(_f12e9_.file_name) && File.Exists(_f12e9_.file_name);
+			MenuItemRenameLibraryFile.Enabled = currentLibrary != null && !currentLibrary._f14_ && !string.IsNullOrEmpty(currentLibrary.file_name) && File.Exists(currentLibrary.file_name);
 		}
 
 		private void _f1460_(object sender, EventArgs e)
@@ -603,7 +603,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Renames the library of the tab: its file and its title.</summary>
-		private void _f1461_(object sender, EventArgs e)
+		private void MenuItemRenameLibraryFile_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -665,16 +665,16 @@ namespace FluidTools
 
 		private void _f1441_(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			bool editable = _f12e9_ != null && !_f12e9_._f14_;
+			bool editable = currentLibrary != null && !currentLibrary._f14_;
 			bool any = SelectedCircuits.Count > 0;
-			FTTreeNode node = _f12e9_ == null ? null : FindHitNode(_f3cd_.PointToClient(Cursor.Position), _f12e9_.circuit_tree);
+			FTTreeNode node = currentLibrary == null ? null : FindHitNode(_f3cd_.PointToClient(Cursor.Position), currentLibrary.circuit_tree);
 			_f12e4_ = null;
 			MenuItemCopy.Enabled = any;
 			MenuItemPaste.Enabled = editable && Clipboard.ContainsText();
 			MenuItemDelete.Enabled = editable && any;
 			MenuItemRenameFile.Enabled = editable && SelectedCircuits.Count == 1 && SelectedCircuits[0].file_name != null;
 			MenuItemComponentDescription.Enabled = editable && SelectedCircuits.Count == 1;
-			MenuItemOpenTargetPage.Enabled = _f12e9_ != null && _f12e9_._f4375_ && SelectedCircuits.Count == 1;
+			MenuItemOpenTargetPage.Enabled = currentLibrary != null && currentLibrary._f4375_ && SelectedCircuits.Count == 1;
 			MenuItemShowSymbols.Enabled = any || node != null;
 			MenuItemShowAllSymbols.Checked = _f12dc_;
 			MenuItemShowDefaultDesignation.Checked = ParentWnd._f1aa9_._f259d_;
@@ -709,14 +709,14 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f12e9_ == null || _f12e9_._f14_ || !Clipboard.ContainsText())
+				if (currentLibrary == null || currentLibrary._f14_ || !Clipboard.ContainsText())
 					return;
 				XMLInOut io = new XMLInOut(knowledgeBase);
 				io.creator_app = "FluidDraw Professional";
 				var data = io._f4b00_(1, Clipboard.GetText());
 				if (data == null)
 					return;
-				FTTreeNode target = _f1373_ ?? _f12e9_.circuit_tree;
+				FTTreeNode target = _f1373_ ?? currentLibrary.circuit_tree;
 				foreach (FTCircuit.ComponentList<FTComponent> comps in data.Values)
 				{
 					if (comps == null || comps.Count < 1)
@@ -725,7 +725,7 @@ namespace FluidTools
 					circ.ChangeBasicUnit(1d, false);
 					target.AddCircuitToTree(circ);
 				}
-				_f12e9_._f2f49_ = true;
+				currentLibrary._f2f49_ = true;
 				LayoutLibrary();
 			}
 			catch { }
@@ -736,12 +736,12 @@ namespace FluidTools
 		{
 			try
 			{
-				if (_f12e9_ == null || _f12e9_._f14_ || SelectedCircuits.Count < 1)
+				if (currentLibrary == null || currentLibrary._f14_ || SelectedCircuits.Count < 1)
 					return;
 				foreach (FTCircuit circ in SelectedCircuits.ToArray())
-					_f12e9_.circuit_tree.RemoveCircuitFromTree(circ);
+					currentLibrary.circuit_tree.RemoveCircuitFromTree(circ);
 				SelectedCircuits.Clear();
-				_f12e9_._f2f49_ = true;
+				currentLibrary._f2f49_ = true;
 				LayoutLibrary();
 				EnableMenuItems(false);
 			}
@@ -749,11 +749,11 @@ namespace FluidTools
 		}
 
 		/// <summary>Renames the file of the selected symbol (a folder library's .ct file or the stored name).</summary>
-		private void _f142c_(object sender, EventArgs e)
+		private void MenuItemRenameFile_Click(object sender, EventArgs e)
 		{
 			try
 			{
-				if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
+				if (SelectedCircuits.Count != 1 || currentLibrary == null || currentLibrary._f14_)
 					return;
 				FTCircuit circ = SelectedCircuits[0];
 				string name = AskName(Path.GetFileNameWithoutExtension(circ.file_name));
@@ -763,7 +763,7 @@ namespace FluidTools
 				if (File.Exists(circ.file_name))
 					File.Move(circ.file_name, new_file);
 				circ.file_name = new_file;
-				_f12e9_._f2f49_ = true;
+				currentLibrary._f2f49_ = true;
 				_f3cd_.Invalidate();
 			}
 			catch { }
@@ -772,13 +772,13 @@ namespace FluidTools
 		/// <summary>Edits the description (tooltip text) of the selected symbol.</summary>
 		private void MenuItemComponentDescription_Click(object sender, EventArgs e)
 		{
-			if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
+			if (SelectedCircuits.Count != 1 || currentLibrary == null || currentLibrary._f14_)
 				return;
 			string text = AskName(SelectedCircuits[0].description);
 			if (text == null)
 				return;
 			SelectedCircuits[0].description = text;
-			_f12e9_._f2f49_ = true;
+			currentLibrary._f2f49_ = true;
 			_f3cd_.Invalidate();
 		}
 
@@ -787,9 +787,9 @@ namespace FluidTools
 		{
 			try
 			{
-				if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_.circuit_tree == null || _f12e9_.circuit_tree.Parent == null)
+				if (SelectedCircuits.Count != 1 || currentLibrary == null || currentLibrary.circuit_tree == null || currentLibrary.circuit_tree.Parent == null)
 					return;
-				foreach (FTCircuit circ in _f12e9_.circuit_tree.Parent)
+				foreach (FTCircuit circ in currentLibrary.circuit_tree.Parent)
 				{
 					FTComponent comp = circ.FindComponent(SelectedCircuits[0].object_ref_id);
 					if (comp != null)
@@ -805,7 +805,7 @@ namespace FluidTools
 		void SetTileSize(int size)
 		{
 			_f12f0_ = size;
-			foreach (FTCircuit circ in _f12e9_ == null ? Enumerable.Empty<FTCircuit>() : _f12e9_.circuit_tree.Cast<FTCircuit>())
+			foreach (FTCircuit circ in currentLibrary == null ? Enumerable.Empty<FTCircuit>() : currentLibrary.circuit_tree.Cast<FTCircuit>())
 				circ.page_view.bmp = null;
 			LayoutLibrary();
 		}
@@ -817,7 +817,7 @@ namespace FluidTools
 		/// <summary>Shows or hides the selected symbols (or the folder under the mouse).</summary>
 		private void MenuItemShowSymbols_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null)
+			if (currentLibrary == null)
 				return;
 			if (SelectedCircuits.Count > 0)
 				foreach (FTCircuit circ in SelectedCircuits)
@@ -837,28 +837,28 @@ namespace FluidTools
 		/// <summary>Gives the selected symbol of an unlocked library a new reference id (its circuit id).</summary>
 		private void MenuItemAssignReferenceID_Click(object sender, EventArgs e)
 		{
-			if (SelectedCircuits.Count != 1 || _f12e9_ == null || _f12e9_._f14_)
+			if (SelectedCircuits.Count != 1 || currentLibrary == null || currentLibrary._f14_)
 				return;
 			string text = AskName(SelectedCircuits[0].object_ref_id.ToString());
 			long id;
 			if (text != null && long.TryParse(text, out id))
 			{
 				SelectedCircuits[0].object_ref_id = id;
-				_f12e9_._f2f49_ = true;
+				currentLibrary._f2f49_ = true;
 			}
 		}
 
 		/// <summary>Adds symbol files (.ct, .circ, .sym) to the folder under the mouse.</summary>
 		private void MenuItemAddExistingSymbolFiles_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null || _f12e9_._f14_)
+			if (currentLibrary == null || currentLibrary._f14_)
 				return;
 			using (OpenFileDialog dlg = new OpenFileDialog())
 			{
 				dlg.Multiselect = true;
 				dlg.Filter = SharedResources.TransProg("~FileTypeAllFiles") + "|*.ct;*.circ;*.sym";
 				if (dlg.ShowDialog(this) == DialogResult.OK)
-					AddSymbolFiles(dlg.FileNames, _f1373_ ?? _f12e9_.circuit_tree);
+					AddSymbolFiles(dlg.FileNames, _f1373_ ?? currentLibrary.circuit_tree);
 			}
 		}
 
@@ -874,7 +874,7 @@ namespace FluidTools
 						continue;
 					circ.ChangeBasicUnit(1, false);
 					target.AddCircuitToTree(circ);
-					_f12e9_._f2f49_ = true;
+					currentLibrary._f2f49_ = true;
 				}
 				catch { }
 			}
@@ -883,10 +883,10 @@ namespace FluidTools
 
 		private void MenuItemCreateNewSubFolder_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null || _f12e9_._f14_)
+			if (currentLibrary == null || currentLibrary._f14_)
 				return;
 			// adds a new subfolder (named by the user) to the folder under the mouse, else to the library's own node
-			FTTreeNode node = _f1373_ ?? _f12e9_.circuit_tree;
+			FTTreeNode node = _f1373_ ?? currentLibrary.circuit_tree;
 			string name = AskName("");
 			if (string.IsNullOrEmpty(name))
 				return;
@@ -900,7 +900,7 @@ namespace FluidTools
 				node.TreeNodes.Add(sub);
 			if (sub.Circuits == null)
 				sub.Circuits = new List<FTCircuit>();
-			_f12e9_._f2f49_ = true;
+			currentLibrary._f2f49_ = true;
 			LayoutLibrary();
 		}
 
@@ -914,47 +914,47 @@ namespace FluidTools
 			if (string.IsNullOrEmpty(name))
 				return;
 			node.text = name;
-			if (object.ReferenceEquals(node, _f12e9_.circuit_tree))
+			if (object.ReferenceEquals(node, currentLibrary.circuit_tree))
 				tabControlLibraries.SetTabTitle(tabControlLibraries.SelectedTab, name, true);
-			_f12e9_._f2f49_ = true;
+			currentLibrary._f2f49_ = true;
 		}
 
 		private void MenuItemRemoveSubFolder_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null || _f12e9_._f14_ || _f1373_ == null || _f1373_.Parent == null)
+			if (currentLibrary == null || currentLibrary._f14_ || _f1373_ == null || _f1373_.Parent == null)
 				return;
 			_f1373_.Parent.TreeNodes.Remove(_f1373_);
 			_f1373_ = null;
-			_f12e9_._f2f49_ = true;
+			currentLibrary._f2f49_ = true;
 			LayoutLibrary();
 		}
 
 		private void MenuItemRenameSubFolder_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null || _f12e9_._f14_ || _f1373_ == null)
+			if (currentLibrary == null || currentLibrary._f14_ || _f1373_ == null)
 				return;
 			string name = AskName(_f1373_.text);
 			if (string.IsNullOrEmpty(name))
 				return;
 			_f1373_.text = name;
-			_f12e9_._f2f49_ = true;
+			currentLibrary._f2f49_ = true;
 			_f3cd_.Invalidate();
 		}
 
 		private void MenuItemExpandAllTreeViewNodes_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null)
+			if (currentLibrary == null)
 				return;
-			_f12e9_.circuit_tree._f4357_(false);
+			currentLibrary.circuit_tree._f4357_(false);
 			LayoutLibrary();
 		}
 
 		private void MenuItemCollapseAllTreeViewNodes_Click(object sender, EventArgs e)
 		{
-			if (_f12e9_ == null)
+			if (currentLibrary == null)
 				return;
-			_f12e9_.circuit_tree._f4357_(true);
-			_f12e9_.circuit_tree._f431d_ = false;
+			currentLibrary.circuit_tree._f4357_(true);
+			currentLibrary.circuit_tree._f431d_ = false;
 			LayoutLibrary();
 		}
 
@@ -992,8 +992,8 @@ namespace FluidTools
 					else
 						symbols.Add(file);
 				}
-				if (symbols.Count > 0 && _f12e9_ != null && !_f12e9_._f14_)
-					AddSymbolFiles(symbols, FindOwnerNode(_f3cd_.PointToClient(new Point(e.X, e.Y)), _f12e9_.circuit_tree) ?? _f12e9_.circuit_tree);
+				if (symbols.Count > 0 && currentLibrary != null && !currentLibrary._f14_)
+					AddSymbolFiles(symbols, FindOwnerNode(_f3cd_.PointToClient(new Point(e.X, e.Y)), currentLibrary.circuit_tree) ?? currentLibrary.circuit_tree);
 			}
 			catch { }
 		}
@@ -1026,7 +1026,7 @@ namespace FluidTools
 				if (activate_new_tab)
 				{
 					tabControlLibraries.SelectedTab = tab;
-					_f12e9_ = prj;
+					currentLibrary = prj;
 				}
 				sym_node._f431d_ = false;
 				if (_f4375_)
@@ -1095,7 +1095,7 @@ namespace FluidTools
 						}
 					}
 				}
-				_f130e_(_f12f2_ ? language_program : null, prj, false);
+				TranslateTexts(showTranslationIdents ? language_program : null, prj, false);
 				_f1436_(mainFrame.GetStoredEntries(file_name), prj.circuit_tree);
 				_f1438_(mainFrame.GetStoredAltEntries(file_name), prj.circuit_tree);
 				TabPage tab = new TabPage();
@@ -1118,7 +1118,7 @@ namespace FluidTools
 				tabControlLibraries.TabPages.Add(tab);
 				_fe61_[prj] = new Point(0, 0);
 				tabControlLibraries.SelectedTab = tab;
-				_f12e9_ = prj;
+				currentLibrary = prj;
 				sym_lib_graphics.Clear();
 				LayoutLibrary();
 				return prj;
@@ -1268,7 +1268,7 @@ namespace FluidTools
 		/// <summary>Whether the library has checked (selected) symbols to delete.</summary>
 		public bool HasSymbolsToDelete()
 		{
-			return SelectedCircuits.Count > 0 && _f12e9_ != null && !_f12e9_._f14_;
+			return SelectedCircuits.Count > 0 && currentLibrary != null && !currentLibrary._f14_;
 		}
 
 		/// <summary>New circuits of an object list page go into its library node (the tab shows them).</summary>
@@ -1537,13 +1537,13 @@ namespace FluidTools
 		/// The texts of the symbols in a language (null: their own texts): each symbol's description and its folders'
 		/// texts come from the symbol specification's translations when the language has them.
 		/// </summary>
-		public void _f130e_(string lang)
+		public void TranslateTexts(string lang)
 		{
-			_f130e_(lang, StandardSymbolTree, true);
-			_f130e_(lang, FullSymbolTree, true);
+			TranslateTexts(lang, StandardSymbolTree, true);
+			TranslateTexts(lang, FullSymbolTree, true);
 		}
 
-		public void _f130e_(string lang, FTProject prj, bool set_filename_as_circ_description)
+		public void TranslateTexts(string lang, FTProject prj, bool set_filename_as_circ_description)
 		{
 			if (prj == null || prj.circuit_tree == null)
 				return;

@@ -17,7 +17,7 @@ namespace FluidTools
         /// </summary>
         public bool CloseSelectedLibrary(bool just_check)
         {
-            if (object.ReferenceEquals(_f12e9_, StandardSymbolTree))
+            if (object.ReferenceEquals(currentLibrary, StandardSymbolTree))
                 return false;
             try
             {
@@ -101,11 +101,11 @@ namespace FluidTools
                         catch
                         {
                         }
-                        // _f12e9_ leaves _fe61_ and is cleared before the page goes, so no code
+                        // currentLibrary leaves _fe61_ and is cleared before the page goes, so no code
                         // runs against a stale current library while the tab control changes
                         // selection.
-                        _fe61_.Remove(_f12e9_);
-                        _f12e9_ = null;
+                        _fe61_.Remove(currentLibrary);
+                        currentLibrary = null;
                         tabControlLibraries.TabPages.Remove(page);
                         _f3cd_.Invalidate();
                     }
@@ -299,7 +299,7 @@ namespace FluidTools
         {
             // Not available for a library with _f14_ or _f4375_ set, or when there is no current
             // library.
-            if (_f12e9_ == null || _f12e9_._f14_ || _f12e9_._f4375_)
+            if (currentLibrary == null || currentLibrary._f14_ || currentLibrary._f4375_)
                 return false;
             try
             {
@@ -310,7 +310,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        RenameNode(_f12e9_.circuit_tree);
+                        RenameNode(currentLibrary.circuit_tree);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -325,7 +325,7 @@ namespace FluidTools
         {
             try
             {
-                if (_f12e9_ == null || _f12e9_._f14_ || _f12e9_._f4375_)
+                if (currentLibrary == null || currentLibrary._f14_ || currentLibrary._f4375_)
                     return false;
                 TabPage page = tabControlLibraries.SelectedTab;
                 if (page != null)
@@ -351,24 +351,24 @@ namespace FluidTools
         {
             try
             {
-                if (_f12e9_ == null || _f12e9_._f4375_ || _f12e9_._f437a_)
+                if (currentLibrary == null || currentLibrary._f4375_ || currentLibrary._f437a_)
                     return false;
-                if (_f12e9_ != null && !object.ReferenceEquals(_f12e9_, StandardSymbolTree) && _f12e9_._f14_)
+                if (currentLibrary != null && !object.ReferenceEquals(currentLibrary, StandardSymbolTree) && currentLibrary._f14_)
                 {
                     if (just_check)
                         return GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value;
-                    if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
+                    if (mainFrame.ReleaseFileLock(currentLibrary.file_name))
                     {
-                        if (GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value && mainFrame._f2160_(_f12e9_.file_name, false))
+                        if (GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value && mainFrame._f2160_(currentLibrary.file_name, false))
                         {
-                            _f12e9_._f14_ = false;
+                            currentLibrary._f14_ = false;
                             tabControlLibraries.SelectedTab.ImageIndex = -1;
                             mainFrame._f1aeb_();
                             return true;
                         }
                     }
                     else
-                        mainFrame._f215d_(_f12e9_.file_name, true);
+                        mainFrame._f215d_(currentLibrary.file_name, true);
                 }
             }
             catch
@@ -380,22 +380,22 @@ namespace FluidTools
         {
             try
             {
-                if (_f12e9_ == null || _f12e9_._f4375_ || _f12e9_._f437a_)
+                if (currentLibrary == null || currentLibrary._f4375_ || currentLibrary._f437a_)
                     return false;
-                if (_f12e9_ != null && !object.ReferenceEquals(_f12e9_, StandardSymbolTree) && !_f12e9_._f14_)
+                if (currentLibrary != null && !object.ReferenceEquals(currentLibrary, StandardSymbolTree) && !currentLibrary._f14_)
                 {
                     if (just_check)
                         return GalriVia.Options.FTOptions.OpenCommonLibraryWarning.Value;
                     // Locking happens only if ReleaseFileLock succeeds. Otherwise _f215d_ is called and
                     // the result is false. Tab image index 0 marks the locked state.
-                    if (mainFrame.ReleaseFileLock(_f12e9_.file_name))
+                    if (mainFrame.ReleaseFileLock(currentLibrary.file_name))
                     {
-                        _f12e9_._f14_ = true;
+                        currentLibrary._f14_ = true;
                         tabControlLibraries.SelectedTab.ImageIndex = 0;
                         mainFrame._f1aeb_();
                         return true;
                     }
-                    mainFrame._f215d_(_f12e9_.file_name, true);
+                    mainFrame._f215d_(currentLibrary.file_name, true);
                 }
             }
             catch
@@ -405,7 +405,7 @@ namespace FluidTools
         }
         public bool _f1368_(bool just_check)
         {
-            if (_f12e9_ == null || _f12e9_._f14_)
+            if (currentLibrary == null || currentLibrary._f14_)
                 return false;
             try
             {
@@ -416,7 +416,7 @@ namespace FluidTools
                         return false;
                     if (!just_check)
                     {
-                        SortTree(_f12e9_.circuit_tree);
+                        SortTree(currentLibrary.circuit_tree);
                         _f3cd_.Invalidate();
                     }
                 }
@@ -451,15 +451,15 @@ namespace FluidTools
         {
             try
             {
-                if (dest_circ != null && _f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
+                if (dest_circ != null && currentLibrary != null && currentLibrary.circuit_tree != null && currentLibrary._f4375_)
                 {
                     bool changed = false;
                     // When _f2e71_ holds for the destination, visible circuits that are not in the
                     // Normal state are hidden. Otherwise every circuit is shown again. The repaint
                     // happens only if a visibility flag changed.
-                    if (_f12e9_.circuit_tree.Parent._f2e71_(dest_circ))
+                    if (currentLibrary.circuit_tree.Parent._f2e71_(dest_circ))
                     {
-                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
+                        foreach (FTCircuit circ in currentLibrary.circuit_tree)
                         {
                             if (circ.page_view.state != FTComponent.ComponentGraphics.DrawState.Normal && circ.page_view.visible)
                             {
@@ -470,7 +470,7 @@ namespace FluidTools
                     }
                     else
                     {
-                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
+                        foreach (FTCircuit circ in currentLibrary.circuit_tree)
                         {
                             if (!circ.page_view.visible)
                             {
@@ -494,14 +494,14 @@ namespace FluidTools
             {
                 _fdbf_ = EditMode.NormalMode;
                 _fdb7_ = false;
-                if (_f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
+                if (currentLibrary != null && currentLibrary.circuit_tree != null && currentLibrary._f4375_)
                 {
-                    if (_f12e9_.circuit_tree.Parent._f2e71_(dest_circ))
+                    if (currentLibrary.circuit_tree.Parent._f2e71_(dest_circ))
                     {
                         // Selected circuits are collected first, because removing them from the
                         // tree while enumerating it would break the loop.
                         List<FTCircuit> selected = new List<FTCircuit>();
-                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
+                        foreach (FTCircuit circ in currentLibrary.circuit_tree)
                         {
                             if (circ.page_view.state == FTComponent.ComponentGraphics.DrawState.Selected)
                                 selected.Add(circ);
@@ -511,25 +511,25 @@ namespace FluidTools
                             // The undo copy is taken before anything is removed, and only when at
                             // least one circuit is selected. Otherwise undo_project is left as the
                             // caller passed it.
-                            undo_project = new FTProject(_f12e9_.circuit_tree.Clone(false));
+                            undo_project = new FTProject(currentLibrary.circuit_tree.Clone(false));
                             undo_project._f1e63_ = true;
                         }
                         foreach (FTCircuit circ in selected)
                         {
-                            _f12e9_.circuit_tree.RemoveCircuitFromTree(circ);
+                            currentLibrary.circuit_tree.RemoveCircuitFromTree(circ);
                             removed = true;
                             // A circuit's file on disk is deleted only after the circuit has left
                             // the tree.
                             if (File.Exists(circ.file_name))
                                 File.Delete(circ.file_name);
                         }
-                        _f12e9_._f2f49_ = true;
-                        _ff61_(_f12e9_.circuit_tree);
+                        currentLibrary._f2f49_ = true;
+                        _ff61_(currentLibrary.circuit_tree);
                         EnableMenuItems(false);
                     }
                     else
                     {
-                        foreach (FTCircuit circ in _f12e9_.circuit_tree)
+                        foreach (FTCircuit circ in currentLibrary.circuit_tree)
                             circ.page_view.visible = true;
                     }
                 }
@@ -595,12 +595,12 @@ namespace FluidTools
             _f12ee_.X = x;
             _f12ee_.Y = y;
             _f12ee_.Width = _f12ee_.Height = 0;
-            if (_f12e9_ == null)
+            if (currentLibrary == null)
                 return;
-            _f1369_(_f12e9_.circuit_tree);
+            _f1369_(currentLibrary.circuit_tree);
             FTCircuit hit = null;
-            if (!_f12e9_.circuit_tree._f431d_)
-                hit = _f137d_(new Point(e.X, e.Y), _f12e9_.circuit_tree);
+            if (!currentLibrary.circuit_tree._f431d_)
+                hit = _f137d_(new Point(e.X, e.Y), currentLibrary.circuit_tree);
             if (hit == null || hit.page_view.state != Selected)
             {
                 // Without Ctrl, the existing selection is dropped unless the click lands on an
@@ -608,7 +608,7 @@ namespace FluidTools
                 if (Control.ModifierKeys != Keys.Control)
                 {
                     if (hit == null || !_f12d9_ || !_f1420_(new Point(e.X, e.Y), hit))
-                        _ff61_(_f12e9_.circuit_tree);
+                        _ff61_(currentLibrary.circuit_tree);
                 }
             }
             if (hit != null)
@@ -616,7 +616,7 @@ namespace FluidTools
                 if (_f12d9_ && _f1420_(new Point(e.X, e.Y), hit))
                 {
                     hit.page_view.invalid = !hit.page_view.invalid;
-                    _f1423_(hit, _f12e9_.circuit_tree);
+                    _f1423_(hit, currentLibrary.circuit_tree);
                 }
                 else
                 {
@@ -634,11 +634,11 @@ namespace FluidTools
                 }
                 _fdb7_ = true;
             }
-            else if ((_f1377_ = FindHitNode(e.Location, _f12e9_.circuit_tree)) != null)
+            else if ((dragNode = FindHitNode(e.Location, currentLibrary.circuit_tree)) != null)
             {
                 // Only a subnode of an unlocked library starts mode _e59_. The root node, or any
                 // node of a library with _f14_ set, falls back to NormalMode.
-                if (!_f12e9_._f14_ && !object.ReferenceEquals(_f1377_, _f12e9_.circuit_tree))
+                if (!currentLibrary._f14_ && !object.ReferenceEquals(dragNode, currentLibrary.circuit_tree))
                 {
                     _fdb7_ = true;
                     _fdbf_ = EditMode._e59_;
@@ -712,7 +712,7 @@ namespace FluidTools
             Point scroll = _f3cd_.AutoScrollPosition;
             int x = e.X - scroll.X;
             int y = e.Y - scroll.Y;
-            if (_f12e9_ == null)
+            if (currentLibrary == null)
                 return;
             ParentWnd.NotifyMessageProcessing();
             if (_fdbf_ == EditMode._e59_)
@@ -723,9 +723,9 @@ namespace FluidTools
                 _f3cd_.Update();
                 return;
             }
-            if (!_f12e9_.circuit_tree._f431d_)
+            if (!currentLibrary.circuit_tree._f431d_)
             {
-                FTCircuit hit = _f137d_(new Point(e.X, e.Y), _f12e9_.circuit_tree);
+                FTCircuit hit = _f137d_(new Point(e.X, e.Y), currentLibrary.circuit_tree);
                 if (hit != null)
                 {
                     if (_f12d9_ && _f1420_(new Point(e.X, e.Y), hit))
@@ -783,7 +783,7 @@ namespace FluidTools
                 {
                     mainFrame._f1c9f_("");
                     _f1370_ = null;
-                    FTTreeNode node = FindHitNode(new Point(e.X, e.Y), _f12e9_.circuit_tree);
+                    FTTreeNode node = FindHitNode(new Point(e.X, e.Y), currentLibrary.circuit_tree);
                     if (node != null)
                     {
                         if (!object.ReferenceEquals(_f1371_, node))
@@ -824,7 +824,7 @@ namespace FluidTools
                     selection.Y += selection.Height;
                     selection.Height = -selection.Height;
                 }
-                SelectObjects(_f12e9_.circuit_tree, scroll, selection);
+                SelectObjects(currentLibrary.circuit_tree, scroll, selection);
                 _f3cd_.Invalidate();
                 _f3cd_.Update();
                 return;
@@ -847,14 +847,14 @@ namespace FluidTools
                     {
                         try
                         {
-                            if (!_f12e9_._f14_ && ParentWnd._f1ab3_ != null && ParentWnd._f1ab3_._f1aaf_ != null)
+                            if (!currentLibrary._f14_ && ParentWnd._f1ab3_ != null && ParentWnd._f1ab3_._f1aaf_ != null)
                             {
                                 foreach (string data_base in ParentWnd._f1ab3_._f1aaf_)
                                 {
                                     // Components dragged from a library that belongs to a custom
                                     // database get that database's name in lower case. The paths
                                     // are compared without regard to case.
-                                    if (string.Compare(Path.ChangeExtension(data_base, ".lib"), _f12e9_.file_name, true) == 0)
+                                    if (string.Compare(Path.ChangeExtension(data_base, ".lib"), currentLibrary.file_name, true) == 0)
                                     {
                                         string data_base_name = Path.GetFileNameWithoutExtension(data_base).ToLowerInvariant();
                                         foreach (FTComponent comp in components)
@@ -867,9 +867,9 @@ namespace FluidTools
                         {
                         }
                     }
-                    ParentWnd._f1a9f_ = !_f12e9_._f14_;
+                    ParentWnd._f1a9f_ = !currentLibrary._f14_;
                     // The drop position is converted back from view pixels to unzoomed units.
-                    editor._fe6e_(components, new Point((int)(_f12ee_.X / zoom), (int)(_f12ee_.Y / zoom)), 1d, _f12e9_ != null && _f12e9_._f4375_, object.ReferenceEquals(_f12e9_, StandardSymbolTree));
+                    editor._fe6e_(components, new Point((int)(_f12ee_.X / zoom), (int)(_f12ee_.Y / zoom)), 1d, currentLibrary != null && currentLibrary._f4375_, object.ReferenceEquals(currentLibrary, StandardSymbolTree));
                     editor.SetCapture(true);
                     _f3cd_.Invalidate();
                     _f3cd_.Update();
@@ -890,7 +890,7 @@ namespace FluidTools
                 _f3cd_.Invalidate();
                 _f3cd_.Update();
             }
-            FTTreeNode owner = FindOwnerNode(new Point(e.X, e.Y), _f12e9_.circuit_tree);
+            FTTreeNode owner = FindOwnerNode(new Point(e.X, e.Y), currentLibrary.circuit_tree);
             // The view is repainted only when the node under the mouse changes.
             if (!object.ReferenceEquals(owner, _f12ec_))
             {
@@ -900,7 +900,7 @@ namespace FluidTools
         }
         public bool IsCurrentLibraryReadOnly()
         {
-            return _f12e9_ == null || _f12e9_._f14_;
+            return currentLibrary == null || currentLibrary._f14_;
         }
         public void _fe6e_(FTCircuit.ComponentList<FTComponent> list, Point offset, double old_basic_unit)
         {
@@ -921,7 +921,7 @@ namespace FluidTools
             // drop point adjusted by the scroll position.
             Rectangle draw_rect = new Rectangle(_f12ee_.X + scroll_x, _f12ee_.Y + scroll_y, (int)(_f12f1_ * _f12f0_), (int)(_f12f1_ * _f12f0_));
             circ.page_view.screen_rect = circ.page_view.draw_rect = draw_rect;
-            if (_f12e9_ != null && _f12e9_.circuit_tree != null && _f12e9_._f4375_)
+            if (currentLibrary != null && currentLibrary.circuit_tree != null && currentLibrary._f4375_)
             {
                 foreach (FTComponent comp in circ.Components)
                 {
@@ -935,7 +935,7 @@ namespace FluidTools
                         break;
                     }
                 }
-                foreach (FTCircuit tree_circ in _f12e9_.circuit_tree)
+                foreach (FTCircuit tree_circ in currentLibrary.circuit_tree)
                     tree_circ.page_view.visible = true;
             }
         }

@@ -1672,7 +1672,7 @@ namespace FluidTools
             }
             if (proj != null)
             {
-              libraryWindow._f130e_(_f1aa9_.language_program, proj, true);
+              libraryWindow.TranslateTexts(_f1aa9_.language_program, proj, true);
             }
           }
 

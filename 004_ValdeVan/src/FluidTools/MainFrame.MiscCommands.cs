@@ -624,7 +624,7 @@ namespace FluidTools
 		/// Toggling off saves the program language and switches to the code "XX". Toggling on
 		/// restores the saved language. The saved value only holds after a toggle off.
 		/// </summary>
-		private void _f1471_(object sender, EventArgs e)
+		private void MenuItemShowTranslations_Click(object sender, EventArgs e)
 		{
 			this.MenuItemShowTranslations.Checked = !this.MenuItemShowTranslations.Checked;
 			bool flag = !this.MenuItemShowTranslations.Checked;

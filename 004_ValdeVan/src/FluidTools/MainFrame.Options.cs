@@ -328,7 +328,7 @@ namespace FluidTools
 					this.TranslateMainFrame();
 					if (this.libraryWindow != null)
 					{
-						this.libraryWindow._f130e_(this._f1aa9_.language_program);
+						this.libraryWindow.TranslateTexts(this._f1aa9_.language_program);
 						this.libraryWindow.LayoutLibrary();
 					}
 				}

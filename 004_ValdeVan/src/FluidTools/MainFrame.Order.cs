@@ -418,7 +418,7 @@ namespace FluidTools
 		private HashSet<string> _f1a53_ = new HashSet<string>();
 		/// <summary>The options dialog's last tab (it reopens on it).</summary>
 		private int _f1ed1_ = -1;
-		/// <summary>The toggle that shows the translation idents in place of the texts (_f1471_ switches it).</summary>
+		/// <summary>The toggle that shows the translation idents in place of the texts (MenuItemShowTranslations_Click switches it).</summary>
 		private ToolStripMenuItem MenuItemShowTranslations = new ToolStripMenuItem();
 	}
 }

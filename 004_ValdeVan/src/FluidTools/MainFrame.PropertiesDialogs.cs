@@ -401,14 +401,14 @@ namespace FluidTools
                         // the project refresh and the view updates below are applied.
                         if (!LoadDKIDBList(lang)) return;
 
-                        circ._f130e_(_f229d_[lang], lang);
+                        circ.TranslateTexts(_f229d_[lang], lang);
                     }
                     if (dlg._f29e7_ != circ._f22fc_ || dlg._f29e8_ != circ._f22fd_)
                     {
                         circ._f22fc_ = dlg._f29e7_;
                         circ._f22fd_ = dlg._f29e8_;
                         var cm_info = SharedResources.GetTranslationTable(circ, project);
-                        circ._f130e_(cm_info, project);
+                        circ.TranslateTexts(cm_info, project);
                     }
                     #endregion Title Table File Name
 
@@ -623,7 +623,7 @@ namespace FluidTools
                         string lang = ref_circ._f2efc_(project);
 
                         if (!LoadDKIDBList(lang)) return false;
-                        ref_circ._f130e_(_f229d_[lang], lang);
+                        ref_circ.TranslateTexts(_f229d_[lang], lang);
                     }
 
                     settings._f2e6f_();

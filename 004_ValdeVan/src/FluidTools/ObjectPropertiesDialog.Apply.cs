@@ -180,7 +180,7 @@ namespace FluidTools
                                 // has its own flag cleared, so only the target carries it.
                                 if (ftcomponent2._f127b_ != component._f127b_)
                                 {
-                                    SaveChangedAndUndo(_f662_, _f663_, _f14fd_, foundCircuit, "~ActionEditComponentProperties");
+                                    SaveChangedAndUndo(changedCircuits, _f663_, undoActions, foundCircuit, "~ActionEditComponentProperties");
                                     ftcomponent2._f127b_ = component._f127b_;
                                 }
                                 component._f127b_ = false;
@@ -349,7 +349,7 @@ namespace FluidTools
                                             // The owning circuit is registered for undo before the
                                             // change is made, so the snapshot still holds the old
                                             // terminal label.
-                                            SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, "~ActionEditComponentProperties");
+                                            SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ2, "~ActionEditComponentProperties");
                                             ftcomponent3._e165_.designation = dataGridViewTextBoxCell.Value.ToString();
                                             ftcomponent3.SetAttribute(FTConst.TerminalDesignation, ftcomponent3._e165_._f34ce_, "");
                                         }
@@ -358,7 +358,7 @@ namespace FluidTools
                                         // with the component's label.
                                         if (ftcomponent3._e165_._f1080_ != component.designation)
                                         {
-                                            SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, null);
+                                            SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ2, null);
                                         }
                                         DataGridViewComboBoxCell dataGridViewComboBoxCell = (DataGridViewComboBoxCell)dataGridViewRow.Cells[2];
                                         if (dataGridViewComboBoxCell.Value != null)
@@ -371,7 +371,7 @@ namespace FluidTools
                                                 int num2 = int.Parse(dataGridViewComboBoxCell.Value.ToString());
                                                 if (num2 != ftcomponent3._e165_.level)
                                                 {
-                                                    SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, null);
+                                                    SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ2, null);
                                                     ftcomponent3._e165_.level = num2;
                                                     ftcomponent3.SetAttribute(FTConst.TerminalLevel, num2.ToString(), "");
                                                     ftcomponent3.SetAttribute(FTConst.TerminalDesignation, ftcomponent3._e165_._f34ce_, "");
@@ -391,7 +391,7 @@ namespace FluidTools
                                             {
                                                 if (item.ToString() == dataGridViewComboBoxCell2.Value.ToString() && ftcomponent3._e165_._f34ff_._f110e_ != item.id)
                                                 {
-                                                    SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, null);
+                                                    SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ2, null);
                                                     // A positive ID binds the terminal to that
                                                     // connector. The reference string is built for the
                                                     // circuit where the connector is found, searching
@@ -433,7 +433,7 @@ namespace FluidTools
                                             {
                                                 if (item2.ToString() == dataGridViewComboBoxCell3.Value.ToString() && ftcomponent3._e165_._f34fe_._f110e_ != item2.id)
                                                 {
-                                                    SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ2, null);
+                                                    SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ2, null);
                                                     if (item2.id > 0L)
                                                     {
                                                         ftcomponent3._e165_._f34fe_._f110e_ = item2.id;
@@ -493,8 +493,8 @@ namespace FluidTools
                                     // The undo label is set twice. Registering passes it in, and
                                     // the explicit assignment also overwrites the label of a
                                     // circuit that was already registered with another action.
-                                    SaveChangedAndUndo(_f662_, _f663_, _f14fd_, circ4, "~ActionDeleteObjects");
-                                    _f14fd_[circ4] = "~ActionDeleteObjects";
+                                    SaveChangedAndUndo(changedCircuits, _f663_, undoActions, circ4, "~ActionDeleteObjects");
+                                    undoActions[circ4] = "~ActionDeleteObjects";
                                     circ4._f2e5d_(ftcomponent4);
                                 }
                             }
@@ -1618,7 +1618,7 @@ namespace FluidTools
                                 component._f3516_(_f10cf_);
                             }
                             ftcomponent9.change_count = SharedResources.NewConnectId;
-                            SaveChangedAndUndo(_f662_, _f663_, _f14fd_, ftcircuit, null);
+                            SaveChangedAndUndo(changedCircuits, _f663_, undoActions, ftcircuit, null);
                         }
                     }
                     circ._f2fd9_(new FTCircuit.ComponentList<FTComponent>
@@ -1632,15 +1632,15 @@ namespace FluidTools
                     // lists are cleared so the next apply starts empty.
                     foreach (FTCircuit ftcircuit2 in _f663_)
                     {
-                        ftcircuit2._f3009_((string)_f14fd_[ftcircuit2], true, false, circ._f3005_, false, false);
+                        ftcircuit2._f3009_((string)undoActions[ftcircuit2], true, false, circ._f3005_, false, false);
                     }
                     _f663_.Clear();
-                    _f14fd_.Clear();
-                    foreach (FTCircuit ftcircuit3 in _f662_)
+                    undoActions.Clear();
+                    foreach (FTCircuit ftcircuit3 in changedCircuits)
                     {
                         ftcircuit3._f2f46_();
                     }
-                    _f662_.Clear();
+                    changedCircuits.Clear();
                     try
                     {
                         if (component._f35fc_ && component._f9de_ > 0L && ftcomponent9 != null && ftcircuit != null)
@@ -1672,13 +1672,13 @@ namespace FluidTools
                 {
                     circ._f2f46_();
                 }
-                foreach (FTCircuit openCircuit in _f662_)
+                foreach (FTCircuit openCircuit in changedCircuits)
                 {
                     openCircuit._f2f46_();
                 }
-                _f662_.Clear();
+                changedCircuits.Clear();
                 _f663_.Clear();
-                _f14fd_.Clear();
+                undoActions.Clear();
                 _f38d_ = false;
             }
         }

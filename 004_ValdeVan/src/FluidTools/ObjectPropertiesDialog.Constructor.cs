@@ -88,9 +88,9 @@ namespace FluidTools
         private int _f14f5_;
         private bool _f14f8_;
         private ManageDataBase.ManageProductDataBase _f14f9_;
-        private List<FTCircuit> _f662_ = new List<FTCircuit>();
+        private List<FTCircuit> changedCircuits = new List<FTCircuit>();
         private List<FTCircuit> _f663_ = new List<FTCircuit>();
-        private Hashtable _f14fd_ = new Hashtable();
+        private Hashtable undoActions = new Hashtable();
         private HashSet<string> _f14fe_ = new HashSet<string>();
         private Form _f14fa_;
         private LinkLabel linklabel_delim;

@@ -954,7 +954,7 @@ namespace FluidTools {
                                     if (c3.ClassType == FTObject.ObjectType._e165_)
                                         if (c3._e165_ != null)
                                         {
-                                            SaveChangedAndUndo(_f662_, _f663_, _f14fd_, c2, null);
+                                            SaveChangedAndUndo(changedCircuits, _f663_, undoActions, c2, null);
                                             // This is a toggle, so running it twice on the same
                                             // terminals restores the original directions.
                                             c3._e165_._f28fd_ = !c3._e165_._f28fd_;
@@ -998,7 +998,7 @@ namespace FluidTools {
                                 if (c3.ClassType == FTObject.ObjectType._e165_)
                                     if (c3._e165_ != null)
                                     {
-                                        SaveChangedAndUndo(_f662_, _f663_, _f14fd_, c2, null);
+                                        SaveChangedAndUndo(changedCircuits, _f663_, undoActions, c2, null);
                                         c3._e165_._f28fd_ = !c3._e165_._f28fd_;
                                     };
                         };

@@ -733,7 +733,7 @@ public partial class ProjectNodePropertiesDialog : System.Windows.Forms.Form
             }
         }
         // Shared settings for both branches, written after either branch has set pdata.
-        pdata.file_name = _f2833_.Text;
+        pdata.file_name = textBoxDrawingFrameFile.Text;
         if (_f2a75_.Checked)
         {
             pdata.inherit = true;

@@ -97,7 +97,7 @@ namespace FluidTools
 			try
 			{
 				// drawing frame
-				_f2833_.Text = pdata != null ? (pdata.file_name ?? "") : "";
+				textBoxDrawingFrameFile.Text = pdata != null ? (pdata.file_name ?? "") : "";
 				_f2a75_.Checked = pdata != null && pdata.inherit;
 				_f2a13_(this, EventArgs.Empty);
 
@@ -815,7 +815,7 @@ namespace FluidTools
 		private void _f2a13_(object sender, EventArgs e)
 		{
 			bool own = !_f2a75_.Checked;
-			_f2833_.Enabled = _f2832_.Enabled = ButtonPick.Enabled = ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = own;
+			textBoxDrawingFrameFile.Enabled = buttonBrowseDrawingFrame.Enabled = ButtonPick.Enabled = ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = own;
 			_f2a0f_(sender, e);
 		}
 
@@ -824,12 +824,12 @@ namespace FluidTools
 		{
 			try
 			{
-				bool has_file = !string.IsNullOrEmpty(_f2833_.Text);
-				ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = _f2833_.Enabled && has_file;
+				bool has_file = !string.IsNullOrEmpty(textBoxDrawingFrameFile.Text);
+				ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = textBoxDrawingFrameFile.Enabled && has_file;
 				ButtonReloadDrawingFrameAttributes.Enabled = has_file;
-				_f2830_.Image = null;
-				if (has_file && File.Exists(_f2833_.Text) && _f2830_.Width > 0 && _f2830_.Height > 0)
-					_f2830_.Image = xml._f3c82_(_f2833_.Text, _f2830_.Width, _f2830_.Height);
+				pictureBoxDrawingFrame.Image = null;
+				if (has_file && File.Exists(textBoxDrawingFrameFile.Text) && pictureBoxDrawingFrame.Width > 0 && pictureBoxDrawingFrame.Height > 0)
+					pictureBoxDrawingFrame.Image = xml._f3c82_(textBoxDrawingFrameFile.Text, pictureBoxDrawingFrame.Width, pictureBoxDrawingFrame.Height);
 			}
 			catch
 			{
@@ -844,10 +844,10 @@ namespace FluidTools
 				using (OpenFileDialog dlg = new OpenFileDialog())
 				{
 					dlg.Filter = SharedResources.TransProg("~FilterDrawingFrames") + " (*.ct;*.prj)|*.ct;*.prj|" + SharedResources.TransProg("~FilterAllFiles") + " (*.*)|*.*";
-					if (!string.IsNullOrEmpty(_f2833_.Text))
-						dlg.InitialDirectory = Path.GetDirectoryName(_f2833_.Text);
+					if (!string.IsNullOrEmpty(textBoxDrawingFrameFile.Text))
+						dlg.InitialDirectory = Path.GetDirectoryName(textBoxDrawingFrameFile.Text);
 					if (dlg.ShowDialog(this) == DialogResult.OK)
-						_f2833_.Text = dlg.FileName;
+						textBoxDrawingFrameFile.Text = dlg.FileName;
 				}
 			}
 			catch
@@ -860,9 +860,9 @@ namespace FluidTools
 		{
 			try
 			{
-				var result = GlobalTemplateOptionsHandling._f1865_(Options.SystemOptionsBase.DrawingFrames, this, _f23f_._f229d_, prj, circ, circ != null ? circ.ID : 0, "FluidDraw Professional", _f23f_._f1a2e_, null, _f2833_.Text);
+				var result = GlobalTemplateOptionsHandling._f1865_(Options.SystemOptionsBase.DrawingFrames, this, _f23f_._f229d_, prj, circ, circ != null ? circ.ID : 0, "FluidDraw Professional", _f23f_._f1a2e_, null, textBoxDrawingFrameFile.Text);
 				if (result != null && result.DialogResult == DialogResult.OK && !string.IsNullOrEmpty(result.FileName))
-					_f2833_.Text = result.FileName;
+					textBoxDrawingFrameFile.Text = result.FileName;
 			}
 			catch
 			{
@@ -874,12 +874,12 @@ namespace FluidTools
 		{
 			try
 			{
-				if (!File.Exists(_f2833_.Text)) return;
+				if (!File.Exists(textBoxDrawingFrameFile.Text)) return;
 				var editor = new ValdeVan.FluidTools.DrawingFrame.Controls.DrawingFrameEditor(new Point(int.MinValue, int.MinValue), false);
-				if (editor.LoadDrawingFrame(_f2833_.Text, true) && editor.ShowDialog(this) == DialogResult.OK)
+				if (editor.LoadDrawingFrame(textBoxDrawingFrameFile.Text, true) && editor.ShowDialog(this) == DialogResult.OK)
 				{
 					if (!string.IsNullOrEmpty(editor.FileName))
-						_f2833_.Text = editor.FileName;
+						textBoxDrawingFrameFile.Text = editor.FileName;
 					AttributesChanged = true;
 					_f2a0f_(sender, e);
 				}
@@ -892,7 +892,7 @@ namespace FluidTools
 		/// <summary>"Remove local drawing frame": the element uses the frame from above again.</summary>
 		private void ButtonRemoveLocalDrawingFrame_Click(object sender, EventArgs e)
 		{
-			_f2833_.Text = "";
+			textBoxDrawingFrameFile.Text = "";
 			_f2a75_.Checked = node != null && !(circ == null && node.Parent == null);
 		}
 

@@ -197,14 +197,14 @@ namespace FluidTools
             {
                 StandardSymbolTree = SharedResources.StandardSymbolTree;
                 FullSymbolTree = SharedResources.FullSymbolTree;
-                _f130e_(language_program);
+                TranslateTexts(language_program);
             }
             else
             {
                 // Blocks behind the wait box until both libraries are loaded, so the trees below
                 // are set.
                 LoadSymbolLibraries(true);
-                _f130e_(language_program);
+                TranslateTexts(language_program);
             }
             SharedResources._f33b0_ = StandardSymbolTree;
             scroll_amount = mainFrame._f1aa9_._f2340_;
@@ -276,7 +276,7 @@ namespace FluidTools
                     StandardSymbolTree = sym_prj;
                     ApplySymbolUpdates(StandardSymbolTree, specs);
                     _f1340_(StandardSymbolTree, specs);
-                    _f130e_(mainFrame._f1aa9_.language_program);
+                    TranslateTexts(mainFrame._f1aa9_.language_program);
                     if (using_settings_lib)
                     {
                         // Only done for a library taken from the settings, not for the installed
@@ -546,7 +546,7 @@ namespace FluidTools
 
                         _f1340_(sym_prj, SharedResources.SymbolSpecification);
 
-                        _f130e_(language_program, sym_prj, true);
+                        TranslateTexts(language_program, sym_prj, true);
                         SortTree(sym_prj.circuit_tree);
 
                         // Index 0 is the full library; the first non-null later entry becomes the
@@ -572,7 +572,7 @@ namespace FluidTools
                                     SharedResources.StandardSymbolTree.circuit_tree.TreeNodes.Add(sym_prj.circuit_tree);
                                     sym_prj.circuit_tree.Parent = SharedResources.StandardSymbolTree.circuit_tree;
                                     sym_prj.circuit_tree._f431d_ = true;
-                                    _f130e_(language_program, SharedResources.StandardSymbolTree, true);
+                                    TranslateTexts(language_program, SharedResources.StandardSymbolTree, true);
                                 }
                             }
                         }

@@ -756,9 +756,9 @@ namespace FluidTools
 			this.toolTipWnd = new ToolTipWnd(this, GalriVia.SharedResources.IsSrvVersion(GalriVia.SharedResources.Edition.FluidDrawV7));
 			TabPage standard_page = new TabPage();
 			this.tabControlLibraries.InitTabPage(standard_page, GalriVia.SharedResources.TransProg("~TabStandardSymbols"), false);
-			standard_page.Tag = (this._f12e9_ = this.StandardSymbolTree);
+			standard_page.Tag = (this.currentLibrary = this.StandardSymbolTree);
 			standard_page.ToolTipText = Path.Combine(GalriVia.SharedResources.inst_path, "sym\\sym.lib");
-			if (this._f12e9_ != null && this._f12e9_.force_read_only)
+			if (this.currentLibrary != null && this.currentLibrary.force_read_only)
 			{
 				standard_page.ImageIndex = 0;
 			}
@@ -880,7 +880,7 @@ namespace FluidTools
 			{}
 			this.tabControlLibraries.SelectedTab = standard_page;
 
-			this.MenuItemShowTranslations.Checked = this._f12f2_;
+			this.MenuItemShowTranslations.Checked = this.showTranslationIdents;
 			UpdateOnlyLibCircs(false);
 
 			// The worker supports cancellation, because file watcher events cancel it.
