@@ -564,7 +564,7 @@ namespace FluidTools
             this.tabControlProperties.Size = new System.Drawing.Size(571, 341);
             this.tabControlProperties.SizeMode = System.Windows.Forms.TabSizeMode.FillToRight;
             this.tabControlProperties.TabIndex = 0;
-            this.tabControlProperties.SelectedIndexChanged += new System.EventHandler(this._f15e3_);
+            this.tabControlProperties.SelectedIndexChanged += new System.EventHandler(this.tabControlProperties_SelectedIndexChanged);
             // 
             // tabPageDesignationDetails
             // 
@@ -603,7 +603,7 @@ namespace FluidTools
             this.buttonFindParent.TabIndex = 26;
             this.buttonFindParent.Text = "~ButtonFindTarget";
             this.buttonFindParent.UseVisualStyleBackColor = true;
-            this.buttonFindParent.Click += new System.EventHandler(this._f1639_);
+            this.buttonFindParent.Click += new System.EventHandler(this.buttonFindParent_Click);
             // 
             // comboBoxParentDesignation
             // 
@@ -612,8 +612,8 @@ namespace FluidTools
             this.comboBoxParentDesignation.Name = "_f16c8_";
             this.comboBoxParentDesignation.Size = new System.Drawing.Size(314, 21);
             this.comboBoxParentDesignation.TabIndex = 25;
-            this.comboBoxParentDesignation.SelectedIndexChanged += new System.EventHandler(this._f1637_);
-            this.comboBoxParentDesignation.TextChanged += new System.EventHandler(this._f1637_);
+            this.comboBoxParentDesignation.SelectedIndexChanged += new System.EventHandler(this.comboBoxParentDesignation_Changed);
+            this.comboBoxParentDesignation.TextChanged += new System.EventHandler(this.comboBoxParentDesignation_Changed);
             // 
             // buttonBrowseParent
             // 
@@ -824,8 +824,8 @@ namespace FluidTools
             this.tabPageText.TabIndex = 3;
             this.tabPageText.Text = "~TabEditText";
             this.tabPageText.UseVisualStyleBackColor = true;
-            this.tabPageText.Enter += new System.EventHandler(this._f15fc_);
-            this.tabPageText.Leave += new System.EventHandler(this._f15fd_);
+            this.tabPageText.Enter += new System.EventHandler(this.tabPageText_Enter);
+            this.tabPageText.Leave += new System.EventHandler(this.tabPageText_Leave);
             // 
             // groupBoxCustomTranslations
             // 
@@ -857,7 +857,7 @@ namespace FluidTools
             this.comboBoxTranslationDatabase.Name = "_f16d9_";
             this.comboBoxTranslationDatabase.Size = new System.Drawing.Size(177, 21);
             this.comboBoxTranslationDatabase.TabIndex = 4;
-            this.comboBoxTranslationDatabase.SelectedIndexChanged += new System.EventHandler(this._f1640_);
+            this.comboBoxTranslationDatabase.SelectedIndexChanged += new System.EventHandler(this.comboBoxTranslationDatabase_SelectedIndexChanged);
             // 
             // ButtonShowTranslationTable
             // 
@@ -897,7 +897,7 @@ namespace FluidTools
             this.buttonInsertMultiply.TabIndex = 10;
             this.buttonInsertMultiply.Text = "×";
             this.buttonInsertMultiply.UseVisualStyleBackColor = true;
-            this.buttonInsertMultiply.Click += new System.EventHandler(this._f160a_);
+            this.buttonInsertMultiply.Click += new System.EventHandler(this.buttonInsertMultiply_Click);
             // 
             // buttonInsertBullet
             // 
@@ -907,7 +907,7 @@ namespace FluidTools
             this.buttonInsertBullet.TabIndex = 9;
             this.buttonInsertBullet.Text = "•";
             this.buttonInsertBullet.UseVisualStyleBackColor = true;
-            this.buttonInsertBullet.Click += new System.EventHandler(this._f1609_);
+            this.buttonInsertBullet.Click += new System.EventHandler(this.buttonInsertBullet_Click);
             // 
             // buttonInsertThreeQuarters
             // 
@@ -917,7 +917,7 @@ namespace FluidTools
             this.buttonInsertThreeQuarters.TabIndex = 8;
             this.buttonInsertThreeQuarters.Text = "¾";
             this.buttonInsertThreeQuarters.UseVisualStyleBackColor = true;
-            this.buttonInsertThreeQuarters.Click += new System.EventHandler(this._f1608_);
+            this.buttonInsertThreeQuarters.Click += new System.EventHandler(this.buttonInsertThreeQuarters_Click);
             // 
             // buttonInsertHalf
             // 
@@ -927,7 +927,7 @@ namespace FluidTools
             this.buttonInsertHalf.TabIndex = 7;
             this.buttonInsertHalf.Text = "½";
             this.buttonInsertHalf.UseVisualStyleBackColor = true;
-            this.buttonInsertHalf.Click += new System.EventHandler(this._f1607_);
+            this.buttonInsertHalf.Click += new System.EventHandler(this.buttonInsertHalf_Click);
             // 
             // buttonInsertQuarter
             // 
@@ -937,7 +937,7 @@ namespace FluidTools
             this.buttonInsertQuarter.TabIndex = 6;
             this.buttonInsertQuarter.Text = "¼";
             this.buttonInsertQuarter.UseVisualStyleBackColor = true;
-            this.buttonInsertQuarter.Click += new System.EventHandler(this._f1606_);
+            this.buttonInsertQuarter.Click += new System.EventHandler(this.buttonInsertQuarter_Click);
             // 
             // buttonInsertPlusMinus
             // 
@@ -947,7 +947,7 @@ namespace FluidTools
             this.buttonInsertPlusMinus.TabIndex = 5;
             this.buttonInsertPlusMinus.Text = "±";
             this.buttonInsertPlusMinus.UseVisualStyleBackColor = true;
-            this.buttonInsertPlusMinus.Click += new System.EventHandler(this._f1605_);
+            this.buttonInsertPlusMinus.Click += new System.EventHandler(this.buttonInsertPlusMinus_Click);
             // 
             // buttonInsertDiameter
             // 
@@ -957,7 +957,7 @@ namespace FluidTools
             this.buttonInsertDiameter.TabIndex = 4;
             this.buttonInsertDiameter.Text = "Ø";
             this.buttonInsertDiameter.UseVisualStyleBackColor = true;
-            this.buttonInsertDiameter.Click += new System.EventHandler(this._f1604_);
+            this.buttonInsertDiameter.Click += new System.EventHandler(this.buttonInsertDiameter_Click);
             // 
             // ButtonLaunchCharacterMap
             // 
@@ -978,7 +978,7 @@ namespace FluidTools
             this.checkBoxAttributeLink.TabIndex = 3;
             this.checkBoxAttributeLink.Text = "~IsAttributeLink";
             this.checkBoxAttributeLink.UseVisualStyleBackColor = true;
-            this.checkBoxAttributeLink.CheckedChanged += new System.EventHandler(this._f15e0_);
+            this.checkBoxAttributeLink.CheckedChanged += new System.EventHandler(this.checkBoxAttributeLink_CheckedChanged);
             // 
             // groupBox1
             // 
@@ -1004,7 +1004,7 @@ namespace FluidTools
             this.comboBoxFrameStyle.Name = "_f16ed_";
             this.comboBoxFrameStyle.Size = new System.Drawing.Size(168, 21);
             this.comboBoxFrameStyle.TabIndex = 3;
-            this.comboBoxFrameStyle.SelectedValueChanged += new System.EventHandler(this._f15df_);
+            this.comboBoxFrameStyle.SelectedValueChanged += new System.EventHandler(this.comboBoxFrameStyle_SelectedValueChanged);
             // 
             // checkBoxFixedTextWidth
             // 
@@ -1035,7 +1035,7 @@ namespace FluidTools
             this.buttonColor.TabIndex = 1;
             this.buttonColor.Text = "~ButtonColor";
             this.buttonColor.UseVisualStyleBackColor = true;
-            this.buttonColor.Click += new System.EventHandler(this._f255_);
+            this.buttonColor.Click += new System.EventHandler(this.buttonColor_Click);
             // 
             // buttonBackgroundColor
             // 
@@ -1045,7 +1045,7 @@ namespace FluidTools
             this.buttonBackgroundColor.TabIndex = 1;
             this.buttonBackgroundColor.Text = "...";
             this.buttonBackgroundColor.UseVisualStyleBackColor = true;
-            this.buttonBackgroundColor.Click += new System.EventHandler(this._f15d6_);
+            this.buttonBackgroundColor.Click += new System.EventHandler(this.buttonBackgroundColor_Click);
             // 
             // buttonFont
             // 
@@ -1055,7 +1055,7 @@ namespace FluidTools
             this.buttonFont.TabIndex = 0;
             this.buttonFont.Text = "~ButtonFont";
             this.buttonFont.UseVisualStyleBackColor = true;
-            this.buttonFont.Click += new System.EventHandler(this._f126e_);
+            this.buttonFont.Click += new System.EventHandler(this.buttonFont_Click);
             // 
             // buttonBrowse
             // 
@@ -1076,8 +1076,8 @@ namespace FluidTools
             this.richTextBoxText.TabIndex = 0;
             this.richTextBoxText.Text = "";
             this.richTextBoxText.WordWrap = false;
-            this.richTextBoxText.TextChanged += new System.EventHandler(this._f15de_);
-            this.richTextBoxText.KeyDown += new System.Windows.Forms.KeyEventHandler(this._f15dd_);
+            this.richTextBoxText.TextChanged += new System.EventHandler(this.richTextBoxText_TextChanged);
+            this.richTextBoxText.KeyDown += new System.Windows.Forms.KeyEventHandler(this.richTextBoxText_KeyDown);
             // 
             // _f14a6_
             // 
@@ -1188,7 +1188,7 @@ namespace FluidTools
             this.radioTop.TabStop = true;
             this.radioTop.Text = "~TopAlignment";
             this.radioTop.UseVisualStyleBackColor = true;
-            this.radioTop.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioTop.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // radioBottom
             // 
@@ -1200,7 +1200,7 @@ namespace FluidTools
             this.radioBottom.TabStop = true;
             this.radioBottom.Text = "~BottomAlignment";
             this.radioBottom.UseVisualStyleBackColor = true;
-            this.radioBottom.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioBottom.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // radioVerticalCenter
             // 
@@ -1212,7 +1212,7 @@ namespace FluidTools
             this.radioVerticalCenter.TabStop = true;
             this.radioVerticalCenter.Text = "~CenterAlignmentVertical";
             this.radioVerticalCenter.UseVisualStyleBackColor = true;
-            this.radioVerticalCenter.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioVerticalCenter.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // _f2bc_
             // 
@@ -1236,7 +1236,7 @@ namespace FluidTools
             this.radioHorizontalCenter.TabStop = true;
             this.radioHorizontalCenter.Text = "~CenterAlignmentHorizontal";
             this.radioHorizontalCenter.UseVisualStyleBackColor = true;
-            this.radioHorizontalCenter.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioHorizontalCenter.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // radioRight
             // 
@@ -1248,7 +1248,7 @@ namespace FluidTools
             this.radioRight.TabStop = true;
             this.radioRight.Text = "~RightAlignment";
             this.radioRight.UseVisualStyleBackColor = true;
-            this.radioRight.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioRight.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // radioLeft
             // 
@@ -1260,7 +1260,7 @@ namespace FluidTools
             this.radioLeft.TabStop = true;
             this.radioLeft.Text = "~LeftAlignment";
             this.radioLeft.UseVisualStyleBackColor = true;
-            this.radioLeft.CheckedChanged += new System.EventHandler(this._f15dc_);
+            this.radioLeft.CheckedChanged += new System.EventHandler(this.radioAlignment_CheckedChanged);
             // 
             // tabPageCatalogue
             // 
@@ -1349,7 +1349,7 @@ namespace FluidTools
             this.toolStripButtonDKIEdit.Name = "_f16ee_";
             this.toolStripButtonDKIEdit.Size = new System.Drawing.Size(23, 22);
             this.toolStripButtonDKIEdit.Text = "~MenuItemEdit";
-            this.toolStripButtonDKIEdit.Click += new System.EventHandler(this._f1619_);
+            this.toolStripButtonDKIEdit.Click += new System.EventHandler(this.toolStripButtonDKIEdit_Click);
             // 
             // dataGridViewCatalogue
             // 
@@ -1492,7 +1492,7 @@ namespace FluidTools
             this.toolStripButtonTextBuffer.Name = "toolStripDropDownButtonTextBuffer";
             this.toolStripButtonTextBuffer.Size = new System.Drawing.Size(136, 22);
             this.toolStripButtonTextBuffer.Text = "~MenuItemTextBuffer";
-            this.toolStripButtonTextBuffer.Click += new System.EventHandler(this._f163a_);
+            this.toolStripButtonTextBuffer.Click += new System.EventHandler(this.toolStripButtonTextBuffer_Click);
             // 
             // _f16d6_
             // 
@@ -1612,7 +1612,7 @@ namespace FluidTools
             this.radioButtonSector.Size = new System.Drawing.Size(48, 25);
             this.radioButtonSector.TabIndex = 1;
             this.radioButtonSector.UseVisualStyleBackColor = true;
-            this.radioButtonSector.CheckedChanged += new System.EventHandler(this._f1662_);
+            this.radioButtonSector.CheckedChanged += new System.EventHandler(this.radioButtonFillMode_CheckedChanged);
             // 
             // radioButtonPie
             // 
@@ -1623,7 +1623,7 @@ namespace FluidTools
             this.radioButtonPie.Size = new System.Drawing.Size(48, 25);
             this.radioButtonPie.TabIndex = 0;
             this.radioButtonPie.UseVisualStyleBackColor = true;
-            this.radioButtonPie.CheckedChanged += new System.EventHandler(this._f1662_);
+            this.radioButtonPie.CheckedChanged += new System.EventHandler(this.radioButtonFillMode_CheckedChanged);
             // 
             // checkBoxHatching
             // 
@@ -1634,7 +1634,7 @@ namespace FluidTools
             this.checkBoxHatching.TabIndex = 10;
             this.checkBoxHatching.Text = "~TitleHatching";
             this.checkBoxHatching.UseVisualStyleBackColor = true;
-            this.checkBoxHatching.CheckedChanged += new System.EventHandler(this._f12a4_);
+            this.checkBoxHatching.CheckedChanged += new System.EventHandler(this.checkBoxHatching_CheckedChanged);
             // 
             // groupBoxHatching
             // 
@@ -1689,7 +1689,7 @@ namespace FluidTools
             this.checkBoxLineColor.TabIndex = 6;
             this.checkBoxLineColor.Text = "~DoOverrideColor";
             this.checkBoxLineColor.UseVisualStyleBackColor = true;
-            this.checkBoxLineColor.CheckedChanged += new System.EventHandler(this._f39e_);
+            this.checkBoxLineColor.CheckedChanged += new System.EventHandler(this.checkBoxLineColor_CheckedChanged);
             // 
             // labelColor
             // 
@@ -2170,7 +2170,7 @@ namespace FluidTools
             this.buttonBrowseImage.TabIndex = 3;
             this.buttonBrowseImage.Text = "~ButtonBrowse";
             this.buttonBrowseImage.UseVisualStyleBackColor = true;
-            this.buttonBrowseImage.Click += new System.EventHandler(this._f15fa_);
+            this.buttonBrowseImage.Click += new System.EventHandler(this.buttonBrowseImage_Click);
             // 
             // labelFile
             // 
@@ -2190,7 +2190,7 @@ namespace FluidTools
             this.checkBoxExternalLink.TabIndex = 2;
             this.checkBoxExternalLink.Text = "~IsExternalLink";
             this.checkBoxExternalLink.UseVisualStyleBackColor = true;
-            this.checkBoxExternalLink.CheckedChanged += new System.EventHandler(this._f15f9_);
+            this.checkBoxExternalLink.CheckedChanged += new System.EventHandler(this.checkBoxExternalLink_CheckedChanged);
             // 
             // textBoxImageLink
             // 
@@ -2198,7 +2198,7 @@ namespace FluidTools
             this.textBoxImageLink.Name = "_f16a2_";
             this.textBoxImageLink.Size = new System.Drawing.Size(479, 20);
             this.textBoxImageLink.TabIndex = 1;
-            this.textBoxImageLink.TextChanged += new System.EventHandler(this._f15fb_);
+            this.textBoxImageLink.TextChanged += new System.EventHandler(this.textBoxImageLink_TextChanged);
             // 
             // tabPageEventHandlers
             // 
@@ -2295,7 +2295,7 @@ namespace FluidTools
             this.buttonBrowseMouseOverTarget.TabIndex = 22;
             this.buttonBrowseMouseOverTarget.Text = "Browse...";
             this.buttonBrowseMouseOverTarget.UseVisualStyleBackColor = true;
-            this.buttonBrowseMouseOverTarget.Click += new System.EventHandler(this._f15f8_);
+            this.buttonBrowseMouseOverTarget.Click += new System.EventHandler(this.buttonBrowseMouseOverTarget_Click);
             // 
             // textBoxMouseOverTarget
             // 
@@ -2312,7 +2312,7 @@ namespace FluidTools
             this.buttonBrowseRightDoubleClickTarget.TabIndex = 18;
             this.buttonBrowseRightDoubleClickTarget.Text = "Browse...";
             this.buttonBrowseRightDoubleClickTarget.UseVisualStyleBackColor = true;
-            this.buttonBrowseRightDoubleClickTarget.Click += new System.EventHandler(this._f15f7_);
+            this.buttonBrowseRightDoubleClickTarget.Click += new System.EventHandler(this.buttonBrowseRightDoubleClickTarget_Click);
             // 
             // textBoxRightDoubleClickTarget
             // 
@@ -2329,7 +2329,7 @@ namespace FluidTools
             this.buttonBrowseRightClickTarget.TabIndex = 14;
             this.buttonBrowseRightClickTarget.Text = "Browse...";
             this.buttonBrowseRightClickTarget.UseVisualStyleBackColor = true;
-            this.buttonBrowseRightClickTarget.Click += new System.EventHandler(this._f15f6_);
+            this.buttonBrowseRightClickTarget.Click += new System.EventHandler(this.buttonBrowseRightClickTarget_Click);
             // 
             // textBoxRightClickTarget
             // 
@@ -2346,7 +2346,7 @@ namespace FluidTools
             this.buttonBrowseLeftDoubleClickTarget.TabIndex = 10;
             this.buttonBrowseLeftDoubleClickTarget.Text = "Browse...";
             this.buttonBrowseLeftDoubleClickTarget.UseVisualStyleBackColor = true;
-            this.buttonBrowseLeftDoubleClickTarget.Click += new System.EventHandler(this._f15f5_);
+            this.buttonBrowseLeftDoubleClickTarget.Click += new System.EventHandler(this.buttonBrowseLeftDoubleClickTarget_Click);
             // 
             // textBoxLeftDoubleClickTarget
             // 
@@ -2363,7 +2363,7 @@ namespace FluidTools
             this.buttonBrowseLeftClickTarget.TabIndex = 6;
             this.buttonBrowseLeftClickTarget.Text = "Browse...";
             this.buttonBrowseLeftClickTarget.UseVisualStyleBackColor = true;
-            this.buttonBrowseLeftClickTarget.Click += new System.EventHandler(this._f15f4_);
+            this.buttonBrowseLeftClickTarget.Click += new System.EventHandler(this.buttonBrowseLeftClickTarget_Click);
             // 
             // textBoxLeftClickTarget
             // 
@@ -2478,8 +2478,8 @@ namespace FluidTools
             this.checkBoxRightPilotAirExhaust.TabIndex = 12;
             this.checkBoxRightPilotAirExhaust.Text = "~OptionPilotAirExhaust";
             this.checkBoxRightPilotAirExhaust.UseVisualStyleBackColor = true;
-            this.checkBoxRightPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f90d_);
-            this.checkBoxRightPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f90e_);
+            this.checkBoxRightPilotAirExhaust.CheckedChanged += new System.EventHandler(this.checkBoxRightPilotAirExhaust_CheckedChanged);
+            this.checkBoxRightPilotAirExhaust.EnabledChanged += new System.EventHandler(this.checkBoxRightPilotAirExhaust_EnabledChanged);
             // 
             // checkBoxRightDuctedPilotAirExhaust
             // 
@@ -2490,8 +2490,8 @@ namespace FluidTools
             this.checkBoxRightDuctedPilotAirExhaust.TabIndex = 12;
             this.checkBoxRightDuctedPilotAirExhaust.Text = "~OptionDuctedPilotAirExhaust";
             this.checkBoxRightDuctedPilotAirExhaust.UseVisualStyleBackColor = true;
-            this.checkBoxRightDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f90f_);
-            this.checkBoxRightDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f910_);
+            this.checkBoxRightDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this.checkBoxRightDuctedPilotAirExhaust_CheckedChanged);
+            this.checkBoxRightDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this.checkBoxRightDuctedPilotAirExhaust_EnabledChanged);
             // 
             // labelRightElectrically
             // 
@@ -2512,7 +2512,7 @@ namespace FluidTools
             this.checkBoxRightPneumaticSpring.TabIndex = 9;
             this.checkBoxRightPneumaticSpring.Text = "~OptionPneumaticSpring";
             this.checkBoxRightPneumaticSpring.UseVisualStyleBackColor = true;
-            this.checkBoxRightPneumaticSpring.CheckedChanged += new System.EventHandler(this._f911_);
+            this.checkBoxRightPneumaticSpring.CheckedChanged += new System.EventHandler(this.checkBoxRightPneumaticSpring_CheckedChanged);
             // 
             // checkBoxRightExternalSupply
             // 
@@ -2525,7 +2525,7 @@ namespace FluidTools
             this.checkBoxRightExternalSupply.Text = "~OptionExternalSupply";
             this.checkBoxRightExternalSupply.UseVisualStyleBackColor = true;
             this.checkBoxRightExternalSupply.CheckedChanged += new System.EventHandler(this._f912_);
-            this.checkBoxRightExternalSupply.EnabledChanged += new System.EventHandler(this._f913_);
+            this.checkBoxRightExternalSupply.EnabledChanged += new System.EventHandler(this.checkBoxRightExternalSupply_EnabledChanged);
             // 
             // comboBoxRightMechanical
             // 
@@ -2571,7 +2571,7 @@ namespace FluidTools
             this.checkBoxRightPiloted.TabIndex = 8;
             this.checkBoxRightPiloted.Text = "~OptionPiloted";
             this.checkBoxRightPiloted.UseVisualStyleBackColor = true;
-            this.checkBoxRightPiloted.CheckedChanged += new System.EventHandler(this._f914_);
+            this.checkBoxRightPiloted.CheckedChanged += new System.EventHandler(this.checkBoxRightPiloted_CheckedChanged);
             // 
             // comboBoxRightManual
             // 
@@ -2633,8 +2633,8 @@ namespace FluidTools
             this.checkBoxLeftPilotAirExhaust.TabIndex = 11;
             this.checkBoxLeftPilotAirExhaust.Text = "~OptionPilotAirExhaust";
             this.checkBoxLeftPilotAirExhaust.UseVisualStyleBackColor = true;
-            this.checkBoxLeftPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f915_);
-            this.checkBoxLeftPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f916_);
+            this.checkBoxLeftPilotAirExhaust.CheckedChanged += new System.EventHandler(this.checkBoxLeftPilotAirExhaust_CheckedChanged);
+            this.checkBoxLeftPilotAirExhaust.EnabledChanged += new System.EventHandler(this.checkBoxLeftPilotAirExhaust_EnabledChanged);
             // 
             // checkBoxLeftDuctedPilotAirExhaust
             // 
@@ -2645,8 +2645,8 @@ namespace FluidTools
             this.checkBoxLeftDuctedPilotAirExhaust.TabIndex = 11;
             this.checkBoxLeftDuctedPilotAirExhaust.Text = "~OptionDuctedPilotAirExhaust";
             this.checkBoxLeftDuctedPilotAirExhaust.UseVisualStyleBackColor = true;
-            this.checkBoxLeftDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this._f917_);
-            this.checkBoxLeftDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this._f918_);
+            this.checkBoxLeftDuctedPilotAirExhaust.CheckedChanged += new System.EventHandler(this.checkBoxLeftDuctedPilotAirExhaust_CheckedChanged);
+            this.checkBoxLeftDuctedPilotAirExhaust.EnabledChanged += new System.EventHandler(this.checkBoxLeftDuctedPilotAirExhaust_EnabledChanged);
             // 
             // labelLeftElectrically
             // 
@@ -2694,7 +2694,7 @@ namespace FluidTools
             this.checkBoxLeftExternalSupply.Text = "~OptionExternalSupply";
             this.checkBoxLeftExternalSupply.UseVisualStyleBackColor = true;
             this.checkBoxLeftExternalSupply.CheckedChanged += new System.EventHandler(this._f912_);
-            this.checkBoxLeftExternalSupply.EnabledChanged += new System.EventHandler(this._f919_);
+            this.checkBoxLeftExternalSupply.EnabledChanged += new System.EventHandler(this.checkBoxLeftExternalSupply_EnabledChanged);
             // 
             // checkBoxLeftPneumaticSpring
             // 
@@ -2705,7 +2705,7 @@ namespace FluidTools
             this.checkBoxLeftPneumaticSpring.TabIndex = 9;
             this.checkBoxLeftPneumaticSpring.Text = "~OptionPneumaticSpring";
             this.checkBoxLeftPneumaticSpring.UseVisualStyleBackColor = true;
-            this.checkBoxLeftPneumaticSpring.CheckedChanged += new System.EventHandler(this._f91a_);
+            this.checkBoxLeftPneumaticSpring.CheckedChanged += new System.EventHandler(this.checkBoxLeftPneumaticSpring_CheckedChanged);
             // 
             // checkBoxLeftPiloted
             // 
@@ -2716,7 +2716,7 @@ namespace FluidTools
             this.checkBoxLeftPiloted.TabIndex = 8;
             this.checkBoxLeftPiloted.Text = "~OptionPiloted";
             this.checkBoxLeftPiloted.UseVisualStyleBackColor = true;
-            this.checkBoxLeftPiloted.CheckedChanged += new System.EventHandler(this._f91b_);
+            this.checkBoxLeftPiloted.CheckedChanged += new System.EventHandler(this.checkBoxLeftPiloted_CheckedChanged);
             // 
             // checkBoxLeftSpringReturned
             // 
@@ -3674,7 +3674,7 @@ namespace FluidTools
             this.textBoxPartNumber.Name = "_f166b_";
             this.textBoxPartNumber.Size = new System.Drawing.Size(137, 20);
             this.textBoxPartNumber.TabIndex = 6;
-            this.textBoxPartNumber.TextChanged += new System.EventHandler(this._f15e5_);
+            this.textBoxPartNumber.TextChanged += new System.EventHandler(this.textBoxPartNumber_TextChanged);
             // 
             // buttonFind
             // 
@@ -3684,7 +3684,7 @@ namespace FluidTools
             this.buttonFind.TabIndex = 7;
             this.buttonFind.Text = "~ButtonFind";
             this.buttonFind.UseVisualStyleBackColor = true;
-            this.buttonFind.Click += new System.EventHandler(this._f15d4_);
+            this.buttonFind.Click += new System.EventHandler(this.buttonFind_Click);
             // 
             // systemFontDialog
             // 
@@ -3734,7 +3734,7 @@ namespace FluidTools
             this.textBoxDescription.Name = "_f413_";
             this.textBoxDescription.Size = new System.Drawing.Size(137, 20);
             this.textBoxDescription.TabIndex = 3;
-            this.textBoxDescription.TextChanged += new System.EventHandler(this._f15e4_);
+            this.textBoxDescription.TextChanged += new System.EventHandler(this.textBoxDescription_TextChanged);
             // 
             // _f2cc_
             // 
@@ -3913,7 +3913,7 @@ namespace FluidTools
             this.checkBoxShowAllSettings.TabIndex = 28;
             this.checkBoxShowAllSettings.Text = "~OptionShowAllSettings";
             this.checkBoxShowAllSettings.UseVisualStyleBackColor = true;
-            this.checkBoxShowAllSettings.CheckedChanged += new System.EventHandler(this._f165c_);
+            this.checkBoxShowAllSettings.CheckedChanged += new System.EventHandler(this.checkBoxShowAllSettings_CheckedChanged);
             // 
             // checkBoxBackgroundColor
             // 
@@ -3924,7 +3924,7 @@ namespace FluidTools
             this.checkBoxBackgroundColor.TabIndex = 5;
             this.checkBoxBackgroundColor.Text = "~LabelBackgroundColor";
             this.checkBoxBackgroundColor.UseVisualStyleBackColor = true;
-            this.checkBoxBackgroundColor.CheckedChanged += new System.EventHandler(this._f15d7_);
+            this.checkBoxBackgroundColor.CheckedChanged += new System.EventHandler(this.checkBoxBackgroundColor_CheckedChanged);
             // 
             // ObjectPropertiesDialog
             // 

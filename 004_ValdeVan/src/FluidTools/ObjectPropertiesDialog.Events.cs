@@ -159,7 +159,7 @@ namespace FluidTools {
             };
         }
 
-        private void _f1637_(Object sender, System.EventArgs e)
+        private void comboBoxParentDesignation_Changed(Object sender, System.EventArgs e)
         {
             if (_f240_)
                 return;
@@ -413,7 +413,7 @@ namespace FluidTools {
             catch { }
         }
 
-        private void _f1639_(Object sender, System.EventArgs e)
+        private void buttonFindParent_Click(Object sender, System.EventArgs e)
         {
             // Pending edits are applied first, so the copy below works on the saved component.
             this.ButtonApply_Click(sender, e);
@@ -453,7 +453,7 @@ namespace FluidTools {
             catch { }
         }
 
-        private void _f163a_(object sender, System.EventArgs e)
+        private void toolStripButtonTextBuffer_Click(object sender, System.EventArgs e)
         {            
             _f240_ = true;
             try
@@ -765,7 +765,7 @@ namespace FluidTools {
             catch { }
         }
 
-        private void _f1640_(Object sender, System.EventArgs e)
+        private void comboBoxTranslationDatabase_SelectedIndexChanged(Object sender, System.EventArgs e)
         {
             try
             {
@@ -834,7 +834,7 @@ namespace FluidTools {
         {
         }
 
-        private void _f165c_(Object sender, System.EventArgs e)
+        private void checkBoxShowAllSettings_CheckedChanged(Object sender, System.EventArgs e)
         {
         }
 
@@ -1019,7 +1019,7 @@ namespace FluidTools {
             buttonHelp_Click(sender, new System.EventArgs());
         }
 
-        private void _f1662_(Object sender, System.EventArgs e)
+        private void radioButtonFillMode_CheckedChanged(Object sender, System.EventArgs e)
         {
             GalriVia.FTComponent c = circ.FindComponent(this._f23d_);
             if (c == null)

@@ -413,15 +413,15 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15e3_(object sender, EventArgs e)
+		private void tabControlProperties_SelectedIndexChanged(object sender, EventArgs e)
 		{
 			UpdateDelimiterLinkLabel();
 			AdjustHeightToSelectedTab();
 		}
 
 		/// <summary>On the text page Enter starts a new line; elsewhere it confirms the dialog.</summary>
-		private void _f15fc_(object sender, EventArgs e) { AcceptButton = null; }
-		private void _f15fd_(object sender, EventArgs e) { AcceptButton = ButtonOK; }
+		private void tabPageText_Enter(object sender, EventArgs e) { AcceptButton = null; }
+		private void tabPageText_Leave(object sender, EventArgs e) { AcceptButton = ButtonOK; }
 
 		// ---- text editing (the text box and its context menu) ----
 
@@ -448,13 +448,13 @@ namespace FluidTools
 			richTextBoxText.Focus();
 		}
 
-		private void _f160a_(object sender, EventArgs e) { InsertCharacter("\u00d7"); }
-		private void _f1609_(object sender, EventArgs e) { InsertCharacter("\u2022"); }
-		private void _f1608_(object sender, EventArgs e) { InsertCharacter("\u00be"); }
-		private void _f1607_(object sender, EventArgs e) { InsertCharacter("\u00bd"); }
-		private void _f1606_(object sender, EventArgs e) { InsertCharacter("\u00bc"); }
-		private void _f1605_(object sender, EventArgs e) { InsertCharacter("\u00b1"); }
-		private void _f1604_(object sender, EventArgs e) { InsertCharacter("\u00d8"); }
+		private void buttonInsertMultiply_Click(object sender, EventArgs e) { InsertCharacter("\u00d7"); }
+		private void buttonInsertBullet_Click(object sender, EventArgs e) { InsertCharacter("\u2022"); }
+		private void buttonInsertThreeQuarters_Click(object sender, EventArgs e) { InsertCharacter("\u00be"); }
+		private void buttonInsertHalf_Click(object sender, EventArgs e) { InsertCharacter("\u00bd"); }
+		private void buttonInsertQuarter_Click(object sender, EventArgs e) { InsertCharacter("\u00bc"); }
+		private void buttonInsertPlusMinus_Click(object sender, EventArgs e) { InsertCharacter("\u00b1"); }
+		private void buttonInsertDiameter_Click(object sender, EventArgs e) { InsertCharacter("\u00d8"); }
 
 		/// <summary>The system's character map, for characters not offered by the buttons.</summary>
 		private void ButtonLaunchCharacterMap_Click(object sender, EventArgs e)
@@ -468,9 +468,9 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15de_(object sender, EventArgs e) { RequestPreview(); }
+		private void richTextBoxText_TextChanged(object sender, EventArgs e) { RequestPreview(); }
 
-		private void _f15dd_(object sender, KeyEventArgs e)
+		private void richTextBoxText_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.Control && e.KeyCode == Keys.A)
 			{
@@ -480,21 +480,21 @@ namespace FluidTools
 		}
 
 		/// <summary>Font of the text.</summary>
-		private void _f126e_(object sender, EventArgs e)
+		private void buttonFont_Click(object sender, EventArgs e)
 		{
 			if (fontDialog.ShowDialog(this) == DialogResult.OK)
 				RequestPreview();
 		}
 
 		/// <summary>Colour of the text.</summary>
-		private void _f255_(object sender, EventArgs e)
+		private void buttonColor_Click(object sender, EventArgs e)
 		{
 			if (colorDialogText.ShowDialog(this) == DialogResult.OK)
 				RequestPreview();
 		}
 
 		/// <summary>Background colour of the text ("..." beside the background switch).</summary>
-		private void _f15d6_(object sender, EventArgs e)
+		private void buttonBackgroundColor_Click(object sender, EventArgs e)
 		{
 			if (colorDialogBackground.ShowDialog(this) == DialogResult.OK)
 			{
@@ -503,7 +503,7 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15d7_(object sender, EventArgs e)
+		private void checkBoxBackgroundColor_CheckedChanged(object sender, EventArgs e)
 		{
 			buttonBackgroundColor.Enabled = checkBoxBackgroundColor.Checked;
 			RequestPreview();
@@ -515,11 +515,11 @@ namespace FluidTools
 			RequestPreview();
 		}
 
-		private void _f15df_(object sender, EventArgs e) { RequestPreview(); }
-		private void _f15dc_(object sender, EventArgs e) { RequestPreview(); }
+		private void comboBoxFrameStyle_SelectedValueChanged(object sender, EventArgs e) { RequestPreview(); }
+		private void radioAlignment_CheckedChanged(object sender, EventArgs e) { RequestPreview(); }
 
 		/// <summary>Text shows attributes: the find / variable buttons appear and the text is shown linked.</summary>
-		private void _f15e0_(object sender, EventArgs e)
+		private void checkBoxAttributeLink_CheckedChanged(object sender, EventArgs e)
 		{
 			UpdateCommentLayout();
 			RequestPreview();
@@ -534,17 +534,17 @@ namespace FluidTools
 			if (box != null) box.SelectAll();
 		}
 
-		private void _f15e4_(object sender, EventArgs e) { RequestPreview(); }
+		private void textBoxDescription_TextChanged(object sender, EventArgs e) { RequestPreview(); }
 		private void _f15e6_(object sender, EventArgs e) { RequestPreview(); }
 
 		/// <summary>Part number typed: it can be looked up only when there is one.</summary>
-		private void _f15e5_(object sender, EventArgs e)
+		private void textBoxPartNumber_TextChanged(object sender, EventArgs e)
 		{
 			buttonFind.Enabled = textBoxPartNumber.Text.Trim().Length > 0;
 		}
 
 		/// <summary>"Find" the part number in the catalogue: the description and the catalogue attributes come from the found entry.</summary>
-		private void _f15d4_(object sender, EventArgs e)
+		private void buttonFind_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -592,7 +592,7 @@ namespace FluidTools
 		private void _f1618_(object sender, EventArgs e) { DeleteRows(dataGridViewCatalogue); RequestPreview(); }
 
 		/// <summary>"Edit" of the catalogue table: the value of the current row is opened for editing.</summary>
-		private void _f1619_(object sender, EventArgs e)
+		private void toolStripButtonDKIEdit_Click(object sender, EventArgs e)
 		{
 			if (dataGridViewCatalogue.CurrentRow != null && !dataGridViewCatalogue.CurrentRow.IsNewRow)
 			{
@@ -661,14 +661,14 @@ namespace FluidTools
 
 		private void _f39c_(object sender, EventArgs e) { RequestPreview(); }
 
-		private void _f39e_(object sender, EventArgs e)
+		private void checkBoxLineColor_CheckedChanged(object sender, EventArgs e)
 		{
 			colorControl.Enabled = checkBoxLineColor.Checked;
 			RequestPreview();
 		}
 
 
-		private void _f12a4_(object sender, EventArgs e)
+		private void checkBoxHatching_CheckedChanged(object sender, EventArgs e)
 		{
 			groupBoxHatching.Enabled = checkBoxHatching.Checked;
 			RequestPreview();
@@ -684,7 +684,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Picture file of an image object.</summary>
-		private void _f15fa_(object sender, EventArgs e)
+		private void buttonBrowseImage_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -702,8 +702,8 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15f9_(object sender, EventArgs e) { RequestPreview(); }
-		private void _f15fb_(object sender, EventArgs e) { RequestPreview(); }
+		private void checkBoxExternalLink_CheckedChanged(object sender, EventArgs e) { RequestPreview(); }
+		private void textBoxImageLink_TextChanged(object sender, EventArgs e) { RequestPreview(); }
 
 		// ---- event handlers page: "Browse..." offers the pages and the objects of the drawing as targets ----
 
@@ -731,11 +731,11 @@ namespace FluidTools
 			}
 		}
 
-		private void _f15f4_(object sender, EventArgs e) { BrowseTarget(textBoxLeftClickTarget, buttonBrowseLeftClickTarget); }
-		private void _f15f5_(object sender, EventArgs e) { BrowseTarget(textBoxLeftDoubleClickTarget, buttonBrowseLeftDoubleClickTarget); }
-		private void _f15f6_(object sender, EventArgs e) { BrowseTarget(textBoxRightClickTarget, buttonBrowseRightClickTarget); }
-		private void _f15f7_(object sender, EventArgs e) { BrowseTarget(textBoxRightDoubleClickTarget, buttonBrowseRightDoubleClickTarget); }
-		private void _f15f8_(object sender, EventArgs e) { BrowseTarget(textBoxMouseOverTarget, buttonBrowseMouseOverTarget); }
+		private void buttonBrowseLeftClickTarget_Click(object sender, EventArgs e) { BrowseTarget(textBoxLeftClickTarget, buttonBrowseLeftClickTarget); }
+		private void buttonBrowseLeftDoubleClickTarget_Click(object sender, EventArgs e) { BrowseTarget(textBoxLeftDoubleClickTarget, buttonBrowseLeftDoubleClickTarget); }
+		private void buttonBrowseRightClickTarget_Click(object sender, EventArgs e) { BrowseTarget(textBoxRightClickTarget, buttonBrowseRightClickTarget); }
+		private void buttonBrowseRightDoubleClickTarget_Click(object sender, EventArgs e) { BrowseTarget(textBoxRightDoubleClickTarget, buttonBrowseRightDoubleClickTarget); }
+		private void buttonBrowseMouseOverTarget_Click(object sender, EventArgs e) { BrowseTarget(textBoxMouseOverTarget, buttonBrowseMouseOverTarget); }
 
 		// ---- configurable valve: exclusive choices, enabled only with a plate / pilot on the same side ----
 
@@ -752,21 +752,21 @@ namespace FluidTools
 			if (box != null && !box.Enabled) box.Checked = false;
 		}
 
-		private void _f90d_(object sender, EventArgs e) { if (checkBoxRightPilotAirExhaust.Checked) checkBoxRightDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
-		private void _f90f_(object sender, EventArgs e) { if (checkBoxRightDuctedPilotAirExhaust.Checked) checkBoxRightPilotAirExhaust.Checked = false; RefreshPreview(); }
-		private void _f915_(object sender, EventArgs e) { if (checkBoxLeftPilotAirExhaust.Checked) checkBoxLeftDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
-		private void _f917_(object sender, EventArgs e) { if (checkBoxLeftDuctedPilotAirExhaust.Checked) checkBoxLeftPilotAirExhaust.Checked = false; RefreshPreview(); }
-		private void _f911_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
-		private void _f914_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
-		private void _f91a_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
-		private void _f91b_(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void checkBoxRightPilotAirExhaust_CheckedChanged(object sender, EventArgs e) { if (checkBoxRightPilotAirExhaust.Checked) checkBoxRightDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void checkBoxRightDuctedPilotAirExhaust_CheckedChanged(object sender, EventArgs e) { if (checkBoxRightDuctedPilotAirExhaust.Checked) checkBoxRightPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void checkBoxLeftPilotAirExhaust_CheckedChanged(object sender, EventArgs e) { if (checkBoxLeftPilotAirExhaust.Checked) checkBoxLeftDuctedPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void checkBoxLeftDuctedPilotAirExhaust_CheckedChanged(object sender, EventArgs e) { if (checkBoxLeftDuctedPilotAirExhaust.Checked) checkBoxLeftPilotAirExhaust.Checked = false; RefreshPreview(); }
+		private void checkBoxRightPneumaticSpring_CheckedChanged(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void checkBoxRightPiloted_CheckedChanged(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void checkBoxLeftPneumaticSpring_CheckedChanged(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
+		private void checkBoxLeftPiloted_CheckedChanged(object sender, EventArgs e) { UpdateValveEnables(); RefreshPreview(); }
 		private void _f912_(object sender, EventArgs e) { RefreshPreview(); }
-		private void _f90e_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
-		private void _f910_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
-		private void _f913_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
-		private void _f916_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
-		private void _f918_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
-		private void _f919_(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxRightPilotAirExhaust_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxRightDuctedPilotAirExhaust_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxRightExternalSupply_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxLeftPilotAirExhaust_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxLeftDuctedPilotAirExhaust_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
+		private void checkBoxLeftExternalSupply_EnabledChanged(object sender, EventArgs e) { UncheckWhenDisabled(sender); }
 
 		/// <summary>Dominant signal: the side is chosen only with it.</summary>
 		private void checkBoxDominantSignal_CheckedChanged(object sender, EventArgs e)

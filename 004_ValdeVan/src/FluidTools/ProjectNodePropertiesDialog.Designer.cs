@@ -337,7 +337,7 @@ namespace FluidTools {
             textBoxDescription.Name = "_f413_";
             textBoxDescription.Size = new Size(275, 20);
             textBoxDescription.TabIndex = 1;
-            textBoxDescription.TextChanged += new EventHandler(_f15e4_);
+            textBoxDescription.TextChanged += new EventHandler(textBoxDescription_TextChanged);
             textBoxDescription.Enter += new EventHandler(_f2a59_);
             textBoxDescription.Leave += new EventHandler(_f2a5a_);
             label1.AutoSize = true;
@@ -972,7 +972,7 @@ namespace FluidTools {
             comboBoxTranslationDatabase.Name = "_f16d9_";
             comboBoxTranslationDatabase.Size = new Size(216, 21);
             comboBoxTranslationDatabase.TabIndex = 2;
-            comboBoxTranslationDatabase.SelectedIndexChanged += new EventHandler(_f1640_);
+            comboBoxTranslationDatabase.SelectedIndexChanged += new EventHandler(comboBoxTranslationDatabase_SelectedIndexChanged);
             comboBoxTranslationDatabase.EnabledChanged += new EventHandler(_f2a3d_);
             labelCustomTranslations.AutoSize = true;
             labelCustomTranslations.Location = new Point(6, 49);

@@ -651,7 +651,7 @@ namespace FluidTools
 			}
 		}
 
-		private void _f1640_( object sender, EventArgs e )
+		private void comboBoxTranslationDatabase_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			try
 			{
@@ -1072,7 +1072,7 @@ namespace FluidTools
 		}
 
 
-		private void _f15e4_( object sender, System.EventArgs e )
+		private void textBoxDescription_TextChanged( object sender, System.EventArgs e )
 		{
 			try
 			{
