@@ -540,7 +540,7 @@ namespace FluidTools
 						this.Close();
 						return;
 					}
-					this.mainFrame._f10ef_(circ, line, LinePropertiesDialog.DialogTab._e5b_);
+					this.mainFrame.OpenLineProperties(circ, line, LinePropertiesDialog.DialogTab._e5b_);
 				}
 			}
 			catch

@@ -154,7 +154,7 @@ namespace FluidTools
 
 		private void ContextMenuCut_Click(object sender, EventArgs e) { ParentWnd.CutSelection(_fdac_); }
 		private void ContextMenuCopy_Click(object sender, EventArgs e) { ParentWnd.CopySelectionToClipboard(_fdac_); }
-		private void ContextMenuPaste_Click(object sender, EventArgs e) { ParentWnd._f143e_(sender, e); }
+		private void ContextMenuPaste_Click(object sender, EventArgs e) { ParentWnd.MenuItemPaste_Click(sender, e); }
 		private void ContextMenuDelete_Click(object sender, EventArgs e) { ParentWnd.DeleteSelection(_fdac_); }
 		private void ContextMenuProperties_Click(object sender, EventArgs e) { ParentWnd.MenuItemProperties_Click(sender, e); }
 		private void ContextMenuGroup_Click(object sender, EventArgs e) { ParentWnd.MenuItemGroup_Click(sender, e); }

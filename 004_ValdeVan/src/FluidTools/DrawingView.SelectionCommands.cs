@@ -583,7 +583,7 @@ namespace FluidTools
 		/// <param name="line"></param>
 		public void OpenLinePropsDlg( GalriVia.FTLine line)
 		{
-			ParentWnd._f10ef_( _fdac_, line);
+			ParentWnd.OpenLineProperties( _fdac_, line);
 		}
 
 		/// <summary>

@@ -228,7 +228,7 @@ namespace FluidTools
 			MenuItemPaste.Name = "MenuItemPaste";
 			MenuItemPaste.Size = new System.Drawing.Size(276, 22);
 			MenuItemPaste.Text = "~MenuItemPaste";
-			MenuItemPaste.Click += _f143e_;
+			MenuItemPaste.Click += MenuItemPaste_Click;
 			//
 			// MenuItemDelete
 			//

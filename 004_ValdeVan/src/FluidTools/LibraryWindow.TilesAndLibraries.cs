@@ -528,7 +528,7 @@ namespace FluidTools
 			else if (e.Control && e.KeyCode == Keys.C)
 				MenuItemCopy_Click(sender, e);
 			else if (e.Control && e.KeyCode == Keys.V)
-				_f143e_(sender, e);
+				MenuItemPaste_Click(sender, e);
 			else if (e.Control && e.KeyCode == Keys.A && currentLibrary != null)
 			{
 				foreach (FTCircuit circ in currentLibrary.circuit_tree)
@@ -705,7 +705,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Pastes the clipboard's objects as a new symbol into the folder under the mouse.</summary>
-		private void _f143e_(object sender, EventArgs e)
+		private void MenuItemPaste_Click(object sender, EventArgs e)
 		{
 			try
 			{

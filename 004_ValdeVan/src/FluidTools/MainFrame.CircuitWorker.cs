@@ -19,7 +19,7 @@ namespace FluidTools
         /// Background work: updates the components of a circuit (database data, cross references,
         /// signal rules, text links) and creates the recovery snapshot files when requested.
         /// </summary>
-        private void _fc97_(object sender, DoWorkEventArgs e)
+        private void CircuitWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = sender as BackgroundWorker;
             _cea_ fin = (_cea_)e.Argument;
@@ -418,7 +418,7 @@ namespace FluidTools
         /// applies its results to the circuit and the views, unless the work was cancelled or the
         /// application is being closed.
         /// </summary>
-        private void _fc98_(object sender, RunWorkerCompletedEventArgs e)
+        private void CircuitWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
             {

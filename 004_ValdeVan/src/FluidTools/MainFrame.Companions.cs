@@ -102,7 +102,7 @@ namespace FluidTools
 		/// three flagged kinds open a SignalLinePropertiesDialog dialog, all others a LinePropertiesDialog dialog. An existing dialog
 		/// for the same line ID is activated instead of opening a second one.
 		/// </summary>
-		public void _f10ef_(FTCircuit circ, FTLine l, LinePropertiesDialog.DialogTab tab = LinePropertiesDialog.DialogTab._e5b_)
+		public void OpenLineProperties(FTCircuit circ, FTLine l, LinePropertiesDialog.DialogTab tab = LinePropertiesDialog.DialogTab._e5b_)
 		{
 			try
 			{
@@ -272,7 +272,7 @@ namespace FluidTools
 		/// circuits, components, connectors and lines that are still open, then closes every dialog
 		/// whose ID is not among them.
 		/// </summary>
-		private void _f1fc7_()
+		private void CloseOrphanedPropertyDialogs()
 		{
 			try
 			{
@@ -552,7 +552,7 @@ namespace FluidTools
 		/// restored, and selected circuits are used only while this circuit still belongs to the
 		/// project.
 		/// </summary>
-		public void _f1fd1_(FTCircuit circ, FTComponent c)
+		public void OpenFlexList(FTCircuit circ, FTComponent c)
 		{
 			try
 			{
@@ -642,7 +642,7 @@ namespace FluidTools
 		/// and CSV backup folder of the active view's circuit. The values are written back only on
 		/// OK.
 		/// </summary>
-		public void _f1fd3_(FTCircuit circ, FTComponent c)
+		public void OpenTableDialog(FTCircuit circ, FTComponent c)
 		{
 			if (SharedResources._f3369_(SharedResources._f3363_.FluidDrawV6))
 			{
@@ -698,7 +698,7 @@ namespace FluidTools
 		/// A numeric help ID opens the help by number, any other string opens it by name; nothing
 		/// happens when _f1fd5_ is null.
 		/// </summary>
-		public void _f1fd6_(string helpId)
+		public void ShowHelpTopic(string helpId)
 		{
 			if (_f1fd5_ != null)
 			{

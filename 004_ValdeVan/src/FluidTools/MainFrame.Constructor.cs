@@ -158,8 +158,8 @@ namespace FluidTools
                 System.ComponentModel.BackgroundWorker worker = new System.ComponentModel.BackgroundWorker();
                 // Cancellation support is needed so the workers can be stopped while they run.
                 worker.WorkerSupportsCancellation = true;
-                worker.DoWork += new DoWorkEventHandler(_fc97_);
-                worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_fc98_);
+                worker.DoWork += new DoWorkEventHandler(CircuitWorker_DoWork);
+                worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(CircuitWorker_RunWorkerCompleted);
 
                 _f1a25_[c1] = worker;
                 _f1a26_.Add(worker);
@@ -176,7 +176,7 @@ namespace FluidTools
             toolStripMenuItemNewProject.Click += new EventHandler(NewProject_Click);
         
             toolStripMenuItemNewProjectFromTemplate.Text = GalriVia.SharedResources.TransProg("~MenuItemProjectFromTemplate");
-            toolStripMenuItemNewProjectFromTemplate.Click += new EventHandler(_f1d96_);
+            toolStripMenuItemNewProjectFromTemplate.Click += new EventHandler(MenuItemNewProjectTemplate_Click);
 
             toolStripButtonSetThisLineAttributesAsDefault.Text = GalriVia.SharedResources.TransProg("~SetSelectedLineAttributesAsDefault");
             toolStripButtonSetThisLineAttributesAsDefault.Click += new EventHandler(OnViewerActionAClick);

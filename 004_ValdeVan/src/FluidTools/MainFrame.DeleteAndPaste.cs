@@ -574,7 +574,7 @@ namespace FluidTools
         /// Paste handler. Clipboard content in the program's own format is used first. If there is
         /// none, plain text, a bitmap or a metafile is turned into content to paste.
         /// </summary>
-        public void _f143e_(object sender, System.EventArgs e)
+        public void MenuItemPaste_Click(object sender, System.EventArgs e)
         {
             try
             {

@@ -1092,7 +1092,7 @@ namespace FluidTools
 			// 
 			this.MenuItemNewProjectTemplate.Name = "MenuItemNewProjectTemplate";
 			this.MenuItemNewProjectTemplate.Text = "~MenuItemNewProjectTemplate";
-			this.MenuItemNewProjectTemplate.Click += new System.EventHandler(this._f1d96_);
+			this.MenuItemNewProjectTemplate.Click += new System.EventHandler(this.MenuItemNewProjectTemplate_Click);
 			// 
 			// MenuItemOpenFile
 			// 
@@ -1143,7 +1143,7 @@ namespace FluidTools
 			// 
 			this.MenuItemPaste.Name = "MenuItemPaste";
 			this.MenuItemPaste.Text = "~MenuItemPaste";
-			this.MenuItemPaste.Click += new System.EventHandler(this._f143e_);
+			this.MenuItemPaste.Click += new System.EventHandler(this.MenuItemPaste_Click);
 			// 
 			// MenuItemDelete
 			// 
@@ -2663,7 +2663,7 @@ namespace FluidTools
 			// 
 			this.ToolStripButtonPaste.Name = "ToolStripButtonPaste";
 			this.ToolStripButtonPaste.Text = "~MenuItemPaste";
-			this.ToolStripButtonPaste.Click += new System.EventHandler(this._f143e_);
+			this.ToolStripButtonPaste.Click += new System.EventHandler(this.MenuItemPaste_Click);
 			// 
 			// toolStripSeparator12
 			// 
@@ -3924,8 +3924,8 @@ namespace FluidTools
 			// toolTipProjectTab
 			// 
 			this.toolTipProjectTab.OwnerDraw = true;
-			this.toolTipProjectTab.Draw += new System.Windows.Forms.DrawToolTipEventHandler(this._f1dbb_);
-			this.toolTipProjectTab.Popup += new System.Windows.Forms.PopupEventHandler(this._f1dbc_);
+			this.toolTipProjectTab.Draw += new System.Windows.Forms.DrawToolTipEventHandler(this.toolTipProjectTab_Draw);
+			this.toolTipProjectTab.Popup += new System.Windows.Forms.PopupEventHandler(this.toolTipProjectTab_Popup);
 			// 
 			// _f11ef_
 			// 
@@ -4068,7 +4068,7 @@ namespace FluidTools
 			// 
 			this.toolStripButtonEditList.CheckOnClick = true;
 			this.toolStripButtonEditList.Name = "_f2292_";
-			this.toolStripButtonEditList.Click += new System.EventHandler(this._f1e56_);
+			this.toolStripButtonEditList.Click += new System.EventHandler(this.toolStripButtonEditList_Click);
 			// 
 			// MainFrame
 			// 

@@ -414,7 +414,7 @@ namespace FluidTools
 			_f1aeb_();
 		}
 
-		private void _f1e56_(object sender, EventArgs e)
+		private void toolStripButtonEditList_Click(object sender, EventArgs e)
 		{
 			try { _f1e54_(toolStripButtonEditList.Checked); }
 			catch { }

@@ -723,12 +723,12 @@ namespace FluidTools
                         else
                         if (c.GraphProps.text_box.IsFlexList)
                         {
-                            _f1fd1_(circ, c);       // Zeichenvorschrift-Tabelle
+                            OpenFlexList(circ, c);       // Zeichenvorschrift-Tabelle
                         }
                         else
                         if (c.GraphProps.text_box._f3692_)
                         {
-                            _f1fd3_(circ, c);       // Schema- Tabelle
+                            OpenTableDialog(circ, c);       // Schema- Tabelle
                         }
                         return;
                     }
@@ -1006,7 +1006,7 @@ namespace FluidTools
 
         public void OpenLinePropsDlg(GalriVia.FTCircuit circ, GalriVia.FTLine l)
         {
-            _f10ef_(circ, l, LinePropertiesDialog.DialogTab._e5b_);
+            OpenLineProperties(circ, l, LinePropertiesDialog.DialogTab._e5b_);
         }
     }
 }

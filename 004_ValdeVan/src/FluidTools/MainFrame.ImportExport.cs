@@ -237,7 +237,7 @@ namespace FluidTools
                     // the result, because the dialog writes the edited diagram back into the same
                     // stream.
                     ms.Position = 0;
-                    FunctionDiagramGUI.OpenHelp cbo = new FunctionDiagramGUI.OpenHelp(_f1fd6_);
+                    FunctionDiagramGUI.OpenHelp cbo = new FunctionDiagramGUI.OpenHelp(ShowHelpTopic);
                     functionDiagramGUI = new FunctionDiagramGUI.FunctionDiagramGUI(GalriVia.SharedResources.language_list[GalriVia.SharedResources.language_program], ms, cbo, new_layers, c.GraphProps.layer - 1, _f1aa9_._f25ad_);
                     functionDiagramGUI.Size = _f1aa9_._f25ae_;
                     if (functionDiagramGUI.ShowDialog(this) == DialogResult.OK)

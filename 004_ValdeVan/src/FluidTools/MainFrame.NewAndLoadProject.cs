@@ -47,7 +47,7 @@ namespace FluidTools
         /// <summary>
         /// Neues Projekt erstellen
         /// </summary>
-        private void _f1d96_(object sender, System.EventArgs e)
+        private void MenuItemNewProjectTemplate_Click(object sender, System.EventArgs e)
         {
             try
             {

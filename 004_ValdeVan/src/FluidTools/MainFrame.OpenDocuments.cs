@@ -544,7 +544,7 @@ namespace FluidTools {
                         if (items != null && items.Count > 0) {
                             _f1d6d_(cx);
                             if (_f1f47_(items, g1, false, true, true)) {
-                                _f1fac_();
+                                UpdateAfterPartsInserted();
                             }
                         }
 

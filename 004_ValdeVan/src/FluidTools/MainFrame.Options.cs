@@ -642,7 +642,7 @@ namespace FluidTools
 						// Holding Shift passes false as the last argument.
 						if (this._f1f47_(list, this._f1aca_, true, true, (ModifierKeys & Keys.Shift) != Keys.Shift))
 						{
-							this._f1fac_();
+							this.UpdateAfterPartsInserted();
 						}
 					}
 					else

@@ -103,7 +103,7 @@ namespace FluidTools
 		/// File1, File2 ... and sends this window the message WndProc marks (_f1a91_); the background tick then calls
 		/// this. Each is opened as a file given on the command line, and the list is cleared.
 		/// </summary>
-		private void _f2073_()
+		private void OpenPassedFiles()
 		{
 			List<string> files = new List<string>();
 			try
@@ -251,7 +251,7 @@ namespace FluidTools
 		public void UpdateCaptions(object circ) { if (circ is FTCircuit c) UpdateCaptions(c); }
 
 		/// <summary>After parts were inserted from a list: the active drawing's parts lists follow, the menus too.</summary>
-		private void _f1fac_()
+		private void UpdateAfterPartsInserted()
 		{
 			if (_f1aca_ != null && _f1aca_._fdac_ != null)
 			{

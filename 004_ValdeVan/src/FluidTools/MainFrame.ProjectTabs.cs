@@ -421,7 +421,7 @@ namespace FluidTools
 		{
 		}
 		
-		void _f1dbb_(object sender, DrawToolTipEventArgs e)
+		void toolTipProjectTab_Draw(object sender, DrawToolTipEventArgs e)
 		{
 			if (!Options.FTOptions.ShowProjectTreePreviewWindow.Value)
 				return;
@@ -467,7 +467,7 @@ namespace FluidTools
 			e.DrawBorder();
 		}
 		
-		private void _f1dbc_(object sender, PopupEventArgs e)
+		private void toolTipProjectTab_Popup(object sender, PopupEventArgs e)
 		{
 			try
 			{

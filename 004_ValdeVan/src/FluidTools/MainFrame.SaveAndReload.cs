@@ -604,7 +604,7 @@ namespace FluidTools {
                                             if (last_pos != null && last_pos.Count > 0 && circ_array[circ].Count > 0) {
                                                 DrawingView first_view = circ_array[circ][0];
                                                 if (first_view != null && this._f1f47_(last_pos, first_view, false, true, true)) {
-                                                    this._f1fac_();
+                                                    this.UpdateAfterPartsInserted();
                                                 }
                                             }
 

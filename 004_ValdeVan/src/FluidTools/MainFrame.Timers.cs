@@ -112,7 +112,7 @@ namespace FluidTools
 
             try
             {
-                _f1fc7_();
+                CloseOrphanedPropertyDialogs();
             }
             catch { }
 
@@ -351,7 +351,7 @@ namespace FluidTools
             {
                 _f1a91_ = false;
 
-                _f2073_();
+                OpenPassedFiles();
 
                 Activate();
                 return;

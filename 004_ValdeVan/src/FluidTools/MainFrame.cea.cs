@@ -8,7 +8,7 @@ namespace FluidTools
     public partial class MainFrame : System.Windows.Forms.Form
     {
         /// <summary>
-        /// One background update of a circuit's components: what the timer hands to a worker (_fc97_) and what the
+        /// One background update of a circuit's components: what the timer hands to a worker (CircuitWorker_DoWork) and what the
         /// worker hands back. The two standing jobs (_f1b50_, _f1b51_) are cleared and filled again for each run.
         /// </summary>
         private class _cea_

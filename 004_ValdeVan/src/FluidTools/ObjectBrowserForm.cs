@@ -546,7 +546,7 @@ namespace FluidTools
             if( obj is GalriVia.FTConnector )
               mainFrame._f1067_( circ, (GalriVia.FTConnector)obj );
             if( obj is GalriVia.FTLine )
-              mainFrame._f10ef_( circ, (GalriVia.FTLine)obj, LinePropertiesDialog.DialogTab._e5b_ );
+              mainFrame.OpenLineProperties( circ, (GalriVia.FTLine)obj, LinePropertiesDialog.DialogTab._e5b_ );
           }
         }
       }

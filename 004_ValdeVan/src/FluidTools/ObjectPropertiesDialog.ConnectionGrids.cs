@@ -171,7 +171,7 @@ namespace FluidTools
                                     if (obj is FTLine)
                                     {
                                         FTLine l1 = (FTLine)obj;
-                                        _f23f_._f10ef_(circ1, l1, LinePropertiesDialog.DialogTab._e5b_);
+                                        _f23f_.OpenLineProperties(circ1, l1, LinePropertiesDialog.DialogTab._e5b_);
                                     }
                                     else if (obj is FTConnector)
                                     {

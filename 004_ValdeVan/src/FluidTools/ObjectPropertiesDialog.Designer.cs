@@ -1134,7 +1134,7 @@ namespace FluidTools
             this.MenuItemPaste.Name = "MenuItemPaste";
             this.MenuItemPaste.Size = new System.Drawing.Size(182, 22);
             this.MenuItemPaste.Text = "~MenuItemPaste";
-            this.MenuItemPaste.Click += new System.EventHandler(this._f143e_);
+            this.MenuItemPaste.Click += new System.EventHandler(this.MenuItemPaste_Click);
             // 
             // MenuItemDelete
             // 

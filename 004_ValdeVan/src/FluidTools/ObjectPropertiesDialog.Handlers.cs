@@ -427,7 +427,7 @@ namespace FluidTools
 
 		private void MenuItemCut_Click(object sender, EventArgs e) { richTextBoxText.Cut(); }
 		private void MenuItemCopy_Click(object sender, EventArgs e) { richTextBoxText.Copy(); }
-		private void _f143e_(object sender, EventArgs e) { richTextBoxText.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
+		private void MenuItemPaste_Click(object sender, EventArgs e) { richTextBoxText.Paste(DataFormats.GetFormat(DataFormats.UnicodeText)); }
 		private void MenuItemDelete_Click(object sender, EventArgs e) { richTextBoxText.SelectedText = ""; }
 		private void MenuItemSelectAll_Click(object sender, EventArgs e) { richTextBoxText.SelectAll(); }
 		private void MenuItemUndo_Click(object sender, EventArgs e) { richTextBoxText.Undo(); }

@@ -319,7 +319,7 @@ namespace FluidTools {
             buttonBrowseDrawingFrame.Text = "~ButtonBrowse";
             buttonBrowseDrawingFrame.UseVisualStyleBackColor = true;
             buttonBrowseDrawingFrame.Visible = false;
-            buttonBrowseDrawingFrame.Click += new EventHandler(_f281b_);
+            buttonBrowseDrawingFrame.Click += new EventHandler(buttonBrowseDrawingFrame_Click);
             pictureBoxDrawingFrame.BorderStyle = BorderStyle.Fixed3D;
             pictureBoxDrawingFrame.Location = new Point(3, 29);
             pictureBoxDrawingFrame.Name = "_f2830_";
@@ -331,15 +331,15 @@ namespace FluidTools {
             textBoxDrawingFrameFile.Name = "_f2833_";
             textBoxDrawingFrameFile.Size = new Size(396, 20);
             textBoxDrawingFrameFile.TabIndex = 0;
-            textBoxDrawingFrameFile.TextChanged += new EventHandler(_f2a0f_);
+            textBoxDrawingFrameFile.TextChanged += new EventHandler(textBoxDrawingFrameFile_TextChanged);
             textBoxDescription.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             textBoxDescription.Location = new Point(112, 44);
             textBoxDescription.Name = "_f413_";
             textBoxDescription.Size = new Size(275, 20);
             textBoxDescription.TabIndex = 1;
             textBoxDescription.TextChanged += new EventHandler(textBoxDescription_TextChanged);
-            textBoxDescription.Enter += new EventHandler(_f2a59_);
-            textBoxDescription.Leave += new EventHandler(_f2a5a_);
+            textBoxDescription.Enter += new EventHandler(textBoxDescription_Enter);
+            textBoxDescription.Leave += new EventHandler(textBoxDescription_Leave);
             label1.AutoSize = true;
             label1.Location = new Point(6, 47);
             label1.Name = "label1";
@@ -416,13 +416,13 @@ namespace FluidTools {
             buttonBrowse.TabIndex = 6;
             buttonBrowse.Text = "~ButtonBrowse";
             buttonBrowse.UseVisualStyleBackColor = true;
-            buttonBrowse.Click += new EventHandler(_f2a1f_);
+            buttonBrowse.Click += new EventHandler(buttonBrowse_Click);
             textBoxFileName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             textBoxFileName.Location = new Point(112, 18);
             textBoxFileName.Name = "_f277d_";
             textBoxFileName.Size = new Size(376, 20);
             textBoxFileName.TabIndex = 5;
-            textBoxFileName.TextChanged += new EventHandler(_f2a22_);
+            textBoxFileName.TextChanged += new EventHandler(textBoxFileName_TextChanged);
             label3.AutoSize = true;
             label3.Location = new Point(6, 21);
             label3.Name = "label3";
@@ -487,7 +487,7 @@ namespace FluidTools {
             buttonReloadFile.TabIndex = 2;
             buttonReloadFile.Text = "~ActionReloadFile";
             buttonReloadFile.UseVisualStyleBackColor = true;
-            buttonReloadFile.Click += new EventHandler(_f2a45_);
+            buttonReloadFile.Click += new EventHandler(buttonReloadFile_Click);
             // attributes tab
             tabPageAttributes.BackColor = SystemColors.Control;
             tabPageAttributes.Controls.Add(toolStrip1);
@@ -498,7 +498,7 @@ namespace FluidTools {
             tabPageAttributes.Size = new Size(612, 345);
             tabPageAttributes.TabIndex = 0;
             tabPageAttributes.Text = "~TabAttributes";
-            tabPageAttributes.Leave += new EventHandler(_f2a23_);
+            tabPageAttributes.Leave += new EventHandler(tabPageAttributes_Leave);
             toolStrip1.GripStyle = ToolStripGripStyle.Hidden;
             toolStrip1.Items.AddRange(new ToolStripItem[] { toolStripButtonShowTranslationTable });
             toolStrip1.Location = new Point(0, 0);
@@ -533,7 +533,7 @@ namespace FluidTools {
             checkBoxAdoptFromDrawingFrame.TabIndex = 3;
             checkBoxAdoptFromDrawingFrame.Text = "~OptionAdoptFromDrawingFrame";
             checkBoxAdoptFromDrawingFrame.UseVisualStyleBackColor = true;
-            checkBoxAdoptFromDrawingFrame.CheckedChanged += new EventHandler(_f2a17_);
+            checkBoxAdoptFromDrawingFrame.CheckedChanged += new EventHandler(radioButtonUserDefinedSize_CheckedChanged);
             _f26f_.Controls.Add(panelOrientationPreview);
             _f26f_.Controls.Add(radioButtonPaperOrientationLandscape);
             _f26f_.Controls.Add(radioButtonPaperOrientationPortrait);
@@ -619,7 +619,7 @@ namespace FluidTools {
             radioButtonUserDefinedSize.TabStop = true;
             radioButtonUserDefinedSize.Text = "~OptionUserDefined";
             radioButtonUserDefinedSize.UseVisualStyleBackColor = true;
-            radioButtonUserDefinedSize.CheckedChanged += new EventHandler(_f2a17_);
+            radioButtonUserDefinedSize.CheckedChanged += new EventHandler(radioButtonUserDefinedSize_CheckedChanged);
             radioButtonStandardSize.AutoSize = true;
             radioButtonStandardSize.Location = new Point(6, 21);
             radioButtonStandardSize.Name = "_f2a7c_";
@@ -628,7 +628,7 @@ namespace FluidTools {
             radioButtonStandardSize.TabStop = true;
             radioButtonStandardSize.Text = "~OptionStandardSize";
             radioButtonStandardSize.UseVisualStyleBackColor = true;
-            radioButtonStandardSize.CheckedChanged += new EventHandler(_f2a17_);
+            radioButtonStandardSize.CheckedChanged += new EventHandler(radioButtonUserDefinedSize_CheckedChanged);
             _f1892_.DropDownStyle = ComboBoxStyle.DropDownList;
             _f1892_.FormattingEnabled = true;
             _f1892_.Items.AddRange(new object[] {
@@ -744,7 +744,7 @@ namespace FluidTools {
             comboBoxColumnNumbering.Name = "_f2615_";
             comboBoxColumnNumbering.Size = new Size(67, 21);
             comboBoxColumnNumbering.TabIndex = 3;
-            comboBoxColumnNumbering.SelectedIndexChanged += new EventHandler(_f260d_);
+            comboBoxColumnNumbering.SelectedIndexChanged += new EventHandler(comboBoxColumnNumbering_SelectedIndexChanged);
             _f2c5_.AutoSize = true;
             _f2c5_.Location = new Point(6, 48);
             _f2c5_.Name = "_f2c5_";
@@ -801,7 +801,7 @@ namespace FluidTools {
             comboBoxRowNumbering.Name = "_f2614_";
             comboBoxRowNumbering.Size = new Size(67, 21);
             comboBoxRowNumbering.TabIndex = 3;
-            comboBoxRowNumbering.SelectedIndexChanged += new EventHandler(_f260c_);
+            comboBoxRowNumbering.SelectedIndexChanged += new EventHandler(comboBoxRowNumbering_SelectedIndexChanged);
             _f2ca_.AutoSize = true;
             _f2ca_.Location = new Point(6, 48);
             _f2ca_.Name = "_f2ca_";
@@ -929,7 +929,7 @@ namespace FluidTools {
             buttonCopySettingsToSubNodes.TabIndex = 6;
             buttonCopySettingsToSubNodes.Text = "~CopySettingsToSubNodes";
             buttonCopySettingsToSubNodes.UseVisualStyleBackColor = true;
-            buttonCopySettingsToSubNodes.Click += new EventHandler(_f2a6c_);
+            buttonCopySettingsToSubNodes.Click += new EventHandler(buttonCopySettingsToSubNodes_Click);
             _f2aad_.Location = new Point(578, 16);
             _f2aad_.Name = "_f2aad_";
             _f2aad_.Size = new Size(26, 23);
@@ -973,7 +973,7 @@ namespace FluidTools {
             comboBoxTranslationDatabase.Size = new Size(216, 21);
             comboBoxTranslationDatabase.TabIndex = 2;
             comboBoxTranslationDatabase.SelectedIndexChanged += new EventHandler(comboBoxTranslationDatabase_SelectedIndexChanged);
-            comboBoxTranslationDatabase.EnabledChanged += new EventHandler(_f2a3d_);
+            comboBoxTranslationDatabase.EnabledChanged += new EventHandler(comboBoxTranslationDatabase_EnabledChanged);
             labelCustomTranslations.AutoSize = true;
             labelCustomTranslations.Location = new Point(6, 49);
             labelCustomTranslations.Name = "_f278_";
@@ -1566,7 +1566,7 @@ namespace FluidTools {
             buttonProjectProperties.TabIndex = 9;
             buttonProjectProperties.Text = "~LabelProjectProperties";
             buttonProjectProperties.UseVisualStyleBackColor = true;
-            buttonProjectProperties.Click += new EventHandler(_f2a6b_);
+            buttonProjectProperties.Click += new EventHandler(buttonProjectProperties_Click);
             labelColumnDelimiter.AutoSize = true;
             labelColumnDelimiter.Location = new Point(26, 99);
             labelColumnDelimiter.Name = "_f2ac8_";

@@ -328,7 +328,7 @@ namespace FluidTools
 					_f1892_.SelectedIndex = standard >= 0 ? standard : 1;
 					radioButtonStandardSize.Checked = standard >= 0;
 					radioButtonUserDefinedSize.Checked = standard < 0;
-					_f2a17_(this, EventArgs.Empty);
+					radioButtonUserDefinedSize_CheckedChanged(this, EventArgs.Empty);
 
 					// page dividers
 					if (SharedResources._f3369_(SharedResources._f3363_.PageDivider))
@@ -514,7 +514,7 @@ namespace FluidTools
 		}
 
 		/// <summary>Leaving the attribute page commits an open edit (OK reads the cell values).</summary>
-		private void _f2a23_(object sender, EventArgs e)
+		private void tabPageAttributes_Leave(object sender, EventArgs e)
 		{
 			try
 			{
@@ -526,13 +526,13 @@ namespace FluidTools
 		}
 
 		/// <summary>File name typed: the red mark of an invalid path (set by OK) goes away.</summary>
-		private void _f2a22_(object sender, EventArgs e)
+		private void textBoxFileName_TextChanged(object sender, EventArgs e)
 		{
 			textBoxFileName.ForeColor = SystemColors.WindowText;
 		}
 
 		/// <summary>"Browse" of the page's file name: a save dialog in the folder of the current file.</summary>
-		private void _f2a1f_(object sender, EventArgs e)
+		private void buttonBrowse_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -566,7 +566,7 @@ namespace FluidTools
 		/// Paper size source changed: taken from the drawing frame, a standard size or entered by hand; only the controls
 		/// of the chosen way are enabled.
 		/// </summary>
-		private void _f2a17_(object sender, EventArgs e)
+		private void radioButtonUserDefinedSize_CheckedChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -636,7 +636,7 @@ namespace FluidTools
 		}
 
 		/// <summary>"Copy settings to sub nodes": the language settings of this node replace those of all nodes below it.</summary>
-		private void _f2a6c_(object sender, EventArgs e)
+		private void buttonCopySettingsToSubNodes_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -708,7 +708,7 @@ namespace FluidTools
 		}
 
 		/// <summary>The representation page's "project properties": the properties of the project the element belongs to.</summary>
-		private void _f2a6b_(object sender, EventArgs e)
+		private void buttonProjectProperties_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -816,11 +816,11 @@ namespace FluidTools
 		{
 			bool own = !_f2a75_.Checked;
 			textBoxDrawingFrameFile.Enabled = buttonBrowseDrawingFrame.Enabled = ButtonPick.Enabled = ButtonEdit.Enabled = ButtonRemoveLocalDrawingFrame.Enabled = own;
-			_f2a0f_(sender, e);
+			textBoxDrawingFrameFile_TextChanged(sender, e);
 		}
 
 		/// <summary>Drawing frame file typed: the buttons that need a file follow, the preview is drawn again.</summary>
-		private void _f2a0f_(object sender, EventArgs e)
+		private void textBoxDrawingFrameFile_TextChanged(object sender, EventArgs e)
 		{
 			try
 			{
@@ -837,7 +837,7 @@ namespace FluidTools
 		}
 
 		/// <summary>"Browse" of the drawing frame file.</summary>
-		private void _f281b_(object sender, EventArgs e)
+		private void buttonBrowseDrawingFrame_Click(object sender, EventArgs e)
 		{
 			try
 			{
@@ -881,7 +881,7 @@ namespace FluidTools
 					if (!string.IsNullOrEmpty(editor.FileName))
 						textBoxDrawingFrameFile.Text = editor.FileName;
 					AttributesChanged = true;
-					_f2a0f_(sender, e);
+					textBoxDrawingFrameFile_TextChanged(sender, e);
 				}
 			}
 			catch
@@ -900,7 +900,7 @@ namespace FluidTools
 		private void ButtonReloadDrawingFrameAttributes_Click(object sender, EventArgs e)
 		{
 			AttributesChanged = true;
-			_f2a0f_(sender, e);
+			textBoxDrawingFrameFile_TextChanged(sender, e);
 		}
 	}
 }

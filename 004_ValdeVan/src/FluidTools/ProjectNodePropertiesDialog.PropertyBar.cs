@@ -399,7 +399,7 @@ namespace FluidTools
 		}
 
 
-		private void _f260c_( object sender, EventArgs e )
+		private void comboBoxRowNumbering_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			try
 			{
@@ -437,7 +437,7 @@ namespace FluidTools
 		}
 
 
-		private void _f260d_( object sender, EventArgs e )
+		private void comboBoxColumnNumbering_SelectedIndexChanged( object sender, EventArgs e )
 		{
 			try
 			{
@@ -697,7 +697,7 @@ namespace FluidTools
 		}
 
 
-		private void _f2a3d_( object sender, EventArgs e )
+		private void comboBoxTranslationDatabase_EnabledChanged( object sender, EventArgs e )
 		{
 			try
 			{
@@ -771,7 +771,7 @@ namespace FluidTools
 		}
 
 
-		private void _f2a45_( object sender, EventArgs e )
+		private void buttonReloadFile_Click( object sender, EventArgs e )
 		{
 			this.AttributesChanged = true; // wir starten einen bewußten Klick- bzw. Tastatureingabevorgang
 		}
@@ -1050,7 +1050,7 @@ namespace FluidTools
 		}
 
 
-		private void _f2a59_( object sender, EventArgs e )
+		private void textBoxDescription_Enter( object sender, EventArgs e )
 		{
 			try
 			{
@@ -1066,7 +1066,7 @@ namespace FluidTools
 		}
 
 
-		private void _f2a5a_( object sender, EventArgs e )
+		private void textBoxDescription_Leave( object sender, EventArgs e )
 		{
 			this._f2a57_();
 		}

@@ -3,7 +3,7 @@ using GalriVia;
 namespace FluidTools
 {
 	/// <summary>
-	/// The properties of a digital, Grafcet or contact line (MainFrame._f10ef_ opens it for those three kinds, all
+	/// The properties of a digital, Grafcet or contact line (MainFrame.OpenLineProperties opens it for those three kinds, all
 	/// other lines get LinePropertiesDialog): the line properties dialog with the line's model and no product database, opened on
 	/// its first page. The main window finds an open one by <see cref="LinePropertiesDialog._f23e_"/> (the line id).
 	/// </summary>
