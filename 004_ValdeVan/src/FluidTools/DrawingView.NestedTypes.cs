@@ -379,13 +379,13 @@ namespace FluidTools
                 _fe7b_(e);
             }
         }
-        class _c9b_
+        class TableCellTag
         {
-            public long _f10be_;
-            public Point _f10bf_;
-            public _c9b_(long to, Point loc)
+            public long tableId;
+            public Point cellCenter;
+            public TableCellTag(long to, Point loc)
             {
-                _f10be_ = to; _f10bf_ = loc;
+                tableId = to; cellCenter = loc;
             }
         }
         /// <summary>

@@ -57,7 +57,7 @@ namespace FluidTools
 								this.tableCellTextBox.PreviewKeyDown += new PreviewKeyDownEventHandler(this.tableCellTextBox_PreviewKeyDown);
 								this.tableCellTextBox.AutoSize = false;
 							}
-							this.tableCellTextBox.Tag = new _c9b_(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
+							this.tableCellTextBox.Tag = new TableCellTag(cell_text_box.GroupParent.ID, cell_text_box.GraphProps.center._f3327_());
 							Rectangle bounds = cell_text_box.GraphProps.GetRectangle(0.0, 0.0, 1.0);
 							// Cell bounds are unscaled, so they are multiplied by zoom and shifted
 							// by the offset; the extra 1 and the minus 1 in size keep the panel
@@ -332,9 +332,9 @@ namespace FluidTools
 				{
 					this.HideTableCellEditor();
 				}
-				if (this.tableCellTextBox != null && this.tableCellTextBox.Visible && this.tableCellTextBox.Tag is _c9b_)
+				if (this.tableCellTextBox != null && this.tableCellTextBox.Visible && this.tableCellTextBox.Tag is TableCellTag)
 				{
-					_c9b_ cellProps = (_c9b_)this.tableCellTextBox.Tag;
+					TableCellTag cellProps = (TableCellTag)this.tableCellTextBox.Tag;
 					// Tab and arrows commit first and then move to the neighbouring cell;
 					// Shift+Tab moves left.
 					if (e.KeyCode == Keys.Tab)
@@ -878,13 +878,13 @@ namespace FluidTools
 		/// Computes a point just outside the current cell in the given direction and stores it as
 		/// the next cell to edit; (-1, -1) means no move.
 		/// </summary>
-		private bool _f10d8_(_c9b_ cell_props, int dx, int dy)
+		private bool _f10d8_(TableCellTag cell_props, int dx, int dy)
 		{
 			try
 			{
-				if (cell_props._f10be_ > 0L)
+				if (cell_props.tableId > 0L)
 				{
-					FTComponent ftcomponent = this.FindComponent((double)cell_props._f10bf_.X, (double)cell_props._f10bf_.Y, 1.0, out this._fe26_, out this._fe27_, out this._fe28_, true, true, true, true, this.DrawPanel);
+					FTComponent ftcomponent = this.FindComponent((double)cell_props.cellCenter.X, (double)cell_props.cellCenter.Y, 1.0, out this._fe26_, out this._fe27_, out this._fe28_, true, true, true, true, this.DrawPanel);
 					if (ftcomponent != null)
 					{
 						Rectangle bounds = ftcomponent.GraphProps.GetRectangle(0.0, 0.0, 1.0);

@@ -366,12 +366,12 @@ namespace FluidTools
 				
 				// An open in-place text editor is repositioned and its font rescaled, so it stays
 				// over its component at the new zoom.
-				if (tableCellTextBox != null && tableCellTextBox.Visible && tableCellTextBox.Tag is DrawingView._c9b_)
+				if (tableCellTextBox != null && tableCellTextBox.Visible && tableCellTextBox.Tag is DrawingView.TableCellTag)
 				{ 
 					/* edit text box active */ 
-					DrawingView._c9b_ edit_info = (DrawingView._c9b_)tableCellTextBox.Tag; 
+					DrawingView.TableCellTag edit_info = (DrawingView.TableCellTag)tableCellTextBox.Tag; 
 
-					GalriVia.FTComponent comp = FindComponent(edit_info._f10bf_.X, edit_info._f10bf_.Y, 1, out _fe26_, out _fe27_, out _fe28_, true, true, true, true, DrawPanel);
+					GalriVia.FTComponent comp = FindComponent(edit_info.cellCenter.X, edit_info.cellCenter.Y, 1, out _fe26_, out _fe27_, out _fe28_, true, true, true, true, DrawPanel);
 					if (comp != null)
 					{
                         Rectangle text_rect = comp.GraphProps.GetRectangle(0, 0, 1);

@@ -22,18 +22,18 @@ namespace FluidTools
         private void CircuitWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             BackgroundWorker worker = sender as BackgroundWorker;
-            _cea_ fin = (_cea_)e.Argument;
+            CircuitWorkerJob fin = (CircuitWorkerJob)e.Argument;
             try
             {
                 if (fin.components != null)
                 {
                     // The starting component count is recorded so the completion handler can drop
                     // the result if the live circuit gained or lost components in the meantime.
-                    fin._f1b3e_ = fin.components.Count;
+                    fin.componentCount = fin.components.Count;
 
                     List<XMLInOut.DkiDbStruct> db = null;
                     SharedResources.LanguageTable db_diag = null;
-                    string db_circ_tile = fin.ref_circ._f2efc_(fin._f1b3b_);
+                    string db_circ_tile = fin.ref_circ._f2efc_(fin.project);
                     lock (ReadDBLock)
                     {
                         // The per-key lock object is created while the outer ReadDBLock is held,
@@ -73,7 +73,7 @@ namespace FluidTools
                     // This lookup is made outside the lock, so it relies on entries only ever
                     // being added under lock and never being replaced.
                     if (_f229d_.ContainsKey(db_circ_tile)) db = _f229d_[db_circ_tile];
-                    db_diag = SharedResources.GetTranslationTable(fin.ref_circ, fin._f1b3b_);
+                    db_diag = SharedResources.GetTranslationTable(fin.ref_circ, fin.project);
 
                     FTProject.ReferenceTree ref_tree;
                     FTObject.ReferenceDictionary ref_comps;
@@ -84,14 +84,14 @@ namespace FluidTools
                     // are refreshed, and the shared reference data is never built.
                     if (fin._f1b47_)
                     {
-                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
+                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin.project, db, db_diag,
                         db_circ_tile, worker);
                         // Each step is followed by a cancellation check. Jumping to entry skips
                         // the snapshot code, yet e.Result is still set.
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         Hashtable cross_ref_ptor_or_actr = null;
-                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin._f1b3b_, null,
+                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin.project, null,
                         out bool cross_ref_table_updated, _f229d_, db_diag, cross_ref_ptor_or_actr, _f1aa9_._f2355_,
                         worker, new FlexListAdapterFactory());
 
@@ -107,11 +107,11 @@ namespace FluidTools
                     if (worker.CancellationPending) { e.Cancel = true; goto entry; }
                     lock (global_ref_data_lock)
                     {
-                        if (fin._f1b3b_ != null && GlobalReferenceCache.ContainsKey(fin._f1b3b_) &&
-                        GlobalReferenceCache[fin._f1b3b_]._f1b38_ >= fin._f1b38_)
+                        if (fin.project != null && GlobalReferenceCache.ContainsKey(fin.project) &&
+                        GlobalReferenceCache[fin.project].jobNumber >= fin.jobNumber)
                         {
-                            _cf3_ ref_data = GlobalReferenceCache[fin._f1b3b_];
-                            // ref_data has been initialized for the given fin._f1b38_
+                            _cf3_ ref_data = GlobalReferenceCache[fin.project];
+                            // ref_data has been initialized for the given fin.jobNumber
                             ref_tree = ref_data._f1ce7_;
                             ref_comps = ref_data._f1ce8_;
                             ref_cross = ref_data._f1ce9_;
@@ -123,24 +123,24 @@ namespace FluidTools
                             // ClearGlobalReferenceCache is called before the new entry is added.
                             if (GlobalReferenceCache.Count > Projects.Count)
                                 ClearGlobalReferenceCache();
-                            // reference data has not been initialized for the given fin._f1b38_)
+                            // reference data has not been initialized for the given fin.jobNumber)
                             // so build up globally shared reference data now
-                            FTCircuit._f3244_(fin.ref_circ, fin._f1b3b_, out ref_tree, out ref_comps, out ref_cross, out common_comp_circs, false);
+                            FTCircuit._f3244_(fin.ref_circ, fin.project, out ref_tree, out ref_comps, out ref_cross, out common_comp_circs, false);
                             // Without a project there is no cache key, so the data built here is
                             // used only by this run.
-                            if (fin._f1b3b_ != null)
+                            if (fin.project != null)
                             {
-                                _cf3_ store = new _cf3_(fin._f1b38_);
+                                _cf3_ store = new _cf3_(fin.jobNumber);
                                 store._f1ce7_ = ref_tree;
                                 store._f1ce8_ = ref_comps;
                                 store._f1ce9_ = ref_cross;
                                 store.common_comp_circs = common_comp_circs;
-                                GlobalReferenceCache[fin._f1b3b_] = store;
+                                GlobalReferenceCache[fin.project] = store;
                             }
                         }
                     }
 
-                    FTComponent[] this_fin_com_ptr = fin.ref_circ._f19c6_(FTObject.SymbolType.NA, false, -1, fin._f1b3b_);
+                    FTComponent[] this_fin_com_ptr = fin.ref_circ._f19c6_(FTObject.SymbolType.NA, false, -1, fin.project);
 
                     // The loop runs exactly once. It serves only as a block that the goto
                     // statements jump out of.
@@ -169,13 +169,13 @@ namespace FluidTools
                         // sr_updated is passed by ref and is not reset before some calls, so a
                         // true left by an earlier step can set the flags again for the next step.
                         bool sr_updated = false;
-                        fin.components = FTCircuit.ApplyCatalogDataAndTranslations(fin.components, fin.ref_circ, fin._f1b3b_, db_circ_tile,
+                        fin.components = FTCircuit.ApplyCatalogDataAndTranslations(fin.components, fin.ref_circ, fin.project, db_circ_tile,
                         db, db_diag, out bool db_updated, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
                         if (db_updated)
                             fin._f1b4b_ = true;
                         fin.components = FTCircuit._f30e4_(fin.components, fin.ref_circ,
-                        fin._f405_, fin._f1b3b_, ref_cross, ref sr_updated, db_diag, worker);
+                        fin._f405_, fin.project, ref_cross, ref sr_updated, db_diag, worker);
                         // changed_flag and _f1b4b_ are only ever set to true here, never cleared, so one
                         // step that changes something is enough to mark the whole run as changed.
                         if (sr_updated)
@@ -186,14 +186,14 @@ namespace FluidTools
 
                         sr_updated = false;
                         fin.components = FTCircuit._f3206_(fin.components, fin.ref_circ, fin._f405_,
-                        fin._f1b3b_, ref_cross, ref sr_updated, db_diag, worker);
+                        fin.project, ref_cross, ref sr_updated, db_diag, worker);
                         if (sr_updated)
                             fin.changed_flag = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit.ResolveConnectionLineEnds(fin.components, fin.ref_circ, fin._f1b3b_, ref sr_updated, worker);
+                        fin.components = FTCircuit.ResolveConnectionLineEnds(fin.components, fin.ref_circ, fin.project, ref sr_updated, worker);
                         if (sr_updated)
                             fin.changed_flag = true;
                         if (sr_updated)
@@ -213,14 +213,14 @@ namespace FluidTools
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         fin.components = FTCircuit._f3225_(fin.components, fin.ref_circ,
-                            fin._f1b3b_, ref_cross, ref_comps, ref_tree, this_fin_com_ptr, ref sr_updated, worker);
+                            fin.project, ref_cross, ref_comps, ref_tree, this_fin_com_ptr, ref sr_updated, worker);
                         if (sr_updated) fin.changed_flag = fin._f1b4c_ = true;
                         if (sr_updated)
                             fin._f1b4b_ = true;
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         sr_updated = false;
-                        fin.components = FTCircuit.CopyMasterFunctionData(fin.components, fin.ref_circ, fin._f1b3b_,
+                        fin.components = FTCircuit.CopyMasterFunctionData(fin.components, fin.ref_circ, fin.project,
                         ref_cross, ref sr_updated, worker);
                         // These two steps mark _f1b49_ and _f1b4c_ but do not set _f1b4b_.
                         if (sr_updated) fin.changed_flag = fin._f1b49_ =
@@ -228,12 +228,12 @@ namespace FluidTools
 
                         sr_updated = false;
 
-                        fin.components = FTCircuit.ReorientCableWires(fin.components, fin.ref_circ, fin._f1b3b_,
+                        fin.components = FTCircuit.ReorientCableWires(fin.components, fin.ref_circ, fin.project,
                         ref_cross, ref sr_updated, worker);
                         if (sr_updated) fin.changed_flag = fin._f1b49_ =
                         fin._f1b4c_ = true;
 
-                        fin.components = FTCircuit._f2e29_(fin.components, fin.ref_circ, fin._f1b3b_,
+                        fin.components = FTCircuit._f2e29_(fin.components, fin.ref_circ, fin.project,
                         out sr_updated, worker);
                         if (sr_updated) fin.changed_flag = true;
                         if (sr_updated)
@@ -243,7 +243,7 @@ namespace FluidTools
                         net_name_conflict_pres = fin._f1b3c_;
                         sr_updated = false;
 
-                        fin.components = FTCircuit.UpdateTextLinks(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps,
+                        fin.components = FTCircuit.UpdateTextLinks(fin.components, fin.ref_circ, fin.project, ref_comps,
                         ref_tree, ref_cross, common_comp_circs, this_fin_com_ptr, _f132f_, out sr_updated,
                         out net_name_conflict_chg, out bool net_name_conflict_link, ref net_name_conflict_pres, worker);
 
@@ -255,7 +255,7 @@ namespace FluidTools
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
                         sr_updated = false;
-                        fin.components = FTCircuit.UpdateTerminalJumpers(fin.components, fin.ref_circ, fin._f1b3b_, this_fin_com_ptr, worker, out sr_updated);
+                        fin.components = FTCircuit.UpdateTerminalJumpers(fin.components, fin.ref_circ, fin.project, this_fin_com_ptr, worker, out sr_updated);
                         if (sr_updated) fin.changed_flag = true;
                         if (net_name_conflict_chg) fin._f1b49_ = true;
                         if (sr_updated) fin._f1b4b_ = fin._f1b4c_ = true;
@@ -264,11 +264,11 @@ namespace FluidTools
                         // The database data and cross references are refreshed a second time,
                         // after the signal rules and text links. This time ref_cross is passed
                         // instead of null.
-                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin._f1b3b_, db, db_diag,
+                        fin.components = FTCircuit.UpdatePartsLists(fin.components, fin.ref_circ, fin.project, db, db_diag,
                         db_circ_tile, worker);
                         if (worker.CancellationPending) { e.Cancel = true; goto entry; }
 
-                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin._f1b3b_, null,
+                        fin.components = FTCircuit.RunGenerationSteps(fin.components, fin.ref_circ, fin.project, null,
                         out sr_updated, _f229d_, db_diag, ref_cross,
                         _f1aa9_._f2355_, worker, new FlexListAdapterFactory());
 
@@ -278,7 +278,7 @@ namespace FluidTools
 
                         // The second text link pass discards its out flags. The following check
                         // reads sr_updated left over from RunGenerationSteps, not from this call.
-                        fin.components = FTCircuit.UpdateTextLinks(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps,
+                        fin.components = FTCircuit.UpdateTextLinks(fin.components, fin.ref_circ, fin.project, ref_comps,
                         ref_tree, ref_cross, common_comp_circs, this_fin_com_ptr, _f132f_, out bool _,
                         out bool _, out bool _, ref net_name_conflict_pres, worker);
                         if (sr_updated)
@@ -305,11 +305,11 @@ namespace FluidTools
                         // holds circuits. The collected IDs are then sent to the other open
                         // diagrams.
                         if (_f1aa9_._f2591_ &&
-                        fin._f1b3b_ != null && fin._f1b3b_.circuit_tree != null)
+                        fin.project != null && fin.project.circuit_tree != null)
                         {
                             fin._f1b4f_ = new List<long>();
                             if (FTCircuit.RefreshPageLinks(FTSymbolSpecs, fin.components, fin.ref_circ,
-                            fin._f1b4f_, fin._f1b3b_, ref_comps,
+                            fin._f1b4f_, fin.project, ref_comps,
                             ref_tree, ref_cross, worker))
                             {
                                 fin._f1b4e_ = fin._f1b4b_ = fin._f1b4c_ = true;
@@ -321,7 +321,7 @@ namespace FluidTools
                         if (_f1aa9_._f2300_)
                         {
                             fin.components = FTCircuit.RunDesignChecks(fin.components, fin.ref_circ, _f401_,
-                                fin.ref_circ._f26b1_.GetPageSize(), fin._f1b3b_, _f1aa9_._f1753_, worker);
+                                fin.ref_circ._f26b1_.GetPageSize(), fin.project, _f1aa9_._f1753_, worker);
                             if (worker.CancellationPending)
                                 { e.Cancel = true; goto entry; }
                         }
@@ -334,7 +334,7 @@ namespace FluidTools
                                 goto entry;}
                         }
 
-                        fin._f1b43_ = FTCircuit.BuildExportTable(fin.components, fin.ref_circ, fin._f1b3b_, ref_comps, ref_tree,
+                        fin._f1b43_ = FTCircuit.BuildExportTable(fin.components, fin.ref_circ, fin.project, ref_comps, ref_tree,
                         common_comp_circs, fin.Layers, fin._f1b44_, worker);
                         if (worker.CancellationPending)
                             { e.Cancel = true; goto entry; }
@@ -443,10 +443,10 @@ namespace FluidTools
                 {
                     lock (FTProject.syncRoot)
                     {
-                        _cea_ fin = (_cea_)e.Result;
-                        DrawingView aview = fin._f1b3a_; // may be null for output
+                        CircuitWorkerJob fin = (CircuitWorkerJob)e.Result;
+                        DrawingView aview = fin.view; // may be null for output
                         FTCircuit ref_circ = fin.ref_circ;
-                        FTProject ref_project = fin._f1b3b_;
+                        FTProject ref_project = fin.project;
 
                         if (e.Error == null)
                         {
@@ -475,7 +475,7 @@ namespace FluidTools
                                                     // worker started, the result is stale and dropped.
                                                     // The return also skips the cleanup after the error
                                                     // label.
-                                                    if (components2.Count != fin._f1b3e_)
+                                                    if (components2.Count != fin.componentCount)
                                                         return;
 
                                                     try
@@ -625,7 +625,7 @@ namespace FluidTools
 
                                             if (SharedResources._f3369_(SharedResources._f3363_.ObjectBrowser))
                                             {
-                                                UpdateProjectView(fin._f1b3b_);
+                                                UpdateProjectView(fin.project);
                                             }
 
                                             InvalidateAllViews(ref_circ, false);
@@ -683,9 +683,9 @@ namespace FluidTools
                         // circuit, project or view alive.
                         fin.Clear(); // for the garbage collector
                         // the editor may have gone away at next invocation:
-                        fin._f1b3a_ = null;
+                        fin.view = null;
                         fin.ref_circ = null;
-                        fin._f1b3b_ = null;
+                        fin.project = null;
                         fin.components = null;
                     }
                 }

@@ -85,8 +85,8 @@ namespace FluidTools
 
         Dictionary<ToolStripMenuItem, GalriVia.FTCircuit.SelectionFilterTypes> SelectionMenuItemAssignment  = new Dictionary<ToolStripMenuItem, GalriVia.FTCircuit.SelectionFilterTypes>();
 
-        _cea_ _f1b50_ = new _cea_(0);
-        _cea_ _f1b51_ = new _cea_(0);
+        CircuitWorkerJob _f1b50_ = new CircuitWorkerJob(0);
+        CircuitWorkerJob _f1b51_ = new CircuitWorkerJob(0);
         long _f1b60_ = DateTime.Now.Ticks, _f1b61_ = DateTime.Now.Ticks, _f1b62_ = DateTime.Now.Ticks;
 
         int _f1b6c_ = GalriVia.MachineInfo.GetProcessorCount();

@@ -552,16 +552,16 @@ namespace FluidTools
 		{
 			try
 			{
-				bool flag = this._f1b50_._f1b3a_ != null && this._f1b50_._f1b3a_._fdac_ == circ && this._f21c2_.IsBusy;
+				bool flag = this._f1b50_.view != null && this._f1b50_.view._fdac_ == circ && this._f21c2_.IsBusy;
 				if (flag)
 				{
-					this._f1b50_._f1b3f_ = 1;
+					this._f1b50_.stopRequested = 1;
 					this._f21c2_.CancelAsync();
 				}
-				bool flag2 = this._f1b51_._f1b3a_ != null && this._f1b51_._f1b3a_._fdac_ == circ && this._f21c1_.IsBusy;
+				bool flag2 = this._f1b51_.view != null && this._f1b51_.view._fdac_ == circ && this._f21c1_.IsBusy;
 				if (flag2)
 				{
-					this._f1b51_._f1b3f_ = 1;
+					this._f1b51_.stopRequested = 1;
 					this._f21c1_.CancelAsync();
 				}
 			}
@@ -577,13 +577,13 @@ namespace FluidTools
 				bool isBusy = this._f21c2_.IsBusy;
 				if (isBusy)
 				{
-					this._f1b50_._f1b3f_ = 1;
+					this._f1b50_.stopRequested = 1;
 					this._f21c2_.CancelAsync();
 				}
 				bool isBusy2 = this._f21c1_.IsBusy;
 				if (isBusy2)
 				{
-					this._f1b51_._f1b3f_ = 1;
+					this._f1b51_.stopRequested = 1;
 					this._f21c1_.CancelAsync();
 				}
 			}

@@ -689,14 +689,14 @@ namespace FluidTools
         #region calc_modules
         private class _cf3_
         {
-            public ulong _f1b38_ = 0;
+            public ulong jobNumber = 0;
             public GalriVia.FTProject.ReferenceTree _f1ce7_;
             public GalriVia.FTObject.ReferenceDictionary _f1ce8_;
             public System.Collections.Hashtable _f1ce9_ = null;
             public System.Collections.Generic.Dictionary<long, GalriVia.FTCircuit> common_comp_circs;
             public _cf3_(ulong jn)
             {
-                _f1b38_ = jn;
+                jobNumber = jn;
             }
         }
         private class Module

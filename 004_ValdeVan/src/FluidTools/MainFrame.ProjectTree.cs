@@ -575,7 +575,7 @@ namespace FluidTools
                     {
                         GalriVia.FTTreeNode folderNode = null;
 
-                        var dialog = new _cfe_(default_folder_name);
+                        var dialog = new FolderNameDialog(default_folder_name);
 
                         while (true)
                         {

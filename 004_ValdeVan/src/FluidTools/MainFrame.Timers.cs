@@ -215,9 +215,9 @@ namespace FluidTools
 
         public void ViewRefreshTimer_Tick(object state, EventArgs myEventArgs)
         {
-            if (_f1b51_._f1b3a_ != null)
+            if (_f1b51_.view != null)
             {
-                if (_f1b51_._f1b3a_.Changed)
+                if (_f1b51_.view.Changed)
                 {
                     // A changed request for an inactive window cancels the running second worker,
                     // so it can be started again with the new data.
@@ -393,11 +393,11 @@ namespace FluidTools
 
             try
             {
-                if (_f1b50_._f1b3a_ != null)
+                if (_f1b50_.view != null)
                 {
                     // Redrawing of a non-focussed, i.e. inactive cw is to be done.
 
-                    if (_f1b50_._f1b3a_.Changed)
+                    if (_f1b50_.view.Changed)
                     {
                         // Stop drawing of requested cw drawing if started
 
@@ -405,24 +405,24 @@ namespace FluidTools
                         {
                             // Marks the request before cancelling it, so the completion handler
                             // can tell a cancelled run from a finished one.
-                            _f1b50_._f1b3f_ = 1;
+                            _f1b50_.stopRequested = 1;
 
                             _f21c2_.CancelAsync();
                         }
                     }
                 }
 
-                if (_f1b51_._f1b3a_ != null)
+                if (_f1b51_.view != null)
                 {
                     // Redrawing of a non-focussed, i.e. inactive cw is to be done.
 
-                    if (_f1b51_._f1b3a_.Changed)
+                    if (_f1b51_.view.Changed)
                     {
                         // Stop drawing of requested cw drawing if started
 
                         if (_f21c1_.IsBusy)
                         {
-                            _f1b51_._f1b3f_ = 1;
+                            _f1b51_.stopRequested = 1;
 
                             _f21c1_.CancelAsync();
                         }
@@ -614,11 +614,11 @@ namespace FluidTools
                                     {
                                         _f1b50_.Clear();
 
-                                        _f1b50_._f1b38_ = _f1b52_;
+                                        _f1b50_.jobNumber = _f1b52_;
                                         _f1b31_++;
-                                        _f1b50_._f1b3a_ = _f1aca_;
+                                        _f1b50_.view = _f1aca_;
 
-                                        FTCircuit _circ1_ = _f1b50_._f1b3a_._fdac_;
+                                        FTCircuit _circ1_ = _f1b50_.view._fdac_;
 
                                         if (_f1aca_.Changed)
                                         {
@@ -648,9 +648,9 @@ namespace FluidTools
                                         }
 
                                         _f1b50_.ref_circ = _circ1_;
-                                        _f1b50_._f1b3b_ = FindProject(_circ1_);
+                                        _f1b50_.project = FindProject(_circ1_);
 
-                                        DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b50_._f1b3b_);
+                                        DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b50_.project);
 
                                         _f1b50_._f404_ = desig_fmt._f404_;
                                         _f1b50_._f405_ = desig_fmt._f405_;
@@ -698,17 +698,17 @@ namespace FluidTools
                                         // The second worker starts if the first is idle or is
                                         // drawing a different circuit. It never runs twice for the
                                         // same circuit.
-                                        if (!_f21c2_.IsBusy || (_f1b50_._f1b3a_ != null && _f1b50_._f1b3a_._fdac_ != view._fdac_))
+                                        if (!_f21c2_.IsBusy || (_f1b50_.view != null && _f1b50_.view._fdac_ != view._fdac_))
                                         {
                                             try
                                             {
                                                 _f1b51_.Clear();
 
-                                                _f1b51_._f1b38_ = _f1b52_;
+                                                _f1b51_.jobNumber = _f1b52_;
                                                 _f1b31_++;
-                                                _f1b51_._f1b3a_ = view;
+                                                _f1b51_.view = view;
 
-                                                FTCircuit _circ1_ = _f1b51_._f1b3a_._fdac_;
+                                                FTCircuit _circ1_ = _f1b51_.view._fdac_;
 
                                                 if (view.Changed)
                                                 {
@@ -734,9 +734,9 @@ namespace FluidTools
                                                 }
 
                                                 _f1b51_.ref_circ = _circ1_;
-                                                _f1b51_._f1b3b_ = FindProject(_circ1_);
+                                                _f1b51_.project = FindProject(_circ1_);
 
-                                                DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b51_._f1b3b_);
+                                                DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(_f1b51_.project);
 
                                                 _f1b51_._f404_ = desig_fmt._f404_;
                                                 _f1b51_._f405_ = desig_fmt._f405_;
@@ -832,20 +832,20 @@ namespace FluidTools
                                                         {
                                                             try
                                                             {
-                                                                _cea_ request = new _cea_(_f1b52_);
+                                                                CircuitWorkerJob request = new CircuitWorkerJob(_f1b52_);
 
                                                                 // Moves the worker from the idle list to the running
                                                                 // list before starting it. Then the same worker
                                                                 // cannot be handed out twice, and the running count
                                                                 // blocks a reference cache clear.
-                                                                request._f1b39_ = _f1a26_[0];
+                                                                request.worker = _f1a26_[0];
 
-                                                                _f1a26_.Remove(request._f1b39_);
-                                                                _f1a27_.Add(request._f1b39_);
+                                                                _f1a26_.Remove(request.worker);
+                                                                _f1a27_.Add(request.worker);
 
                                                                 _f1b31_++;
 
-                                                                request._f1b3a_ = null;
+                                                                request.view = null;
 
                                                                 FTCircuit _circ1_ = circ1;
 
@@ -857,7 +857,7 @@ namespace FluidTools
                                                                 request._f1b44_ = _circ1_.DrawingLayers._f1b44_;
 
                                                                 request.ref_circ = _circ1_;
-                                                                request._f1b3b_ = prj;
+                                                                request.project = prj;
 
                                                                 DesignationFormat desig_fmt = _circ1_.GetDesignationFormat(prj);
 
@@ -868,7 +868,7 @@ namespace FluidTools
 
                                                                 circ1.ResetChangedFlag();
 
-                                                                request._f1b39_.RunWorkerAsync(request);
+                                                                request.worker.RunWorkerAsync(request);
 
                                                                 _found = true;
 

@@ -11,22 +11,22 @@ namespace FluidTools
         /// One background update of a circuit's components: what the timer hands to a worker (CircuitWorker_DoWork) and what the
         /// worker hands back. The two standing jobs (_f1b50_, _f1b51_) are cleared and filled again for each run.
         /// </summary>
-        private class _cea_
+        private class CircuitWorkerJob
         {
             /// <summary>Job number; reference data built for a lower number is stale.</summary>
-            public ulong _f1b38_;
+            public ulong jobNumber;
             /// <summary>The worker that runs the job.</summary>
-            public BackgroundWorker _f1b39_;
+            public BackgroundWorker worker;
             /// <summary>The view whose circuit is updated.</summary>
-            public DrawingView _f1b3a_;
+            public DrawingView view;
             /// <summary>The circuit's project, or null.</summary>
-            public FTProject _f1b3b_;
+            public FTProject project;
             public bool _f1b3c_;
             public bool _f1b3d_;
             /// <summary>Component count when the work began; the result is dropped when the circuit changed.</summary>
-            public int _f1b3e_;
+            public int componentCount;
             /// <summary>Set to 1 to ask the running job to stop.</summary>
-            public int _f1b3f_;
+            public int stopRequested;
             public FTCircuit.UndoSnapshot _f1b40_;
             /// <summary>Temporary snapshot files written by the job.</summary>
             public string circuit_temp_file;
@@ -52,9 +52,9 @@ namespace FluidTools
             /// <summary>The live circuit the copies come from.</summary>
             public FTCircuit ref_circ;
 
-            public _cea_(ulong jn)
+            public CircuitWorkerJob(ulong jn)
             {
-                _f1b38_ = jn;
+                jobNumber = jn;
             }
 
             /// <summary>
@@ -62,12 +62,12 @@ namespace FluidTools
             /// </summary>
             public void Clear()
             {
-                _f1b38_ = 0;
-                _f1b39_ = null;
-                _f1b3a_ = null;
-                _f1b3b_ = null;
+                jobNumber = 0;
+                worker = null;
+                view = null;
+                project = null;
                 _f1b3c_ = _f1b3d_ = false;
-                _f1b3e_ = _f1b3f_ = 0;
+                componentCount = stopRequested = 0;
                 _f1b40_ = null;
                 circuit_temp_file = project_temp_file = null;
                 _f1b43_ = default(FTCircuit.ExportTableData);

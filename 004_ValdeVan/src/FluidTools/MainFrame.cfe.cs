@@ -4,14 +4,14 @@ using System.Windows.Forms;
 
 namespace FluidTools
 {
-	// A nested type of the main window that no file held, written from its caller: _cfe_ (MainFrame.ProjectTree.cs AddFolder: asks for
+	// A nested type of the main window that no file held, written from its caller: FolderNameDialog (MainFrame.ProjectTree.cs AddFolder: asks for
 	// the new folder's name). (_ce5_ and _ce9_ are MainFrame.HelperClasses.cs's StringEventArgs and LayerItem: aliases in their callers.)
 	public partial class MainFrame
 	{
-		public class _cfe_ : Form
+		public class FolderNameDialog : Form
 		{
 			private readonly TextBox text_box = new TextBox();
-			public _cfe_(string default_name)
+			public FolderNameDialog(string default_name)
 			{
 				Text = GalriVia.SharedResources.TransProg("~Folder");
 				FormBorderStyle = FormBorderStyle.FixedDialog;
