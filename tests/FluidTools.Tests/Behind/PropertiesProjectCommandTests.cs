@@ -117,14 +117,14 @@ namespace FluidTools.Tests.Behind
                 BehindLicence.Answer = dlg =>
                 {
                     tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
-                    Find<RadioButton>(dlg, "radioButtonUserDefinedSize").Checked = true;
+                    Find<RadioButton>(dlg, "_f2a7b_").Checked = true;
                     Find<TextBox>(dlg, "_f1890_").Text = "500";
                     Find<TextBox>(dlg, "_f188f_").Text = "300";
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemPageCircuitSize");
                 Assert.True(BehindLicence.WaitFor(() => circ._f26b1_._f1da9_ == 500 && circ._f26b1_._f34b3_ == 300), "the page is 500 x 300");
-                Assert.Equal("tabPageDrawingSize", tab);
+                Assert.Equal("_f2a7a_", tab);
                 Form page = null;
                 BehindLicence.Answer = dlg =>
                 {
@@ -135,14 +135,14 @@ namespace FluidTools.Tests.Behind
                     }
                     page = dlg;
                     tab = Find<TabControl>(dlg, "_f2a77_").SelectedTab.Name;
-                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("tabPageDrawingSize", true)[0];
+                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a7a_", true)[0];
                     Find<TextBox>(dlg, "_f1890_").Text = "100";
-                    Find<TextBox>(dlg, "textBoxDescription").Text = "";
+                    Find<TextBox>(dlg, "_f413_").Text = "";
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemPageProperties");
                 BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal));
-                Assert.Equal("tabPageAttributes", tab);
+                Assert.Equal("_f2a78_", tab);
                 Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~MessageDescriptionExistsEnterNewDescription"));
                 Assert.Equal(500, circ._f26b1_._f1da9_);
                 BehindLicence.Answer = null;
@@ -166,7 +166,7 @@ namespace FluidTools.Tests.Behind
                 string[] shown = null;
                 BehindLicence.Answer = dlg =>
                 {
-                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("tabPageAttributes", true)[0];
+                    Find<TabControl>(dlg, "_f2a77_").SelectedTab = (TabPage)dlg.Controls.Find("_f2a78_", true)[0];
                     DataGridView grid = Find<DataGridView>(dlg, "_f2a72_");
                     Func<string, int> row = name => grid.Rows.Cast<DataGridViewRow>().First(r => (string)r.Cells[0].Value == name).Index;
                     foreach (string name in new[] { "Customer", "Site", "Customer", "Site" })
@@ -212,7 +212,7 @@ namespace FluidTools.Tests.Behind
                 };
                 foreach (string item in new[] { "barButtonItemPageDrawingFrame", "barButtonItemProjectDrawingFrame", "barButtonItemPageLanguage", "barButtonItemProjectLanguage" })
                     BehindLicence.Click(f, item);
-                Assert.Equal(new[] { "~MenuItemCircuitPage tabPageDrawingFrame", "~TitleProject tabPageDrawingFrame", "~MenuItemCircuitPage tabPageLanguage", "~TitleProject tabPageLanguage" }, seen);
+                Assert.Equal(new[] { "~MenuItemCircuitPage _f2a9d_", "~TitleProject _f2a9d_", "~MenuItemCircuitPage _f2519_", "~TitleProject _f2519_" }, seen);
                 Assert.True(inherits[0], "the page's layers tab shows that the page inherits the project's layers (no inherit=\"false\" in its file)");
             }, true, Project());
         }
@@ -311,8 +311,8 @@ namespace FluidTools.Tests.Behind
                 {
                     if (Message(dlg) != null)
                         return false;
-                    shown = Find<TextBox>(dlg, "textBoxDescription").Text;
-                    Find<TextBox>(dlg, "textBoxDescription").Text = "Renamed project";
+                    shown = Find<TextBox>(dlg, "_f413_").Text;
+                    Find<TextBox>(dlg, "_f413_").Text = "Renamed project";
                     return Press(dlg, "ButtonOK");
                 };
                 BehindLicence.Click(f, "barButtonItemProjectProperties");
@@ -390,7 +390,7 @@ namespace FluidTools.Tests.Behind
                 layer = 3;
                 BehindLicence.Click(f, "barButtonItemProjectDrawingLevels");
                 Assert.True(BehindLicence.WaitFor(() => root.DrawingLayers.Layers[3] != null && !root.DrawingLayers.Layers[3].visible), string.Join("|", BehindLicence.Dialogs));
-                Assert.Equal(new[] { "~MenuItemCircuitPage tabPageDrawingLayers", "~TitleProject tabPageDrawingLayers" }, seen);
+                Assert.Equal(new[] { "~MenuItemCircuitPage _f2574_", "~TitleProject _f2574_" }, seen);
                 Assert.True(circ.DrawingLayers.Layers[3] == null || circ.DrawingLayers.Layers[3].visible, "the page's layer 3 is as it was");
                 Assert.True(root.DrawingLayers.Layers[2] == null || root.DrawingLayers.Layers[2].visible, "the project's layer 2 is as it was");
             }, true, Project());
@@ -466,9 +466,9 @@ namespace FluidTools.Tests.Behind
                         dlg.BeginInvoke(new Action(() =>
                         {
                             typeof(Form).GetMethod("OnActivated", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dlg, new object[] { EventArgs.Empty });
-                            seen.Add(dlg.Text + " " + Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Count);
+                            seen.Add(dlg.Text + " " + Find<DataGridView>(dlg, "_f16b4_").Rows.Count);
                             ((ToolStrip)dlg.Controls.Find("toolStrip2", true)[0]).Items["toolStripButtonNewTermStrip"].PerformClick();
-                            seen.Add(string.Join(",", Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells[0].Value).TrimStart('-'))));
+                            seen.Add(string.Join(",", Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().Select(r => ((string)r.Cells[0].Value).TrimStart('-'))));
                             Find<Button>(dlg, "ButtonOK").PerformClick();
                         }));
                         return true;
@@ -523,7 +523,7 @@ namespace FluidTools.Tests.Behind
                             add.PerformClick();
                             designation = "X6";
                             add.PerformClick();
-                            DataGridViewRow[] rows = Find<DataGridView>(dlg, "dataGridViewTerminals").Rows.Cast<DataGridViewRow>().ToArray();
+                            DataGridViewRow[] rows = Find<DataGridView>(dlg, "_f16b4_").Rows.Cast<DataGridViewRow>().ToArray();
                             rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X6").Cells[0].Value = rows.First(r => ((string)r.Cells[0].Value).TrimStart('-') == "X5").Cells[0].Value;
                             Find<Button>(dlg, "ButtonOK").PerformClick();
                         }));
