@@ -221,8 +221,8 @@ namespace FluidTools
         private SymbolComboBox comboBoxBody2;
         private SymbolComboBox comboBoxLeftManual;
         private SymbolComboBox comboBoxRightManual;
-        private GroupBox groupBoxLocation;
-        private GroupBox groupBoxCircuit;
+        private GroupBox groupBoxRightActuation;
+        private GroupBox groupBoxLeftActuation;
         private SymbolComboBox comboBoxRightPneumaticOrElectric;
         private SymbolComboBox comboBoxLeftPneumaticOrElectric;
         private SymbolComboBox comboBoxBody4;

@@ -223,7 +223,7 @@ namespace FluidTools
             this.labelProductCatalogue = new System.Windows.Forms.Label();
             this.labelCustomTranslations = new System.Windows.Forms.Label();
             this.tabPageConfigureValve = new System.Windows.Forms.TabPage();
-            this.groupBoxLocation = new System.Windows.Forms.GroupBox();
+            this.groupBoxRightActuation = new System.Windows.Forms.GroupBox();
             this.checkBoxRightPilotAirExhaust = new System.Windows.Forms.CheckBox();
             this.checkBoxRightDuctedPilotAirExhaust = new System.Windows.Forms.CheckBox();
             this.labelRightElectrically = new System.Windows.Forms.Label();
@@ -237,7 +237,7 @@ namespace FluidTools
             this.comboBoxRightManual = new SymCtrl.SymbolComboBox();
             this.labelRightManually = new System.Windows.Forms.Label();
             this.checkBoxRightSpringReturned = new System.Windows.Forms.CheckBox();
-            this.groupBoxCircuit = new System.Windows.Forms.GroupBox();
+            this.groupBoxLeftActuation = new System.Windows.Forms.GroupBox();
             this.checkBoxLeftPilotAirExhaust = new System.Windows.Forms.CheckBox();
             this.checkBoxLeftDuctedPilotAirExhaust = new System.Windows.Forms.CheckBox();
             this.labelLeftElectrically = new System.Windows.Forms.Label();
@@ -403,8 +403,8 @@ namespace FluidTools
             this.groupBoxImage.SuspendLayout();
             this.tabPageEventHandlers.SuspendLayout();
             this.tabPageConfigureValve.SuspendLayout();
-            this.groupBoxLocation.SuspendLayout();
-            this.groupBoxCircuit.SuspendLayout();
+            this.groupBoxRightActuation.SuspendLayout();
+            this.groupBoxLeftActuation.SuspendLayout();
             this._f26f_.SuspendLayout();
             this._f7e8_.SuspendLayout();
             this.groupBoxInitialPosition.SuspendLayout();
@@ -2437,8 +2437,8 @@ namespace FluidTools
             // 
             // tabPageConfigureValve
             // 
-            this.tabPageConfigureValve.Controls.Add(this.groupBoxLocation);
-            this.tabPageConfigureValve.Controls.Add(this.groupBoxCircuit);
+            this.tabPageConfigureValve.Controls.Add(this.groupBoxRightActuation);
+            this.tabPageConfigureValve.Controls.Add(this.groupBoxLeftActuation);
             this.tabPageConfigureValve.Controls.Add(this._f26f_);
             this.tabPageConfigureValve.Location = new System.Drawing.Point(4, 22);
             this.tabPageConfigureValve.Name = "_f1687_";
@@ -2447,27 +2447,27 @@ namespace FluidTools
             this.tabPageConfigureValve.Text = "~TabConfigureValve";
             this.tabPageConfigureValve.UseVisualStyleBackColor = true;
             // 
-            // groupBoxLocation
+            // groupBoxRightActuation
             // 
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightPilotAirExhaust);
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightDuctedPilotAirExhaust);
-            this.groupBoxLocation.Controls.Add(this.labelRightElectrically);
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightPneumaticSpring);
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightExternalSupply);
-            this.groupBoxLocation.Controls.Add(this.comboBoxRightMechanical);
-            this.groupBoxLocation.Controls.Add(this.labelRightPneumatically);
-            this.groupBoxLocation.Controls.Add(this.comboBoxRightPneumaticOrElectric);
-            this.groupBoxLocation.Controls.Add(this.labelRightMechanically);
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightPiloted);
-            this.groupBoxLocation.Controls.Add(this.comboBoxRightManual);
-            this.groupBoxLocation.Controls.Add(this.labelRightManually);
-            this.groupBoxLocation.Controls.Add(this.checkBoxRightSpringReturned);
-            this.groupBoxLocation.Location = new System.Drawing.Point(404, 6);
-            this.groupBoxLocation.Name = "_f31d_";
-            this.groupBoxLocation.Size = new System.Drawing.Size(157, 307);
-            this.groupBoxLocation.TabIndex = 2;
-            this.groupBoxLocation.TabStop = false;
-            this.groupBoxLocation.Text = "~LabelRightActuation";
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightPilotAirExhaust);
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightDuctedPilotAirExhaust);
+            this.groupBoxRightActuation.Controls.Add(this.labelRightElectrically);
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightPneumaticSpring);
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightExternalSupply);
+            this.groupBoxRightActuation.Controls.Add(this.comboBoxRightMechanical);
+            this.groupBoxRightActuation.Controls.Add(this.labelRightPneumatically);
+            this.groupBoxRightActuation.Controls.Add(this.comboBoxRightPneumaticOrElectric);
+            this.groupBoxRightActuation.Controls.Add(this.labelRightMechanically);
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightPiloted);
+            this.groupBoxRightActuation.Controls.Add(this.comboBoxRightManual);
+            this.groupBoxRightActuation.Controls.Add(this.labelRightManually);
+            this.groupBoxRightActuation.Controls.Add(this.checkBoxRightSpringReturned);
+            this.groupBoxRightActuation.Location = new System.Drawing.Point(404, 6);
+            this.groupBoxRightActuation.Name = "_f31d_";
+            this.groupBoxRightActuation.Size = new System.Drawing.Size(157, 307);
+            this.groupBoxRightActuation.TabIndex = 2;
+            this.groupBoxRightActuation.TabStop = false;
+            this.groupBoxRightActuation.Text = "~LabelRightActuation";
             // 
             // checkBoxRightPilotAirExhaust
             // 
@@ -2602,27 +2602,27 @@ namespace FluidTools
             this.checkBoxRightSpringReturned.UseVisualStyleBackColor = true;
             this.checkBoxRightSpringReturned.CheckedChanged += new System.EventHandler(this._f912_);
             // 
-            // groupBoxCircuit
+            // groupBoxLeftActuation
             // 
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPilotAirExhaust);
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftDuctedPilotAirExhaust);
-            this.groupBoxCircuit.Controls.Add(this.labelLeftElectrically);
-            this.groupBoxCircuit.Controls.Add(this.labelLeftPneumatically);
-            this.groupBoxCircuit.Controls.Add(this.labelLeftMechanically);
-            this.groupBoxCircuit.Controls.Add(this.labelLeftManually);
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftExternalSupply);
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPneumaticSpring);
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftPiloted);
-            this.groupBoxCircuit.Controls.Add(this.checkBoxLeftSpringReturned);
-            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftMechanical);
-            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftPneumaticOrElectric);
-            this.groupBoxCircuit.Controls.Add(this.comboBoxLeftManual);
-            this.groupBoxCircuit.Location = new System.Drawing.Point(0, 6);
-            this.groupBoxCircuit.Name = "_f319_";
-            this.groupBoxCircuit.Size = new System.Drawing.Size(157, 307);
-            this.groupBoxCircuit.TabIndex = 0;
-            this.groupBoxCircuit.TabStop = false;
-            this.groupBoxCircuit.Text = "~LabelLeftActuation";
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftPilotAirExhaust);
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftDuctedPilotAirExhaust);
+            this.groupBoxLeftActuation.Controls.Add(this.labelLeftElectrically);
+            this.groupBoxLeftActuation.Controls.Add(this.labelLeftPneumatically);
+            this.groupBoxLeftActuation.Controls.Add(this.labelLeftMechanically);
+            this.groupBoxLeftActuation.Controls.Add(this.labelLeftManually);
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftExternalSupply);
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftPneumaticSpring);
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftPiloted);
+            this.groupBoxLeftActuation.Controls.Add(this.checkBoxLeftSpringReturned);
+            this.groupBoxLeftActuation.Controls.Add(this.comboBoxLeftMechanical);
+            this.groupBoxLeftActuation.Controls.Add(this.comboBoxLeftPneumaticOrElectric);
+            this.groupBoxLeftActuation.Controls.Add(this.comboBoxLeftManual);
+            this.groupBoxLeftActuation.Location = new System.Drawing.Point(0, 6);
+            this.groupBoxLeftActuation.Name = "_f319_";
+            this.groupBoxLeftActuation.Size = new System.Drawing.Size(157, 307);
+            this.groupBoxLeftActuation.TabIndex = 0;
+            this.groupBoxLeftActuation.TabStop = false;
+            this.groupBoxLeftActuation.Text = "~LabelLeftActuation";
             // 
             // checkBoxLeftPilotAirExhaust
             // 
@@ -4020,10 +4020,10 @@ namespace FluidTools
             this.tabPageEventHandlers.ResumeLayout(false);
             this.tabPageEventHandlers.PerformLayout();
             this.tabPageConfigureValve.ResumeLayout(false);
-            this.groupBoxLocation.ResumeLayout(false);
-            this.groupBoxLocation.PerformLayout();
-            this.groupBoxCircuit.ResumeLayout(false);
-            this.groupBoxCircuit.PerformLayout();
+            this.groupBoxRightActuation.ResumeLayout(false);
+            this.groupBoxRightActuation.PerformLayout();
+            this.groupBoxLeftActuation.ResumeLayout(false);
+            this.groupBoxLeftActuation.PerformLayout();
             this._f26f_.ResumeLayout(false);
             this._f7e8_.ResumeLayout(false);
             this._f7e8_.PerformLayout();
