@@ -71,6 +71,31 @@ namespace CodeMeter.Tests
             });
         }
 
+        [Fact]
+        public void TheTicketLookupSendsNoTicketInPlainTextWhenEncryptingFails()
+        {
+            System.Net.Http.HttpRequestMessage sent = null;
+            var handler = new VellaZo.EvviVan.Network.EncryptionMessageHandler(t => throw new InvalidOperationException("no key"), t => t, new[] { "tid" })
+            {
+                InnerHandler = new Recorder(r => sent = r)
+            };
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Get, "http://localhost/x?tid=secret");
+
+            Assert.Throws<InvalidOperationException>(() => new System.Net.Http.HttpMessageInvoker(handler).SendAsync(request, CancellationToken.None).GetAwaiter().GetResult());
+            Assert.Null(sent);
+        }
+
+        private class Recorder : System.Net.Http.HttpMessageHandler
+        {
+            private readonly Action<System.Net.Http.HttpRequestMessage> seen;
+            public Recorder(Action<System.Net.Http.HttpRequestMessage> seen) { this.seen = seen; }
+            protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, CancellationToken cancellationToken)
+            {
+                seen(request);
+                return System.Threading.Tasks.Task.FromResult(new System.Net.Http.HttpResponseMessage(System.Net.HttpStatusCode.OK));
+            }
+        }
+
         private static WizardFrame OpenWizard()
         {
             Ui.Messages.Clear();

@@ -41,26 +41,21 @@ namespace ValdeVan.FluidTools.Network
                 return;
             }
 
-            // Exceptions are swallowed, so if reading or encrypting fails the request goes out
-            // unencrypted.
-            try
+            // An error in reading or encrypting reaches the caller, so the request is not sent
+            // with the listed parameters in plain text.
+            var queryParameters = await ReadQueryParametersFrom(request).ConfigureAwait(false);
+            if (queryParameters.Count == 0)
             {
-                var queryParameters = await ReadQueryParametersFrom(request).ConfigureAwait(false);
-                if (queryParameters.Count == 0)
-                {
-                    return;
-                }
-
-                var encryptedSome = EncryptParameters(queryParameters);
-                if (!encryptedSome)
-                {
-                    return;
-                }
-
-                UpdateRequest(request, queryParameters);
+                return;
             }
-            catch (Exception)
-            { }
+
+            var encryptedSome = EncryptParameters(queryParameters);
+            if (!encryptedSome)
+            {
+                return;
+            }
+
+            UpdateRequest(request, queryParameters);
 		}
 
 		private static async Task<NameValueCollection> ReadQueryParametersFrom(HttpRequestMessage request)
@@ -72,9 +67,9 @@ namespace ValdeVan.FluidTools.Network
 			}
 			else
 			{
-				// Non-GET content is read as form-url-encoded text; without content this throws
-				// and the request is left unchanged.
-				queryText = await request.Content.ReadAsStringAsync().ConfigureAwait(false);
+				// Non-GET content is read as form-url-encoded text; without content there is
+				// nothing to encrypt and the request is left unchanged.
+				queryText = request.Content == null ? string.Empty : await request.Content.ReadAsStringAsync().ConfigureAwait(false);
 			}
 
 			return HttpUtility.ParseQueryString(queryText);

@@ -41,8 +41,8 @@ namespace VellaZo.EvviVan.Network
         /// </summary>
         protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
-            // Encryption errors are swallowed inside, so the request is still sent, unchanged, if
-            // encrypting fails.
+            // Encryption errors are traced and passed on, so the request is not sent in plain text
+            // if encrypting fails.
             await EncryptRequest(request);
 
             // Outgoing messages should be sent via this method
@@ -75,6 +75,7 @@ namespace VellaZo.EvviVan.Network
             catch (Exception e)
             {
                 Trace.WriteLine("Exception in EncryptionMessageHandler.EncryptRequest: " + e.Message);
+                throw;
             }
         }
 
@@ -90,8 +91,8 @@ namespace VellaZo.EvviVan.Network
             // Ah ... how convinient! GET requests contain the query parameters in the URL.
             if (request.Method == HttpMethod.Get)
                 queryString = request.RequestUri.Query;
-            else // On the other hand. POST and the likes contain the query parameters within the content.
-                queryString = await request.Content.ReadAsStringAsync();
+            else // On the other hand. POST and the likes contain the query parameters within the content (none without content).
+                queryString = request.Content == null ? string.Empty : await request.Content.ReadAsStringAsync();
 
             return System.Web.HttpUtility.ParseQueryString(queryString);
         }
