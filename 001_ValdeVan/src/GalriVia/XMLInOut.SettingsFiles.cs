@@ -593,7 +593,7 @@ namespace GalriVia
                                 {
                                     if (input.Name == XML_FTD_SETS_ELEMENT)
                                     {
-                                        if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_TOOLSTRIP_TYPE)
+                                        if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_TOOLSTRIP_TYPE && !input.IsEmptyElement)
                                         {
                                             // Reads hide children until the first end element,
                                             // which closes this sets element.
@@ -629,10 +629,10 @@ namespace GalriVia
                                         }
                                         else if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_MENU_ENABLE_TYPE)
                                         {
-                                            // Reads one node and takes its key array. The loop
+                                            // Takes the key array of this sets element. The loop
                                             // always leaves after that single pass, whether or not
                                             // keys were found.
-                                            while (input.Read())
+                                            while (true)
                                             {
                                                 string[] key_names = ReadAttributeStringArray(XML_MENU_ENABLE_KEYS_NAME, null);
 
@@ -653,7 +653,7 @@ namespace GalriVia
                                         }
                                         else if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_MENU_DISABLE_TYPE)
                                         {
-                                            while (input.Read())
+                                            while (true)
                                             {
                                                 string[] key_names = ReadAttributeStringArray(XML_MENU_DISABLE_KEYS_NAME, null);
 
@@ -672,7 +672,7 @@ namespace GalriVia
                                         }
                                         else if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_MENU_HIDE_TYPE)
                                         {
-                                            while (input.Read())
+                                            while (true)
                                             {
                                                 string[] key_names = ReadAttributeStringArray(XML_MENU_HIDE_KEYS_NAME, null);
 
@@ -691,7 +691,7 @@ namespace GalriVia
                                         }
                                         else if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_MENU_CHECK_TYPE)
                                         {
-                                            while (input.Read())
+                                            while (true)
                                             {
                                                 string[] key_names = ReadAttributeStringArray(XML_MENU_CHECK_KEYS_NAME, null);
 
@@ -710,7 +710,7 @@ namespace GalriVia
                                         }
                                         else if (ReadAttributeString(XML_FTD_TYPE_ATTRIBUTE, "") == XML_FTD_MENU_HIDE_SB_EN_TYPE)
                                         {
-                                            while (input.Read())
+                                            while (true)
                                             {
                                                 string[] key_names = ReadAttributeStringArray(XML_EXPORT_CONFIG_TYPE, null);
 

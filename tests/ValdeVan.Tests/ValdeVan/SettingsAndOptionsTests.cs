@@ -77,5 +77,22 @@ namespace ValdeVan.Tests.ValdeVan
             Assert.True(shown.MeetsCriteria(options));
             Assert.False(hidden.MeetsCriteria(options));
         }
+
+        [Fact]
+        public void APageAttributeThatNamesNoOptionKeepsItsText()
+        {
+            var doc = new System.Xml.XmlDocument();
+            doc.LoadXml("<page><cell type=\"label\" option=\"grid\" text=\"Grid size\" tooltip=\"user\" /></page>");
+            var cell = (System.Xml.XmlElement)OptionsPageEnhancement.EvaluateAttributes(doc.DocumentElement, CreateOptions()).SelectSingleNode("//cell");
+
+            Assert.Equal("Grid size", cell.GetAttribute("text"));
+            Assert.Equal("nobody", cell.GetAttribute("tooltip"));
+        }
+
+        [Fact]
+        public void AWindowStateListOptionGivesItsOwnTypeName()
+        {
+            Assert.Equal(WindowStateListOption.TypeIdent, new WindowStateListOption("windows").OptionTypeName());
+        }
     }
 }

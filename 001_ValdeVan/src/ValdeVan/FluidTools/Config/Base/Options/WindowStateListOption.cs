@@ -133,7 +133,7 @@ namespace ValdeVan.FluidTools.Config.Base.Options
         /// Returns the type identifier to use with option formation and definition files.
         /// </summary>
         /// <returns>The type identifier "window-state-list".</returns>
-        public override string GetPositionInGeneralOptions()
+        public override string OptionTypeName()
         {
             return TypeIdent;
         }

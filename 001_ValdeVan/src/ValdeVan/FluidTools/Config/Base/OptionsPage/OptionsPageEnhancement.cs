@@ -190,7 +190,7 @@ namespace ValdeVan.FluidTools.Config.Base.OptionsPage
                                 var option = options[optionIdentOrLiteral];
                                 // Group options keep the attribute text, and so does an unknown
                                 // ident, which resolves to the empty option, not a group.
-                                if (!(option is GroupOption))
+                                if (!(option is GroupOption) && !(option is NullOption))
                                 {
                                     string valueRange = OptionsPageInfo.GetValueRange(optionIdentOrLiteral);
                                     string value = option.GetValue(valueRange);
