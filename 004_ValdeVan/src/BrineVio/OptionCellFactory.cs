@@ -150,8 +150,8 @@ namespace BrineVio
             // own attributes override both.
             if (globalCellStyles != null && globalCellStyles.ContainsKey("default"))
             {
-                // The dictionary entry itself is assigned, not a copy, so the Load below writes
-                // this cell's attributes into the shared style.
+                // The Style setter stores a copy, so the Load below changes only this cell's
+                // style, not the shared one.
                 cell.Style = globalCellStyles["default"];
             }
 

@@ -112,31 +112,28 @@ namespace GalriVia.Options
                     {
                         ret.FillPatternLineWidth = width;
                     }
-                    // Fields 6 to 10 are read only when field 5 parses as true (bool.TryParse
-                    // ignores case). Otherwise they keep their defaults, although ConvertTo always
-                    // writes them.
+                    // Fields 6 to 10 are read only when field 5 parses as a bool (bool.TryParse
+                    // ignores case), whether the fill pattern is on or off, as ConvertTo always
+                    // writes them. Otherwise they keep their defaults.
                     if (bool.TryParse(values[5], out bool boolValue))
                     {
                         ret.UseFillPattern = boolValue;
-                        if (ret.UseFillPattern)
+                        if (double.TryParse(values[6], NumberStyles.Number, CultureInfo.InvariantCulture, out double spacing2))
                         {
-                            if (double.TryParse(values[6], NumberStyles.Number, CultureInfo.InvariantCulture, out double spacing2))
-                            {
-                                ret.FillPatternSpacing = spacing2;
-                            }
-                            if (double.TryParse(values[7], NumberStyles.Number, CultureInfo.InvariantCulture, out double angle2))
-                            {
-                                ret.FillPatternAngle = angle2;
-                            }
-                            ret.FillPatternLineStyle = Parse(values[8], ret.FillPatternLineStyle);
-                            if (int.TryParse(values[9].Replace("#", ""), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int color2))
-                            {
-                                ret.FillPatternLineColor = Color.FromArgb(color2);
-                            }
-                            if(double.TryParse(values[10], NumberStyles.Number, CultureInfo.InvariantCulture, out double fillOpacity))
-                            {
-                                ret.FillOpacity = fillOpacity;
-                            }
+                            ret.FillPatternSpacing = spacing2;
+                        }
+                        if (double.TryParse(values[7], NumberStyles.Number, CultureInfo.InvariantCulture, out double angle2))
+                        {
+                            ret.FillPatternAngle = angle2;
+                        }
+                        ret.FillPatternLineStyle = Parse(values[8], ret.FillPatternLineStyle);
+                        if (int.TryParse(values[9].Replace("#", ""), NumberStyles.HexNumber, CultureInfo.InvariantCulture, out int color2))
+                        {
+                            ret.FillPatternLineColor = Color.FromArgb(color2);
+                        }
+                        if(double.TryParse(values[10], NumberStyles.Number, CultureInfo.InvariantCulture, out double fillOpacity))
+                        {
+                            ret.FillOpacity = fillOpacity;
                         }
                     }
                 }
