@@ -626,6 +626,7 @@ namespace GalriVia
 								// The break below leaves only this inner loop, so a later layer
 								// with a visible text replaces an earlier choice. The result is
 								// the first visible text of the last such layer.
+								if( layer._f37e1_ == null ) continue;
 								foreach( FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive img_prim in layer._f37e1_ )
 								{
 									if( img_prim._f36d0_ == FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.PrimitiveType.Text

@@ -245,17 +245,13 @@ namespace GalriVia
                             FTConnector endc = end.connection;
                             if (startc == null && endc == null)
                             {
-                                // A grouped line end is never removed here. The foreach still
-                                // breaks, and removed stays false, so the outer loop ends and the
-                                // components after it are not visited in that pass.
+                                // A grouped line end is never removed here. The foreach breaks
+                                // only after a removal, so the scan goes on past a grouped one.
                                 if (com.GroupParent == null)
                                 {
                                     Components.Remove(com); ret = true; removed = true;
                                 }
-                                // The foreach is left even when no removal happened, so only
-                                // components up to the first free line end get the connector
-                                // clean-up below in that pass.
-                                break;
+                                if (removed) break;
                             }
                             else if (com._f3304_(start, end))
                             {
@@ -263,7 +259,7 @@ namespace GalriVia
                                 {
                                     Components.Remove(com); ret = true; removed = true;
                                 }
-                                break;
+                                if (removed) break;
                             }
                         }
                         catch
@@ -272,7 +268,7 @@ namespace GalriVia
                             {
                                 Components.Remove(com); ret = true; removed = true;
                             }
-                            break;
+                            if (removed) break;
                         }
                     }
                     try

@@ -389,9 +389,9 @@ namespace GalriVia
                   }
                 }
               }
-              // This condition tests ep0 against CAP_BLIND_PLUG0 but ep1 against CAP_BLIND_PLUG1,
-              // so it is not the mirror of the ep1 test above.
-              if (t.ep0 == LineEndCap.CAP_BLIND_PLUG0 || t.ep1 == LineEndCap.CAP_BLIND_PLUG1)
+              // The start cap is the plug here, so the connector must coincide with the line end
+              // and the X test looks at the start.
+              if (t.ep0 == LineEndCap.CAP_BLIND_PLUG0 || t.ep0 == LineEndCap.CAP_BLIND_PLUG1)
               {
                 if (Math.Abs(t.x2 - mypoint.X) < 0.0001 && Math.Abs(t.y2 - mypoint.Y) < 0.0001)		// marker vertex
                 {

@@ -108,6 +108,27 @@ namespace ValdeVan.Tests.GalriVia
         }
 
         [Fact]
+        public void TidyingRemovesAFreeLineEndThatFollowsAGroupedOne()
+        {
+            FTCircuit page = Page();
+            FTComponent LineEnd()
+            {
+                FTComponent end = new FTComponent(FTObject.ObjectType.LineEnd);
+                FTComponent.ComponentGraphics.LayerInfo layer = end.GraphProps.AddLayer("connectors");
+                Assert.True(end.AddConnector(layer, new FTConnector(FTObject.SymbolType.Pneumatic)));
+                Assert.True(end.AddConnector(layer, new FTConnector(FTObject.SymbolType.Pneumatic)));
+                page.Components.Add(end);
+                return end;
+            }
+            FTComponent grouped = LineEnd(), free = LineEnd();
+            grouped.GroupParent = new FTComponent(FTObject.ObjectType.Component);
+
+            Assert.True(page.TidyLooseLineEnds());
+            Assert.Contains(grouped, page.Components);
+            Assert.DoesNotContain(free, page.Components);
+        }
+
+        [Fact]
         public void CuttingTheSelectionTakesItOffThePageAndCutsItsConnections()
         {
             FTCircuit page = Page();
