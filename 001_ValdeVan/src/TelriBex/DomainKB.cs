@@ -685,9 +685,9 @@ namespace TelriBex
     {
       List<DomainKB.UserDefinedTextPosition> newTextPositions = new List<DomainKB.UserDefinedTextPosition>();
       UserDefinedTextPosition componentPos = new UserDefinedTextPosition();
-      // The component type string is parsed as the designation position, and the attribute string
-      // as the list of connector labels.
-      DomainKB.defineTextPositionOfConnector(symbolName, domain, fts_componentType, false, ref DomainKB.ErrorMessages, out componentPos.x, out componentPos.y, out componentPos.relative);
+      // The designation goes to the given position (the domain default when empty), and the
+      // attribute string is the list of connector labels.
+      DomainKB.defineTextPositionOfConnector(symbolName, domain, componentDesignationTextPosition, false, ref DomainKB.ErrorMessages, out componentPos.x, out componentPos.y, out componentPos.relative);
       componentPos.displayText = componentDesignation;
       newTextPositions.Add(componentPos);
 

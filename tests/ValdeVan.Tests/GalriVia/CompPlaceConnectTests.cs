@@ -37,6 +37,17 @@ namespace ValdeVan.Tests.GalriVia
         }
 
         [Fact]
+        public void AComponentTypeWithoutARuleGetsTheDefaultDesignationPosition()
+        {
+            // The label position rules (TelriBex.DomainKB): a type and connector labels of its own stand in for a missing rule.
+            var comp = new TelriBex.DomainKB.FTComponent { symbolName = "valve", fts_componentType = "valve", fts_compAttr = "1,s" };
+            TelriBex.DomainKB.FTSignalUsage[] labels = new TelriBex.LabelPositionRules(null).GetSignalUsage(comp, 1, true);
+            Assert.NotNull(labels);
+            // The default for a pneumatic designation is north-west, above the top-left corner.
+            Assert.Equal(TelriBex.DomainKB.Alignment.Right | TelriBex.DomainKB.Alignment.Bottom, labels[0].alignment);
+        }
+
+        [Fact]
         public void PlacedComponentOwnsItsConnectorsAndFindsThemByIdent()
         {
             FTComponent comp = Component(0, 0, "1", "2");
@@ -87,6 +98,40 @@ namespace ValdeVan.Tests.GalriVia
             Assert.True(comp.RemoveConnector(con));
             Assert.Equal(1, comp.ConnectorCount);
             Assert.Null(con.component);
+        }
+
+        [Fact]
+        public void ALabelTagIsMadeFromAVisibleTextPastALayerWithoutPrimitives()
+        {
+            FTComponent comp = Component(0, 0); // its "default" layer holds no primitives
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive text = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
+            text.AddText(new PointD(5, 5), "Arial", System.Drawing.FontStyle.Regular, 3, ADJUSTMENTTYPE.ADJ_LEFT, ADJUSTMENTTYPE.ADJ_TOP, 0, System.Drawing.Color.Black, System.Drawing.Color.Transparent, new[] { "K1" });
+            text.is_flagged = true;
+            comp.GraphProps.AddLayer("texts")._f37e6_(text);
+            FTCircuit.ComponentList<FTComponent> list = new FTCircuit.ComponentList<FTComponent>();
+            list.Add(comp);
+            FTCircuit.CreateLabelTags(list);
+            Assert.Equal("K1", comp.designation);
+            Assert.Equal(2, list.Count);
+        }
+
+        [Fact]
+        public void ABlindPlugLineIsFoundByTheCapAtItsFarEndOnly()
+        {
+            // The line runs from (20, 0) to the connector at (10, 0).
+            bool Plugged(LineEndCap start, LineEndCap end)
+            {
+                FTComponent comp = Component(0, 0, "1");
+                FTConnector con = comp.FindConnectorByIdent("1");
+                con.GraphProps.Position = new PointD(10, 0);
+                FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive line = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
+                line.AddLine(20, 0, 10, 0, 1, System.Drawing.Color.Black, LineStyle.STY_STDLINE, start, end);
+                comp.GraphProps.Layers[0]._f37e6_(line);
+                return comp.GraphProps.SymbolConnectsToBlindPlug(con, true);
+            }
+            Assert.True(Plugged(LineEndCap.CAP_BLIND_PLUG1, LineEndCap.CAP_NONE));
+            // An end cap sits on the connector itself: no blind plug.
+            Assert.False(Plugged(LineEndCap.CAP_NONE, LineEndCap.CAP_BLIND_PLUG1));
         }
 
         [Fact]
