@@ -280,8 +280,8 @@ namespace VeldeVio
                     foreach (FTCircuit.CircuitModuleItem c in circs)
                         pageCount += c.circ._f2e03_();
 
-                // The offsets, scale and first-page flag are reset on each pass, so both passes
-                // lay out tiles the same way.
+                // The offsets, scale, first-page flag and file numbering are reset on each pass,
+                // so both passes lay out tiles and name files the same way.
                 for (int pass = 0; pass < passes; pass++)
                 {
                     bool firstPage = true;
@@ -289,6 +289,8 @@ namespace VeldeVio
                     double yoffs = 0;
                     double scale = 1d;
                     SizeD sbb = new SizeD(-1, -1);
+                    fileIndex = 1;
+                    currentFile = file_name;
 
                     foreach (FTCircuit.CircuitModuleItem circ in circs)
                     {
@@ -929,9 +931,13 @@ namespace VeldeVio
                     SharedResources.global_drawing_cache = null;
 
                     // When each page is its own file, the document is saved now rather than by the
-                    // caller.
-                    if (!exportParams.singlePdfFile)
+                    // caller, and dropped so the next page starts a new one. The counting pass
+                    // saves nothing.
+                    if (!exportParams.singlePdfFile && !SharedResources._f337e_)
+                    {
                         SavePdf(file_name);
+                        pdfDoc = null;
+                    }
                 }
                 catch
                 {

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using BitMiracle.LibTiff.Classic;
+using GalriVia;
 using PdfSharp.Pdf.Content;
 using PdfSharp.Pdf.Content.Objects;
 using PdfSharp.Pdf.IO;
@@ -114,6 +115,22 @@ namespace ValdeVan.Tests.Export
             using (Tiff tiff = Tiff.Open(Path.Combine(dir, "two-pages.tif"), "r"))
                 Assert.Equal(2, tiff.NumberOfDirectories());
             Assert.False(File.Exists(Path.Combine(dir, "two-pages_2.tif")));
+        }
+
+        [Fact]
+        public void PdfPagesInSeparateFilesHoldOnePageEach()
+        {
+            string dir = Examples(), prj = Path.Combine(dir, "two-pages.prj"), msg;
+            Assert.True(Run(out msg, "-in=" + prj, "-format=PDF"), msg); // loads the options and language table the exporter uses
+            var project = new XMLInOut(null).XMLReadProject(prj, new FTCircuit[] { });
+            var circuits = project.circuit_tree.Cast<FTCircuit>().Select(c => new FTCircuit.CircuitModuleItem(c, null)).ToList();
+            var ep = new VeldeVio.GraphicsExporter.ExportParams(100, 100) { format = "PDF", singlePdfFile = false };
+            string pdf = Path.Combine(dir, "pages.pdf");
+            using (var form = new VeldeVio.DummyForm())
+                Assert.True(new VeldeVio.GraphicsExporter(ep, project, null, default(LDataType), 0, default(FTUnitLength), form, "FTcmd test", "1.0", null)
+                    .ExportCircuits(circuits, new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true), new RectangleD(0, 0, 100, 100), pdf, false, null, null));
+            foreach (string file in new[] { pdf, Path.Combine(dir, "pages_2.pdf") })
+                Assert.Equal(1, PdfReader.Open(file, PdfDocumentOpenMode.Import).PageCount);
         }
 
         [Fact]
