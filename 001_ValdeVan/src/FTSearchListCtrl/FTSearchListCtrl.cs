@@ -1113,22 +1113,33 @@ namespace FTSearchListCtrl
                         }
                         catch { }
                     }
+                    // The selected text is written as it is and may hold ';' itself: it takes the
+                    // fewest fields after which the rest reads as whole column layouts.
+                    int textFields = 1;
+                    for (int n = 1; 3 + n < config.Length; n++)
+                    {
+                        if (_IsColInfo(config, 3 + n))
+                        {
+                            textFields = n;
+                            break;
+                        }
+                    }
                     if (config.Length > 3)
                     {
                         try
                         {
-                            SelectedText = config[3];
+                            SelectedText = string.Join(";", config, 3, textFields);
                         }
                         catch { }
                     }
 
-                    if (config.Length - 4 > 0) // we always have pairs
+                    if (config.Length - 3 - textFields > 0) // we always have pairs
                     {
                         try
                         {
                             // split here; parse col info
-                            string[] tmpCI = new string[config.Length - 4];
-                            Array.Copy(config, 4, tmpCI, 0, config.Length - 4);
+                            string[] tmpCI = new string[config.Length - 3 - textFields];
+                            Array.Copy(config, 3 + textFields, tmpCI, 0, config.Length - 3 - textFields);
 
                             int i = 0; // start index
                             while (i < tmpCI.Length)
@@ -1156,6 +1167,26 @@ namespace FTSearchListCtrl
             {
                 Error = es;
             }
+        }
+
+        /// <summary>
+        /// True when config holds from start on whole column layouts (a count n, then 3n numbers)
+        /// and ends with the empty field after the closing ';'.
+        /// </summary>
+        private static bool _IsColInfo(string[] config, int start)
+        {
+            int i = start, n, value;
+            while (i < config.Length - 1)
+            {
+                if (!int.TryParse(config[i++], out n) || n < 0 || n > (config.Length - 1 - i) / 3)
+                    return false;
+                for (int end = i + 3 * n; i < end; i++)
+                {
+                    if (!int.TryParse(config[i], out value))
+                        return false;
+                }
+            }
+            return config[config.Length - 1] == "";
         }
 
         /// <summary>

@@ -90,6 +90,19 @@ namespace ValdeVan.Tests.ValdeVan
         }
 
         [Fact]
+        public void ASearchListsSavedStateReadsBackWithASeparatorInTheSelectedText()
+        {
+            var saved = new global::FTSearchListCtrl._DgvUserSettings(1, System.Windows.Forms.SortOrder.Descending, 0, "a;b");
+            saved.ColInfo[1] = new[] { 0, 0, 100 };
+            var list = new global::FTSearchListCtrl.FTSearchListCtrl();
+            list.SetUserSettings(saved.ToString());
+
+            var back = list.GetUserSettings();
+            Assert.Equal("a;b", back.SelectedText);
+            Assert.Equal(new[] { 0, 0, 100 }, back.ColInfo[1]);
+        }
+
+        [Fact]
         public void AWindowStateListOptionGivesItsOwnTypeName()
         {
             Assert.Equal(WindowStateListOption.TypeIdent, new WindowStateListOption("windows").OptionTypeName());
