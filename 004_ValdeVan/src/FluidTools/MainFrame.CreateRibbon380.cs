@@ -478,10 +478,10 @@ namespace FluidTools
                             {
                                 nSelectionIndex = iIndex;
                             }
+                            // This index advances only for entries that produced a tile, so it
+                            // matches the gallery's position.
+                            iIndex++;
                         }
-                        // This index advances for every drop-down entry, including entries that
-                        // produced no tile.
-                        iIndex++;
                     }
                     // The gallery receives only the tiles built above, and the index chosen in the
                     // loop is then applied to it.

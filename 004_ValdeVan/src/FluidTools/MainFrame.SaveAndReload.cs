@@ -66,6 +66,7 @@ namespace FluidTools {
                     break;
                 }
             }
+            FTProject project = prj;
             RegistryKey key = RegistryHelper.OpenSubKey(Path.Combine(MainFrame.RegKeyCustomOptions, "AutoSaveTiff"));
             if (key != null) {
                 try {
@@ -88,8 +89,8 @@ namespace FluidTools {
                     bool save_project = false;
                     save_project = bool.Parse((string)key.GetValue("SaveProject", (object)save_project.ToString()));
                     if (!save_project) {
-                        // Setting prj to null here also affects the PDF block below, since both
-                        // blocks share the parameter.
+                        // Setting prj to null here holds for the TIFF export only; the PDF block
+                        // below starts again from the project passed in.
                         prj = null;
                     }
 
@@ -143,6 +144,7 @@ namespace FluidTools {
 
                     bool save_project = false;
                     save_project = bool.Parse((string)key.GetValue("SaveProject", (object)save_project.ToString()));
+                    prj = project;
                     if (!save_project) {
                         prj = null;
                     }

@@ -322,6 +322,23 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // The connector style drop-down: each style picked is the one its gallery shows when the ribbon's galleries are
+        // filled again, also past the separators of the style menu.
+        [Fact]
+        public void TheConnectorStyleDropDownShowsThePickedStyle()
+        {
+            BehindLicence.Run(f =>
+            {
+                Open(f);
+                foreach (object style in ((ToolStripDropDownButton)BehindLicence.Field(f, "_f224e_")).DropDownItems.Cast<ToolStripItem>().Select(i => i.Tag).Where(t => t != null))
+                {
+                    Pick(f, "barEditItemTriCon", style);
+                    f.UpdateRibbonControlGroup();
+                    Assert.Equal(style, ((DevExpress.XtraBars.BarEditItem)f._f1a54_["barEditItemTriCon"].DevElement).EditValue);
+                }
+            });
+        }
+
         // The format brush (the line group of the edit properties page): "set as default" takes the selected line's
         // properties of the groups ticked in its dialog (here its geometry: layer 2) for the next connection lines drawn;
         // the "apply" toggle switches the brush off, and a line drawn then keeps the page's layer.

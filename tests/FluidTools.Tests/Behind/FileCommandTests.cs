@@ -215,6 +215,25 @@ namespace FluidTools.Tests.Behind
             Assert.Contains("count=\"3\"", Text("two-pages.prj"));
         }
 
+        // The automatic exports on save (the custom options' AutoSaveTiff and AutoSavePdf keys): with the PDF of the whole
+        // project asked for and the TIFF of the first page alone, saving the project writes the project's PDF.
+        [Fact]
+        public void SaveAllWritesTheProjectsAutomaticPdf()
+        {
+            Examples();
+            BehindLicence.Run(f =>
+            {
+                string custom = (string)typeof(MainFrame).GetProperty("RegKeyCustomOptions", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Path.Combine(custom, "AutoSaveTiff")).SetValue("SaveProject", "False");
+                Microsoft.Win32.Registry.CurrentUser.CreateSubKey(Path.Combine(custom, "AutoSavePdf")).SetValue("SaveProject", "True");
+                Click(f, "barButtonItemOpen", "two-pages.prj");
+                Click(f, "ribbonButtonFileNewPage");
+                Click(f, "barButtonItemSaveAll");
+                Exit(f);
+            });
+            Assert.True(File.Exists(Path.Combine(Folder, "two-pages.pdf")));
+        }
+
         // File > close of a changed drawing asks to save it: Cancel keeps it open, No closes it unsaved, Yes saves it.
         [Fact]
         public void CloseFileAsksToSaveTheChangedDrawing()
