@@ -4024,7 +4024,7 @@ namespace GalriVia
 						angles = new double[16];
 						values = new double[16];
 						flags = new int[16];
-						style = LineStyle.STY_STDLINE;
+						style = LineStyle.STY_NOLINE;
 						color = Color.Black;
 						styleName = "";
 						break;

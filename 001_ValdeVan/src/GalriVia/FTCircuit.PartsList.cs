@@ -384,8 +384,9 @@ namespace GalriVia
         
         /// <summary>
         /// Appends one row per eligible component of circ to table. With grouping on, rows with the
-        /// same key are merged instead. It returns false only when a cell conflict is found and
-        /// abort_on_double_entries is set. Exceptions are swallowed and reported as true.
+        /// same key are merged instead. It returns false only when a cell conflict flags a column
+        /// not flagged before and abort_on_double_entries is set. Exceptions are swallowed and
+        /// reported as true.
         /// </summary>
         private static bool AppendPartsListRows(FTCircuit circ, int header_count, 
             Dictionary<string, int> column_indices, Hashtable unique_rows, List<string[]> table, 
@@ -546,20 +547,24 @@ namespace GalriVia
                                             // When a later column writes to a cell that already
                                             // holds a different value, every key mapped to that
                                             // cell is flagged as a conflict. The caller uses these
-                                            // flags to split the columns on the next pass.
+                                            // flags to split the columns on the next pass; a
+                                            // conflict whose keys were all flagged already cannot
+                                            // be split further and does not abort again.
                                             if (!user_attribs_override_catalog_data && !string.IsNullOrEmpty(cachedstring))
                                             {
                                                 if (cachedstring != tmprow[currenttarget])
                                                 {
+                                                    bool new_conflict = false;
                                                     foreach (string key in column_indices.Keys)
                                                     {
                                                         if (column_indices[key] == currenttarget)
                                                         {
+                                                            new_conflict |= !conflict_columns.ContainsKey(key);
                                                             conflict_columns[key] = true;
                                                         }
                                                     }
 
-                                                    if (abort_on_double_entries)
+                                                    if (abort_on_double_entries && new_conflict)
                                                     {
                                                         return false; // kill the entire parts list and give the warning message
                                                     }

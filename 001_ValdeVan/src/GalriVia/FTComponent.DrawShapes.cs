@@ -218,7 +218,9 @@ namespace GalriVia
                     }
 
                     /// <summary>
-                    /// Draws an ellipse around (x, y) as a closed line of segments.
+                    /// Draws an ellipse around (x, y) as a closed line of segments. Each point is turned
+                    /// by angle_deg, scaled by the layer, turned by the layer's rotation and scaled by
+                    /// the component, in the order DrawPrimitive's DevicePoint uses.
                     /// </summary>
                     public static void DrawEllipse(System.Drawing.Graphics e, Pen pen, double x, double y,
                         double rx, double ry, double angle_deg, double l_rot,
@@ -235,8 +237,15 @@ namespace GalriVia
                         double angle = 0;
                         for (int i = 0; i < segments; i++)
                         {
-                            p[i].X = (float)(x + (rx) * Math.Cos(angle));
-                            p[i].Y = (float)(y + (ry) * Math.Sin(angle));
+                            double ex = rx * Math.Cos(angle), ey = ry * Math.Sin(angle);
+                            double tx = ex;
+                            ex = _f3595_(1, angle_deg, tx, ey) * l_scal_x;
+                            ey = _f3595_(0, angle_deg, tx, ey) * l_scal_y;
+                            tx = ex;
+                            ex = _f3595_(1, l_rot, tx, ey) * c_scal_x;
+                            ey = _f3595_(0, l_rot, tx, ey) * c_scal_y;
+                            p[i].X = (float)(x + ex);
+                            p[i].Y = (float)(y + ey);
                             angle += step;
                         }
                         p[segments] = p[0];

@@ -404,7 +404,7 @@ namespace GalriVia
             }
 
             // don't go too far at the end of the array
-            if (i >= this.Layers[0].get_prim_count - 5)
+            if (i > this.Layers[0].get_prim_count - 5)
               continue;
 
             // A multiline followed by three lines and an 18 by 9 rectangle is one blind plug
@@ -903,7 +903,7 @@ namespace GalriVia
 					double scalew = Math.Abs(this.marker_scale_width);
 					double scaleh = Math.Abs(this.marker_scale_height);
 					return new RectangleD((this._f3603_.X + (this._f3604_.Width - this._f3604_.Width * scalew) / 2) * zoom + xoffset,
-																(this._f3603_.Y + (this.extent.Height - this.extent.Height * scaleh) / 2) * zoom + yoffset,
+																(this._f3603_.Y + (this._f3604_.Height - this._f3604_.Height * scaleh) / 2) * zoom + yoffset,
 																this._f3604_.Width * scalew * zoom, this._f3604_.Height * scaleh * zoom);
 				}
 			}

@@ -69,7 +69,9 @@ namespace GalriVia
                     // no circuit could be read.
                     if (SharedResources.Has(SharedResources._f3363_.FluidDrawV6)) if (c == null)
                         {
-                            if (bytes != null) if (!IsELStream(bytes)) return null;
+                            // The project reader takes a reader already set, so the buffer is
+                            // opened as that reader.
+                            if (bytes != null) if (!IsELStream(bytes) || !OpenInputFromData(bytes)) return null;
                             // With only a byte buffer there is no file name, so the extension
                             // defaults to ".prj" and the project branch is taken.
                             string ext = filename != null ? Path.GetExtension(filename).ToLowerInvariant() : ".prj";

@@ -2782,7 +2782,7 @@ namespace PartsListCtrl
                                     // wider than the block.
                                     if (columns > colNum)
                                     {
-                                        columns = current_row - 1;
+                                        columns = System.Math.Max(colNum, current_row - 1);
                                     }
                                     break;
                                 }

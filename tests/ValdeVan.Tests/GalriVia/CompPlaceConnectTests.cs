@@ -135,6 +135,72 @@ namespace ValdeVan.Tests.GalriVia
         }
 
         [Fact]
+        public void ABlindPlugGroupOfTheLastFivePrimitivesIsFound()
+        {
+            // A multiline, three lines and an 18 by 9 rectangle around the connector at (10, 0) are all of layer 0.
+            FTComponent comp = Component(0, 0, "1");
+            FTConnector con = comp.FindConnectorByIdent("1");
+            con.GraphProps.Position = new PointD(10, 0);
+            FTComponent.ComponentGraphics.LayerInfo layer = comp.GraphProps.Layers[0];
+            FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
+            prim.AddPolyline(new[] { new PointD(0, 0), new PointD(10, 0) }, 1, System.Drawing.Color.Black, System.Drawing.Color.Transparent, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+            layer._f37e6_(prim);
+            for (int i = 0; i < 3; i++)
+            {
+                prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
+                prim.AddLine(2 + i, -3, 2 + i, 3, 1, System.Drawing.Color.Black, LineStyle.STY_STDLINE, LineEndCap.CAP_NONE, LineEndCap.CAP_NONE);
+                layer._f37e6_(prim);
+            }
+            prim = new FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive();
+            prim.AddRectangle(new PointD(1, -4.5), new SizeD(18, 9), 1, System.Drawing.Color.Black, System.Drawing.Color.Transparent, LineStyle.STY_STDLINE);
+            layer._f37e6_(prim);
+
+            Assert.True(comp.GraphProps.SymbolConnectsToBlindPlug(con, true));
+        }
+
+        [Fact]
+        public void AScaledMarkerKeepsTheCentreOfItsOwnRectangle()
+        {
+            // The component is 20 by 20; its marker is 40 by 60 at (10, 10), drawn at half size.
+            FTComponent comp = Component(0, 0);
+            comp.GraphProps._f3603_ = new PointD(10, 10);
+            comp.GraphProps._f3604_ = new SizeD(40, 60);
+            comp.GraphProps.marker_scale_width = comp.GraphProps.marker_scale_height = 0.5;
+
+            RectangleD marker = comp.GraphProps.GetMarkerRect(0, 0, 1);
+
+            Assert.Equal(20, marker.X, 6);
+            Assert.Equal(25, marker.Y, 6);
+            Assert.Equal(20, marker.Width, 6);
+            Assert.Equal(30, marker.Height, 6);
+        }
+
+        [Fact]
+        public void ASegmentedEllipseIsDrawnTurnedByItsAngle()
+        {
+            // An ellipse 80 wide and 20 high about (50, 50), turned by 90 degrees, stands 20 wide and 80 high.
+            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(100, 100))
+            {
+                using (System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(bitmap))
+                using (System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, 1))
+                {
+                    g.Clear(System.Drawing.Color.White);
+                    FTComponent.ComponentGraphics.LayerInfo.LayerPrimitive.DrawEllipse(g, pen, 50, 50, 40, 10, 90, 0, 1, 1, 1, 1);
+                }
+                int left = 100, right = -1, top = 100, bottom = -1;
+                for (int x = 0; x < 100; x++)
+                    for (int y = 0; y < 100; y++)
+                        if (bitmap.GetPixel(x, y).R < 128)
+                        {
+                            left = Math.Min(left, x); right = Math.Max(right, x);
+                            top = Math.Min(top, y); bottom = Math.Max(bottom, y);
+                        }
+                Assert.InRange(right - left, 18, 22);
+                Assert.InRange(bottom - top, 78, 82);
+            }
+        }
+
+        [Fact]
         public void GrafcetTextMarksOverlinesEdgesAndErrors()
         {
             List<int> sb = new List<int>(), se = new List<int>(), lvl = new List<int>(), up = new List<int>(), down = new List<int>(), err = new List<int>();

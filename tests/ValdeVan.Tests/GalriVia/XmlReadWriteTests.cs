@@ -133,6 +133,20 @@ namespace ValdeVan.Tests.GalriVia
             Assert.Equal(new[] { "0Z1", "1A1", "1G1", "1H1", "1S1", "1V1" }, designations);
         }
 
+        // A project held in memory, without a file name, gives a thumbnail of its drawing.
+        [Fact]
+        public void AProjectInMemoryGivesAThumbnail()
+        {
+            string project = "<?xml version=\"1.0\" encoding=\"utf-8\"?><fluidtools2 creator=\"FluidTools\">"
+                + "<section type=\"circuits\" count=\"1\" total-count=\"1\" name=\"In memory\">"
+                + "<file-ref src=\"" + Example("valve-circuit.circ") + "\"/></section></fluidtools2>";
+
+            using (System.Drawing.Bitmap thumb = new XMLInOut(null).MakeThumb(System.Text.Encoding.UTF8.GetBytes(project), 64))
+            {
+                Assert.NotNull(thumb);
+            }
+        }
+
         [Fact]
         public void SymbolSpecificationsWrittenReadBack()
         {
@@ -156,6 +170,28 @@ namespace ValdeVan.Tests.GalriVia
             finally
             {
                 SharedResources.SymbolSpecification = saved;
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
+        public void ADxfLineWithoutALineTypeTakesItsLayers()
+        {
+            // A layer HIDDEN drawn dashed, and a line on it that names no line type of its own (no group 6).
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".dxf");
+            File.WriteAllLines(file, new[] { "0", "SECTION", "2", "TABLES", "0", "TABLE", "2", "LAYER",
+                "0", "LAYER", "2", "HIDDEN", "70", "0", "62", "7", "6", "DASHED", "0", "ENDTAB", "0", "ENDSEC",
+                "0", "SECTION", "2", "ENTITIES", "0", "LINE", "8", "HIDDEN", "10", "0", "20", "0", "11", "10", "21", "0",
+                "0", "ENDSEC", "0", "EOF" });
+            try
+            {
+                FTCircuit circuit = new DxfConverter(null, null).ImportDxf(file, null, 4.0, true, true, false);
+
+                var line = Assert.Single(circuit.Components.SelectMany(c => c.GraphProps.Layers).Where(l => l.prims != null).SelectMany(l => l.prims));
+                Assert.Equal(LineStyle.STY_DASH, line.style);
+            }
+            finally
+            {
                 File.Delete(file);
             }
         }
