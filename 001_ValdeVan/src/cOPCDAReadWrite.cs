@@ -1703,7 +1703,7 @@ public class cOPCDAReadWrite : IDisposable
         ServerBrowser serverBrowser = new ServerBrowser("localhost");
         ExecutionOptions browseOptions = new ExecutionOptions();
         ServerBrowserData[] serverData;
-        serverBrowser.Browse(EnumOPCSpecification.AE10, EnumServerBrowserData.PROGID, out serverData, browseOptions);
+        serverBrowser.Browse(EnumOPCSpecification.DA20, EnumServerBrowserData.PROGID, out serverData, browseOptions);
         if (serverData == null || serverData.Length == 0)
             return new string[0];
         return new string[] { serverData[0].ProgId };

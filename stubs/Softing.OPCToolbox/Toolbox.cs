@@ -66,7 +66,7 @@ namespace Softing.OPCToolbox.Client
     /// <summary>The state of a session, subscription or item; without a server it stays DISCONNECTED.</summary>
     public enum EnumObjectState { DISCONNECTED }
 
-    public enum EnumOPCSpecification { AE10 }
+    public enum EnumOPCSpecification { DA20 }
 
     public enum EnumServerBrowserData { PROGID }
 

@@ -100,11 +100,13 @@ namespace LantaLix
 				UseShellExecute = false
 			};
 
+			// The helper is looked for in the working directory, else in the program's bin folder.
 			if ( !File.Exists( start_info.FileName ) )
-				Directory.SetCurrentDirectory( @"F:\CallIdentCodeTestIMX" );
+				start_info.FileName = Path.Combine( GalriVia.SharedResources.bin_path, "FontHelper.exe" );
 
+			// Trailing backslashes are doubled, so that they do not escape the closing quote.
 			if (!string.IsNullOrEmpty(fontsDir))
-				start_info.Arguments += " \"" + fontsDir + "\"";
+				start_info.Arguments += " \"" + fontsDir + new string('\\', fontsDir.Length - fontsDir.TrimEnd('\\').Length) + "\"";
 
 			// We perform a preflight check to ensure that nothing can tamper with the external helper EXE that we are about to run.
 			if (!FTPdfDoc.ValidateFontHelper(start_info.FileName))

@@ -223,7 +223,18 @@ public class ExportDataBase : System.Windows.Forms.Form
 						{
 							stringBuilder2.Append(c);
 						}
-						stringBuilder2.Append(dataRow.ItemArray[n].ToString());
+						// A qualifier inside the value is doubled. Without a qualifier, a value that holds
+						// the delimiter or a line break is put in double quotes, its quotes doubled.
+						string field = dataRow.ItemArray[n].ToString();
+						if (c != 0)
+						{
+							field = field.Replace(c.ToString(), new string(c, 2));
+						}
+						else if (field.IndexOfAny(new char[] { value, '\r', '\n' }) >= 0)
+						{
+							field = "\"" + field.Replace("\"", "\"\"") + "\"";
+						}
+						stringBuilder2.Append(field);
 						if (c != 0)
 						{
 							stringBuilder2.Append(c);

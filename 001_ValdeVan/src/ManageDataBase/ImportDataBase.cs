@@ -424,8 +424,8 @@ namespace ManageDataBase
 								for(int i = 0; i < fields.Length; i++)
 								{
 									// Trim removes every quote character at both ends, so ""a""
-									// becomes a.
-									fields[i] = fields[i].Trim(quote);
+									// becomes a; a doubled quote inside becomes one.
+									fields[i] = fields[i].Trim(quote).Replace(new string(quote, 2), quote.ToString());
 								}
 							}
 							if(lineNumber == 1)

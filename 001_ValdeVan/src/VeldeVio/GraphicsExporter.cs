@@ -462,10 +462,8 @@ namespace VeldeVio
                                     }
                                     circuit._fc94_++;
                                 }
-                                if (stopped)
-                                    break;
-                                // The page index is put back only after all pages have been
-                                // exported.
+                                // The page index is put back after the last page, or after the
+                                // page that failed.
                                 circuit._fc94_ = savedPage;
 
                                 circuit._f2e58_();
@@ -584,7 +582,7 @@ namespace VeldeVio
                                         }
                                     }
                                 }
-                                catch { }
+                                catch { stopped = true; }
                                 Directory.SetCurrentDirectory(currentDir);
 
                                 circuit._f2e58_();
@@ -596,7 +594,7 @@ namespace VeldeVio
                             if (circCount > 0 && _fd01_ != null)
                                 _fd01_(progress++ * 100 / circCount / passes, circuit._f2ed1_);
                         }
-                        catch { }
+                        catch { stopped = true; }
 
                         if (savedLayers != null && SharedResources._f3391_ != null)
                             for (int i = 0; i < 256; i++)
@@ -604,6 +602,8 @@ namespace VeldeVio
                                     circuit.DrawingLayers.Layers[i].visible = savedLayers[i];
 
                         savedLayers = null;
+                        if (stopped)
+                            break;
                     }
                     if (stopped)
                         break;
@@ -711,7 +711,7 @@ namespace VeldeVio
 
                 if (_fd01_ != null)
                     _fd01_(100, null);
-                return true;
+                return !stopped;
             }
             catch
             {
@@ -876,7 +876,8 @@ namespace VeldeVio
                     }
                     SharedResources.use_image_cache = oldCaching;
                     SharedResources.global_drawing_cache = null;
-                    EndSvg(file_name);
+                    if (EndSvg(file_name) == null)
+                        return false;
                 }
                 catch
                 {
@@ -935,7 +936,8 @@ namespace VeldeVio
                     // saves nothing.
                     if (!exportParams.singlePdfFile && !SharedResources._f337e_)
                     {
-                        SavePdf(file_name);
+                        if (!SavePdf(file_name))
+                            throw new Exception();
                         pdfDoc = null;
                     }
                 }
@@ -1087,6 +1089,8 @@ namespace VeldeVio
 
                         if (bmp != null)
                             bmp.Dispose();
+                        else
+                            return false;
                     }
                 }
                 catch
@@ -1288,7 +1292,8 @@ namespace VeldeVio
         /// <summary>
         /// Saves banded PNG streams through WriteBandsAsImage, or saves one bitmap in the named format.
         /// Depths below 16 bits are reduced first. The returned bitmap may be a new instance, and
-        /// the caller disposes it. An unknown format writes nothing.
+        /// the caller disposes it; null means the file could not be written. An unknown format
+        /// writes nothing.
         /// </summary>
         private static Bitmap SaveBitmap(string file_name, string format, Bitmap bmp, List<MemoryStream> pngStreams, int totalHeight, int colorDepth, bool transparent, System.ComponentModel.BackgroundWorker worker)
         {
@@ -1339,6 +1344,7 @@ namespace VeldeVio
             }
             catch
             {
+                return null;
             }
 
             return bmp;

@@ -134,6 +134,44 @@ namespace ValdeVan.Tests.Export
         }
 
         [Fact]
+        public void LayerFilterIsUndoneWhenAPageCannotBeWritten()
+        {
+            string dir = Examples(), prj = Path.Combine(dir, "two-pages.prj"), msg;
+            Assert.True(Run(out msg, "-in=" + prj, "-format=DXF"), msg); // loads the options and language table the exporter uses
+            var project = new XMLInOut(null).XMLReadProject(prj, new FTCircuit[] { });
+            FTCircuit circuit = project.circuit_tree.Cast<FTCircuit>().First();
+            var ep = new VeldeVio.GraphicsExporter.ExportParams(100, 100) { format = "DXF" };
+            SharedResources._f3391_ = Enumerable.Range(0, 256).Select(i => i != 1).ToArray(); // the print layers: all but layer 1
+            try
+            {
+                using (var form = new VeldeVio.DummyForm())
+                    Assert.False(new VeldeVio.GraphicsExporter(ep, project, null, default(LDataType), 0, default(FTUnitLength), form, "FTcmd test", "1.0", null)
+                        .ExportCircuits(new[] { new FTCircuit.CircuitModuleItem(circuit, null) }.ToList(), new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true), new RectangleD(0, 0, 100, 100), Path.Combine(dir, "missing", "page.dxf"), false, null, null));
+            }
+            finally
+            {
+                SharedResources._f3391_ = null;
+            }
+            Assert.True(circuit.DrawingLayers.Layers[1] == null || circuit.DrawingLayers.Layers[1].visible);
+        }
+
+        [Fact]
+        public void ExportIntoAMissingFolderReportsTheFailure()
+        {
+            string dir = Examples(), prj = Path.Combine(dir, "two-pages.prj"), msg;
+            foreach (string format in new[] { "SVG", "DXF", "PNG" })
+                Assert.False(Run(out msg, "-in=" + prj, "-out=" + Path.Combine(dir, "missing", "pages." + format), "-format=" + format), format);
+            // A page shown as parts list is written as a picture of the list.
+            var project = new XMLInOut(null).XMLReadProject(prj, new FTCircuit[] { });
+            FTCircuit circuit = project.circuit_tree.Cast<FTCircuit>().First();
+            circuit.DefaultViewMode = FTCircuit.DefaultView._ec8_;
+            var ep = new VeldeVio.GraphicsExporter.ExportParams(100, 100) { format = "PNG" };
+            using (var form = new VeldeVio.DummyForm())
+                Assert.False(new VeldeVio.GraphicsExporter(ep, project, null, default(LDataType), 0, default(FTUnitLength), form, "FTcmd test", "1.0", null)
+                    .ExportCircuits(new[] { new FTCircuit.CircuitModuleItem(circuit, null) }.ToList(), new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true), new RectangleD(0, 0, 100, 100), Path.Combine(dir, "missing", "list.png"), false, null, null));
+        }
+
+        [Fact]
         public void ResolutionSetsThePictureSizeWithin50To2400()
         {
             string dir = Examples(), circ = Path.Combine(dir, "lamp-circuit.circ"), msg;

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using GalriVia;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using PdfSharp.Pdf.Content;
@@ -23,7 +24,7 @@ namespace ValdeVan.Tests.Export
         public void PdfPageHoldsTheLineAndTheImageOnAnA4Page()
         {
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".pdf");
-            var doc = new LantaLix.FTPdfDoc(21.0, 29.7, true, "FluidDraw", "Test", null) { OldDPI = 300 };
+            var doc = new LantaLix.FTPdfDoc(21.0, 29.7, true, "FTcmd test", "Test", null) { OldDPI = 300 };
             Assert.True(doc.AddPage(new[] { "Page 1" }));
             Assert.True(doc.DrawLine(300, 600, 600, 900));
             Assert.True(doc.DrawImage(new Bitmap(4, 4), 0, 0, 300, 300));
@@ -41,6 +42,28 @@ namespace ValdeVan.Tests.Export
             var ops = ContentReader.ReadContent(page).OfType<COperator>().Select(Op).ToList();
             Assert.Equal(new[] { "m 72 697.89", "l 144 625.89", "S" }, ops.SkipWhile(o => !o.StartsWith("m ")).Take(3));
             Assert.Equal(new[] { "cm 72 0 0 72 0 769.89", "Do /I0" }, ops.SkipWhile(o => !o.StartsWith("cm ")).Take(2));
+        }
+
+        [Fact]
+        public void AFontAskedForWithoutTheFontHelperLeavesTheWorkingDirectory()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()), cwd = Directory.GetCurrentDirectory(), inst = SharedResources.inst_path;
+            Directory.CreateDirectory(dir);
+            try
+            {
+                // Neither the working directory nor the program's bin folder holds FontHelper.exe.
+                Directory.SetCurrentDirectory(dir);
+                SharedResources.inst_path = dir;
+                new LantaLix.FTPdfDoc(21.0, 29.7, true, "FTcmd test", "Test", null); // sets the PDF writer's font resolver
+
+                Assert.Null(PdfSharp.Fonts.GlobalFontSettings.FontResolver.ResolveTypeface("Arial", false, false));
+                Assert.Equal(dir, Directory.GetCurrentDirectory());
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(cwd);
+                SharedResources.inst_path = inst;
+            }
         }
     }
 }

@@ -37,5 +37,18 @@ namespace ValdeVan.Tests.ValdeVan
                 .Select(row => table.GetMainCell(row, 1).Content as string).ToArray();
             Assert.Equal(new[] { "V1", "V2" }, designations);
         }
+
+        [Fact]
+        public void UserAttributeWhoseNameHoldsAClosingBracketIsReadBack()
+        {
+            var component = Component("V1", 1);
+            component.SetAttribute("Length [mm]", "120", null);
+            var adapter = new FTComponentToFlexListAdapter(null, null, component, null);
+
+            FlexListProperty property = adapter.GetSupportedProperties().Single(p => p.DisplayName == "Length [mm]");
+
+            Assert.Equal("Length [mm]", FlexListAdapterBase.GetAttributeName(property.Name));
+            Assert.Equal("120", adapter.GetPropertyValue(property.Name, null).GetValue());
+        }
     }
 }

@@ -840,8 +840,8 @@ namespace ValdeVan.FluidTools.FlexList.Adapter
                 // look for opening grouping character.
                 int startIndex = propertyPath.IndexOf('[');
 
-                // look for closing grouping character.
-                int stopIndex = propertyPath.IndexOf(']');
+                // look for closing grouping character: the last one, as the name itself may hold one.
+                int stopIndex = propertyPath.LastIndexOf(']');
 
                 // must be both characters.
                 if ((startIndex == -1) || (stopIndex == -1))
