@@ -98,6 +98,8 @@ namespace BrineVio
                     return new RadioButtonCell(option, value, range, names, indeterminate);
                 case CellType.PlaceHolderCell:
                     return new PlaceHolderCell(option); 
+                case CellType.CustomCell:
+                    return new CustomCell(option);
                 default:
                     return new UndefinedCell(fd, option, text);
             }

@@ -817,9 +817,9 @@ namespace FluidTools
                   if (Options.Editing.AutomaticPotentialRenaming.Value == 0) res = MessageBox.Show(msg, "FluidDraw Professional", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Warning);
                   this.dialogShown = false; 
                   // Only this circuit had its undo saved so far, so Undo here rolls back just this
-                  // circuit's edits. Returning with DialogResult Cancel tells ButtonOK_Click to
-                  // keep the dialog open.
-                  if (res == DialogResult.Cancel) { this.circ._f3012_(); this.DialogResult = DialogResult.Cancel; return; }
+                  // circuit's edits; the circuits locked so far are unlocked. Returning with
+                  // DialogResult Cancel tells ButtonOK_Click to keep the dialog open.
+                  if (res == DialogResult.Cancel) { this.circ._f3012_(); foreach (FTCircuit c in circuits) c.UnlockDrawing(); this.circ.UnlockDrawing(); this.DialogResult = DialogResult.Cancel; return; }
                   if (res == DialogResult.No) 
                      connectedTris = null;
                   else {

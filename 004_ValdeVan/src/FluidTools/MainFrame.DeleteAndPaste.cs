@@ -870,7 +870,6 @@ namespace FluidTools
                 }
 
                 p = Cursor.Position;
-                p = PointToScreen(p);
                 p = _f1aca_._fe0c_.PointToClient(p);
                 // The cursor point is divided by the zoom, giving drawing units to place the
                 // objects at.

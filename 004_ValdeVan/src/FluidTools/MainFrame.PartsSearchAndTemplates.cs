@@ -149,15 +149,15 @@ namespace FluidTools
 
 			string[] links = new string[1];
 			links[0] = text_comp.designation + "." + attribute;
-			// The fallbacks run in order and the last one that matches wins. An empty chosen value
-			// falls back to type, and a missing type falls back to partno. For example, with
-			// ident2 chosen, ident2 empty, type "X" and partno "P", the link ends in the type
-			// attribute. With type empty and partno "P", it ends in the partno attribute.
+			// The fallbacks run only for an empty chosen value: it falls back to type, and a
+			// missing type falls back to partno. For example, with ident2 chosen, ident2 empty,
+			// type "X" and partno "P", the link ends in the type attribute. With type empty and
+			// partno "P", it ends in the partno attribute.
 			if (string.IsNullOrEmpty(value) && !string.IsNullOrEmpty(dbs.type))
 			{
 				links[0] = text_comp.designation + "." + FTConst.DKIType;
 			}
-			if (string.IsNullOrEmpty(dbs.type) && !string.IsNullOrEmpty(dbs.partno))
+			if (string.IsNullOrEmpty(value) && string.IsNullOrEmpty(dbs.type) && !string.IsNullOrEmpty(dbs.partno))
 			{
 				links[0] = text_comp.designation + "." + FTConst.DKIPartNumber;
 			}

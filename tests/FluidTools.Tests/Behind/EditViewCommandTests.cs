@@ -167,6 +167,31 @@ namespace FluidTools.Tests.Behind
             });
         }
 
+        // Paste with the main window away from the screen's corner: the pasted objects' top left lies under the pointer,
+        // not as far off as the window's place on the screen.
+        [Fact]
+        public void PasteLandsUnderThePointerWhereverTheMainWindowStands()
+        {
+            Run((f, pg) =>
+            {
+                System.Drawing.Rectangle area = Screen.PrimaryScreen.WorkingArea;
+                f.Bounds = new System.Drawing.Rectangle(area.X + 150, area.Y + 100, area.Width - 150, area.Height - 100);
+                BehindLicence.WaitFor(() => false, 300);
+                System.Drawing.Point at = new System.Drawing.Point(200, 150);
+                Cursor.Position = pg._fe0c_.PointToScreen(at);
+                BehindLicence.WaitFor(() => false, 300);
+                BehindLicence.Click(f, "barButtonItemSelectAll");
+                BehindLicence.Click(f, "barButtonItemCopy");
+                int before = pg._fdac_.Components.Count;
+                BehindLicence.Click(f, "barButtonItemPaste");
+                FTComponent[] pasted = pg._fdac_.Components.Cast<FTComponent>().Skip(before).ToArray();
+                Assert.NotEmpty(pasted);
+                double z = pg._fdb4_();
+                Assert.InRange(pasted.Min(c => c.GraphProps.GetRealRect().X), at.X / z - 1, at.X / z + 1);
+                Assert.InRange(pasted.Min(c => c.GraphProps.GetRealRect().Y), at.Y / z - 1, at.Y / z + 1);
+            });
+        }
+
         // Rotate (counter-clockwise) and rotate right turn each selected component about itself, the mirror commands flip
         // them, align left brings their left edges together; with one object selected align changes nothing, and the
         // drawing layers drop-down puts it on the chosen layer.

@@ -544,6 +544,57 @@ namespace FluidTools.Tests.Behind
             }, true, Project());
         }
 
+        // Start > object properties of a potential marker that shares its target link with another (two potentials
+        // inserted, linked as the dialog links them): a new identifier asks whether to rename the other one too; Cancel
+        // there leaves the other's identifier and no page of the project locked.
+        [Fact]
+        public void CancellingTheRenameOfConnectedPotentialsLeavesNoPageLocked()
+        {
+            BehindLicence.Run(f =>
+            {
+                Ready(f);
+                DrawingView pg = f._f1aca_;
+                f.Bounds = Screen.PrimaryScreen.WorkingArea;
+                pg.WindowState = FormWindowState.Normal;
+                pg.Bounds = pg.Parent.ClientRectangle;
+                BehindLicence.WaitFor(() => false, 300);
+                pg.Zoom(1.0, false);
+                FTCircuit circ = pg._fdac_;
+                int before = circ.Components.Count;
+                BehindLicence.Answer = d => { d.DialogResult = Message(d) != null ? DialogResult.Yes : DialogResult.OK; return true; };
+                BehindLicence.Click(f, "barButtonItemInsertPotential");
+                DrawCommandTests.At(pg, 300, 400);
+                BehindLicence.Click(f, "barButtonItemInsertPotential");
+                DrawCommandTests.At(pg, 400, 400);
+                FTComponent[] markers = circ.Components.Cast<FTComponent>().Skip(before).Where(c => c.ClassType == FTObject.ObjectType.TriConnector).ToArray();
+                Assert.Equal(2, markers.Length);
+                foreach (FTComponent m in markers)
+                    m.SetAttribute(FTConst.AttrTarget, "<?>", "potential-link");
+                string id = markers[1].GetAttributeValue(FTConst.AttrIdentifier);
+                circ.DeselectAll();
+                markers[0].SelectObject();
+                BehindLicence.Answer = d =>
+                {
+                    if (Message(d) != null)
+                        d.DialogResult = DialogResult.Cancel;
+                    else if (d is EDrawPotential dlg)
+                        dlg.BeginInvoke(new Action(() =>
+                        {
+                            ((TextBox)BehindLicence.Field(dlg, "textBoxID")).Text = "P9";
+                            dlg.ButtonOK.PerformClick();
+                        }));
+                    else
+                        return false;
+                    return true;
+                };
+                BehindLicence.Click(f, "barButtonItemObjectProperties");
+                Assert.True(BehindLicence.WaitFor(() => !Application.OpenForms.Cast<Form>().Any(o => o.Modal)));
+                Assert.Contains(BehindLicence.Dialogs, d => d.Contains("~QuestionRenameConnected"));
+                Assert.Equal(id, markers[1].GetAttributeValue(FTConst.AttrIdentifier));
+                Assert.All(f._f1a5f_.circuit_tree.Cast<FTCircuit>(), c => Assert.False(c._f2f45_, c.description + " is locked"));
+            }, true, Project());
+        }
+
         // Library > secondary reference designations: the user's designations of the symbols; one given there is the
         // symbol's designation after OK.
         [Fact]

@@ -320,6 +320,24 @@ namespace FluidTools.Tests.Behind
             }, true);
         }
 
+        // Catalogue: a chosen part without a symbol and without a type comes in as a text label that shows the display
+        // attribute of the settings (ident code 2), which the part has, not its part number.
+        [Fact]
+        public void APartWithoutSymbolIsLabelledWithTheChosenAttributeItHas()
+        {
+            BehindLicence.Run(f =>
+            {
+                bool created;
+                FTCircuit circuit = f.OpenDocument(Valve(), out created)._fdac_;
+                int before = circuit.Components.Count;
+                XMLInOut.DkiDbStruct part = new XMLInOut.DkiDbStruct { partno = "300001", ident2 = "ID-2" };
+                typeof(MainFrame).GetMethod("_f1ea8_", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f,
+                    new object[] { f._f1aa9_._f22fb_, new System.Collections.Generic.List<XMLInOut.DkiDbStruct> { part }, false });
+                FTComponent label = circuit.Components.Cast<FTComponent>().Skip(before).Single(c => c.GraphProps.text_box != null);
+                Assert.EndsWith("." + FTConst.DKIIdentCode2, label.GraphProps.text_box.LinkNames[0]);
+            });
+        }
+
         // Catalogue: Custom product database makes a database of the user's own products (a new file, a product line, its
         // symbol assigned from the library); after OK, Insert from user database lists the product and inserts it. With
         // a part of the catalogue beside it, the page's parts list lists both.

@@ -74,5 +74,33 @@ namespace FluidTools.Tests.Cfg004
             Assert.Equal(0.33, component._f34d1_._f1641_("mu_B_ext").GetMoUnitValue(), 6);
             Assert.Equal(0.15, component._f34d1_._f1641_("mu_M_ext").GetMoUnitValue(), 6);
         }
+
+        // VoltageProfilePage.Create gives no page in this version; the page is built through its constructor.
+        class VoltageProfile : ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.VoltageProfilePage
+        {
+            public VoltageProfile(FTComponent component) : base(null, component) { }
+        }
+
+        [Fact]
+        public void TheVoltageProfilePageMovesTheSelectedPointToATimeTyped()
+        {
+            var component = new FTComponent(FTObject.ObjectType.Component);
+            var tp = new FTKB.KBClass.FTParameterReal("tp", "tp", 1, 0, 1000) { unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("s") };
+            var up = new FTKB.KBClass.FTParameterReal("up", "up", 10, -100, 100) { unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("V") };
+            component._f34d1_.Parameter = new System.Collections.Generic.Dictionary<string, FTKB.KBClass.FTParameter> {
+                { "tp", tp }, { "up", up }, { "repeat", new FTKB.KBClass.FTParameterBool("repeat", "repeat", false) },
+                { "profile_x", new FTKB.KBClass.FTParameterString("profile_x", "profile_x", "{0,2,4}") },
+                { "profile_y", new FTKB.KBClass.FTParameterString("profile_y", "profile_y", "{0,5,5}") } };
+            var page = new VoltageProfile(component);
+            var control = (CompCtrls.VoltageControl)typeof(ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.VoltageProfilePage)
+                .GetField("m_VoltageProfileControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page);
+            var point = control.m_canvas.GetBearPoints()[1];
+            point.IsSelected = true;
+
+            // The user types a time into the selected point's time field.
+            control.unitValueEditCtrlS.Controls["valueTextBox"].Text = "3";
+
+            Assert.Equal(3, point.X, 6);
+        }
     }
 }

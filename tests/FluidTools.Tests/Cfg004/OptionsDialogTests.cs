@@ -38,5 +38,32 @@ namespace FluidTools.Tests.Cfg004
                 Assert.Equal(before, FTOptions.ShowDimensionUnit.Value);
             }
         }
+
+        [Fact]
+        public void TheConnectorLabelsPageShowsTheCorrespondingComponentsAndTheirCopyButton()
+        {
+            // A component with an electric connector that carries a label, on a page.
+            var circuit = new GalriVia.FTCircuit((GalriVia.FTKB)null);
+            var component = new GalriVia.FTComponent(GalriVia.FTObject.ObjectType.Component);
+            var connector = new GalriVia.FTConnector(GalriVia.FTObject.SymbolType.Electric) { LabelInfo = new GalriVia.FTConnector.ConnectorLabelInfo() };
+            component.AddConnector(component.GraphProps.AddLayer("default"), connector);
+            circuit.Components.Add(component);
+            var page = ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.ConnectorLabelsPage.Create(null, component.ID, component, circuit, null,
+                new ValdeVan.FluidTools.Config.Controls.PropertiesDialog.PropertiesDialogContext(), null, null, null);
+            var pages = new OptionsPageCollection { page };
+
+            using (var dialog = new OptionsDialog(new OptionsCollection(), pages, null))
+            {
+                dialog.Show();
+                dialog.SelectPage(page.Ident);
+                Application.DoEvents(); // the page view is built through BeginInvoke
+                var view = dialog.Controls.Find("_optionsManagementControl", true).OfType<OptionsManagementControl>().Single();
+
+                Assert.IsType<BrineVio.CustomCell>(view.GetOptionCell(page.CorrespondingComponents.Ident));
+                var copy = Assert.IsType<BrineVio.ButtonCell>(view.GetOptionCell(page.CorrespondingComponents.Ident + ".CopySelectedComponentToClipboard"));
+                // Nothing is selected in the preview yet.
+                Assert.False(copy.CellControl.Enabled);
+            }
+        }
     }
 }

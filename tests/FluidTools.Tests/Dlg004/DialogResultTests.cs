@@ -52,5 +52,21 @@ namespace FluidTools.Tests.Dlg004
                 Assert.Equal(result == DialogResult.OK ? "1A2" : "1A1", comp.designation);
             }
         }
+
+        [Fact]
+        public void TheAttributePropertiesShowThePredefinedNameBesideAUserDefinedOne()
+        {
+            var provider = new ValdeVan.FluidTools.FlexList.Base.StaticPosNo.StaticPosNoProvider("Item");
+            provider.AttributeName = "Weight";
+            string shown = null;
+            using (var dlg = new ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers.ChangeAttributePropertiesDialog(provider, null))
+            {
+                dlg.Shown += (s, e) => shown = dlg.Controls.Find("textBoxAttributeName", true)[0].Text;
+                Close(dlg, DialogResult.Cancel);
+            }
+
+            // The box of the predefined attribute names it, not the user-defined attribute in use.
+            Assert.Equal("Item", shown);
+        }
     }
 }

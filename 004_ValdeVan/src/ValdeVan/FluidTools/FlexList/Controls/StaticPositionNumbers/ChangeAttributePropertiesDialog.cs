@@ -300,9 +300,8 @@ namespace ValdeVan.FluidTools.FlexList.Controls.StaticPositionNumbers
 
 				PopulateAttributeNameComboBox();
 
-				// With a translator the read-only box shows the translated predefined name;
-				// without one it shows AttributeName.
-				textBoxAttributeName.Text = ContentTranslator != null ? ContentTranslator.Translate(PosNoProvider.DefaultAttributeName) : PosNoProvider.AttributeName;
+				// The read-only box shows the predefined name, translated when a translator is set.
+				textBoxAttributeName.Text = ContentTranslator != null ? ContentTranslator.Translate(PosNoProvider.DefaultAttributeName) : PosNoProvider.DefaultAttributeName;
 				radioButtonPredefinedAttribute.Checked = PosNoProvider.HasDefaultAttributeName;
 				radioButtonUserDefinedAttribute.Checked = !(PosNoProvider.HasDefaultAttributeName);
 

@@ -149,8 +149,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 
 
         /// <summary>
-        /// Builds a two-column layout: row n holds left slot Ln and right slot Rn.
-        /// CorrespondingComponents is not placed in a row here.
+        /// Builds a two-column layout: row n holds left slot Ln and right slot Rn; the last row
+        /// holds the CorrespondingComponents preview and its copy button.
         /// </summary>
         private void CreatePageXml(List<Config.Base.OptionsPageBuilder.Style> pageStyles)
         {
@@ -184,6 +184,12 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
             Row row3 = page.Body.AddRow();
             row3.AddCustom(SelectLabelL3.Ident);
             row3.AddCustom(SelectLabelR3.Ident);
+
+            // StudioDC-1044: the corresponding components' preview and the button that copies the
+            // selected one to the clipboard.
+            Row row4 = page.Body.AddRow();
+            row4.AddCustom(CorrespondingComponents.Ident);
+            row4.AddButton($"{CorrespondingComponents.Ident}.CopySelectedComponentToClipboard", "~ButtonCopyToClipboard");
 
             _optionsXmlRoot = page.CreateXmlNode(false);
         }

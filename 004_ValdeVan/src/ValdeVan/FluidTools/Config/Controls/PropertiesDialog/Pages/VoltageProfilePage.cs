@@ -52,8 +52,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		private FTParameterReal m_startTime;
 		private FTParameterReal m_amplitude;
 		/// <summary>
-		/// Starts true, so value and unit change events are ignored until a unit handler has run
-		/// once and cleared it.
+		/// Starts true, so value and unit change events are ignored until SetupControl has filled
+		/// the control and cleared it.
 		/// </summary>
 		private bool skipValueChanged = true;
 		private string m_name;
@@ -181,6 +181,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			{
 				_ = e;
 			}
+			skipValueChanged = false;
 		}
 
 		/// <summary>
@@ -529,8 +530,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 			{
 				_ = e2;
 			}
-			// Cleared even after an exception, which also turns on value handling after the first
-			// unit change.
+			// Cleared even after an exception.
 			skipValueChanged = false;
 		}
 
