@@ -2831,6 +2831,9 @@ namespace FTTable
                 writer.WriteAttributeString("level", link.Level.ToString());
             }
 
+            if (link.Color != Color.Black)
+                writer.WriteAttributeString("color", FTools.Tools.color2String(link.Color));
+
             String positions = null;
 
             foreach (int pos in link._f675b_)

@@ -97,8 +97,9 @@ namespace GalriVia
         }
 
         /// <summary>
-        /// Only the digit characters of a text, in their order ("A12-3" gives "123"); null gives
-        /// null. Lists compare the results as text, so "9" sorts after "10".
+        /// Only the digit characters of a text, in their order ("A12-3" gives "123"), left-padded
+        /// with '0' to 20 characters; no digits give "", null gives null. Lists compare the results
+        /// as text, so "9" sorts before "10".
         /// </summary>
         public static string StringToDigits(string text)
         {
@@ -110,7 +111,7 @@ namespace GalriVia
                 if (c >= '0' && c <= '9')
                     digits.Append(c);
             }
-            return digits.ToString();
+            return digits.Length == 0 ? "" : digits.ToString().PadLeft(20, '0');
         }
     }
 }

@@ -5,7 +5,8 @@ namespace ImageWriters {
 	public class TiffWriter : BitmapWriter {
 
 		public TiffWriter(int width, int height, PixFmtSpec spec, bool srcHasAlpha, bool srcIsBgr, string outFileName, bool compress, float dpiX, float dpiY)
-		: base(width, height, spec, srcHasAlpha, srcIsBgr, false) {
+		// 16 bpp is written as 24 bpp: TIFF has no 16-bit RGB layout that its readers take
+		: base(width, height, spec == PixFmtSpec.Color16bpp ? PixFmtSpec.Color24bpp : spec, srcHasAlpha, srcIsBgr, false) {
 
 			if( (tiff = Tiff.Open(outFileName, "w")) == null ) {
 				ErrorMessage = "Could not open output file for writing";

@@ -1598,9 +1598,9 @@ namespace PartsListCtrl
                     if (!in_sync)
                     {
                         prj.DeterminePositionNumbers(objs.ToArray(), new ValdeVan.FluidTools.FlexList.Adapter.FlexListAdapterFactory().CreateProjectAdapter(prj));
-                        // After a localisation that is not in sync, the grid stays locked, so the
-                        // grid cannot write further edits until the next unlock.
-                        locked = true;
+                        // Also after a declined or failed localisation the grid is left unlocked, as
+                        // on entry, so refreshes and further edits still reach it.
+                        locked = false;
                     }
                 }
 
@@ -2503,8 +2503,8 @@ namespace PartsListCtrl
                     string v2 = e.CellValue2 == null ? "" : e.CellValue2.ToString();
                     v1 = FTConvert.StringToDigits(v1);
                     v2 = FTConvert.StringToDigits(v2);
-                    // Digit strings are compared as text, so "9" sorts after "10"; the comparison
-                    // is neither numeric nor padded.
+                    // Digit strings are zero-padded to one width and compared as text, so "9"
+                    // sorts before "10".
                     e.SortResult = string.Compare(v1, v2);
                     e.Handled = true;
                 }

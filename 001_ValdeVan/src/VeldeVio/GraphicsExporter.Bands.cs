@@ -13,8 +13,8 @@ namespace VeldeVio
         /// <summary>
         /// Writes the bands of a picture too tall for one bitmap (PNG streams, top to bottom) as one
         /// image of totalHeight rows. PNG, TIFF and JPG go row by row through the image writers in the
-        /// chosen colour depth, so the whole picture is never held in memory; other formats are
-        /// stitched into one bitmap. A transparent PNG turns the white background transparent.
+        /// chosen colour depth (16 bpp as 24 bpp, JPG always 24 bpp), so the whole picture is never
+        /// held in memory; other formats are stitched into one bitmap. A transparent PNG turns the white background transparent.
         /// </summary>
         private static void WriteBandsAsImage(string file_name, List<MemoryStream> pngStreams, int totalHeight, int dpi, int colorDepth, string format, bool transparent,
             System.ComponentModel.BackgroundWorker worker)

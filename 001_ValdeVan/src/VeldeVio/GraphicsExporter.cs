@@ -697,12 +697,13 @@ namespace VeldeVio
                             // Mono's GDI+ has no multi-frame encoder (SaveAdd): the TIFF library joins the pages.
                             SaveTiffPages(writtenFiles, targetFile, tempFile);
                         }
-                        catch { }
+                        catch { stopped = true; }
 
-                        // Any leftover temp file is removed whether or not the merge succeeded.
+                        // A leftover temp file is removed, but not once the page files are being
+                        // deleted (the first goes first): then it holds the only copy of the pages.
                         try
                         {
-                            if (File.Exists(tempFile))
+                            if (File.Exists(tempFile) && File.Exists(writtenFiles[0]))
                                 File.Delete(tempFile);
                         }
                         catch { }
@@ -1055,7 +1056,7 @@ namespace VeldeVio
                         {
                             PointD origin = new PointD(-xoff * zoom, -yoff * zoom);
                             Point gridOrigin = origin._f3327_();
-                            DrawGrid(g, circ, zoom, GridSpacing(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, bmp.Width, bmp.Height));
+                            DrawGrid(g, circ, zoom, GridSpacing(circ.basic_unit), gridStyle, gridOrigin, true, false, new Rectangle(0, 0, (int)wi, (int)hgt));
                         }
 
                         circ.DrawPage(g, _fdd4_, new SizeD(xoff, yoff), zoom, false, false, null, getSimProps?.Invoke(circ), null);

@@ -2575,6 +2575,7 @@ namespace Canvas
             catch (Exception ex)
             {
                 ERROR("SaveBearPoints", ex.Message);
+                throw;
             }
         }
 
@@ -3427,7 +3428,7 @@ namespace Canvas
 
         /// <summary>
         /// Does nothing, so every catch that calls it drops the exception and the method carries on
-        /// with its default result.
+        /// with its default result, except SaveBearPoints, which rethrows.
         /// </summary>
         public static void ERROR(string msgTitle, string msgText)
         {

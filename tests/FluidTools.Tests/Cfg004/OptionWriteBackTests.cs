@@ -102,5 +102,23 @@ namespace FluidTools.Tests.Cfg004
 
             Assert.Equal(3, point.X, 6);
         }
+
+        [Fact]
+        public void AnEmptyVoltageProfileGivesARangeHoldingTheFlatLineAtZero()
+        {
+            var component = new FTComponent(FTObject.ObjectType.Component);
+            component._f34d1_.Parameter = new System.Collections.Generic.Dictionary<string, FTKB.KBClass.FTParameter> {
+                { "tp", new FTKB.KBClass.FTParameterReal("tp", "tp", 1, 0, 1000) { unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("s") } },
+                { "up", new FTKB.KBClass.FTParameterReal("up", "up", 10, -100, 100) { unit = FTKB.KBClass.ParameterUnit.GetParameterUnit("V") } },
+                { "repeat", new FTKB.KBClass.FTParameterBool("repeat", "repeat", false) },
+                { "profile_x", new FTKB.KBClass.FTParameterString("profile_x", "profile_x", "") },
+                { "profile_y", new FTKB.KBClass.FTParameterString("profile_y", "profile_y", "") } };
+            var page = new VoltageProfile(component);
+            var control = (CompCtrls.VoltageControl)typeof(ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages.VoltageProfilePage)
+                .GetField("m_VoltageProfileControl", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(page);
+
+            Assert.True(control.m_canvas.RangeMaxX > 0);
+            Assert.InRange(0.0, control.m_canvas.RangeMinY, control.m_canvas.RangeMaxY);
+        }
     }
 }

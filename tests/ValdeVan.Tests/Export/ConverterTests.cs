@@ -156,6 +156,27 @@ namespace ValdeVan.Tests.Export
         }
 
         [Fact]
+        public void FailedTiffMergeReportsTheFailure()
+        {
+            string dir = Examples(), msg;
+            Directory.CreateDirectory(Path.Combine(dir, "two-pages.tmp")); // the merge cannot create its temp file
+            Assert.False(Run(out msg, "-in=" + Path.Combine(dir, "two-pages.prj"), "-format=MTIFF"));
+        }
+
+        [Fact]
+        public void WmfWithGridIsWritten()
+        {
+            string dir = Examples(), prj = Path.Combine(dir, "two-pages.prj"), msg;
+            Assert.True(Run(out msg, "-in=" + prj, "-format=PDF"), msg); // loads the options and language table the exporter uses
+            var project = new XMLInOut(null).XMLReadProject(prj, new FTCircuit[] { });
+            FTCircuit circuit = project.circuit_tree.Cast<FTCircuit>().First();
+            var ep = new VeldeVio.GraphicsExporter.ExportParams(100, 100) { format = "WMF", printGrid = true };
+            using (var form = new VeldeVio.DummyForm())
+                Assert.True(new VeldeVio.GraphicsExporter(ep, project, null, default(LDataType), 0, default(FTUnitLength), form, "FTcmd test", "1.0", null)
+                    .ExportCircuits(new[] { new FTCircuit.CircuitModuleItem(circuit, null) }.ToList(), new FTComponent.ComponentGraphics.LayerInfo.ExtentOptions(true, true, true, true, true, true, true), new RectangleD(0, 0, 100, 100), Path.Combine(dir, "page.wmf"), false, null, null));
+        }
+
+        [Fact]
         public void ExportIntoAMissingFolderReportsTheFailure()
         {
             string dir = Examples(), prj = Path.Combine(dir, "two-pages.prj"), msg;

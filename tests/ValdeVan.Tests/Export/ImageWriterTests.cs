@@ -103,6 +103,18 @@ namespace ValdeVan.Tests.Export
         }
 
         [Fact]
+        public void TiffKeepsColorsOf16BitSource()
+        {
+            var path = TempFile(".tif");
+            Write(new TiffWriter(2, 2, PixFmtSpec.Color16bpp, false, true, path, true, 96, 96), path);
+            using (var bmp = new Bitmap(path))
+            {
+                Assert.Equal(Color.Blue.ToArgb(), bmp.GetPixel(0, 0).ToArgb());
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(1, 0).ToArgb());
+            }
+        }
+
+        [Fact]
         public void WriterRejectsWrongLengthAndExtraScanlines()
         {
             var path = TempFile(".png");

@@ -79,6 +79,20 @@ namespace ValdeVan.Tests.Export
         }
 
         [Fact]
+        public void ALinksColourIsSavedAndReadBack()
+        {
+            FTTable.Table table = FTTable.Table.Load(new MemoryStream(Encoding.UTF8.GetBytes(
+                "<fluidtools><table width=\"40\"><columns><column width=\"40\"/></columns>" +
+                "<rows><row height=\"10\"><cell/></row></rows>" +
+                "<links><link type=\"cable\" color=\"#FFFF0000\" positions=\"1;2\"/></links></table></fluidtools>")));
+            var saved = new MemoryStream();
+            Assert.Equal(0, table.writeTable(saved));
+            table = FTTable.Table.Load(new MemoryStream(saved.ToArray()));
+
+            Assert.Equal(System.Drawing.Color.Red.ToArgb(), table.Links.Single().Color.ToArgb());
+        }
+
+        [Fact]
         public void TextAlignedCentreAndRightIsWrittenWithOneHalign()
         {
             // The text symbols of a table export are written by TextShape; right wins, as in drawing.

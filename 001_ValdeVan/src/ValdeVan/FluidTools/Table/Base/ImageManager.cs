@@ -258,7 +258,7 @@ namespace ValdeVan.FluidTools.Table.Base
 
                     {
                         long fileLength = new FileInfo(cellImage.SourcePath).Length;
-                        using (Image fileImage = Image.FromFile(cellImage.SourcePath))
+                        using (Image fileImage = Image.FromStream(new MemoryStream(File.ReadAllBytes(cellImage.SourcePath))))
                         {
                             // The m_GetReducedImage call also stores a resized copy in the cache
                             // under the cell's current key, which is the file path.
@@ -692,7 +692,7 @@ namespace ValdeVan.FluidTools.Table.Base
                 if (File.Exists(fileReference))
                 {
                     string identifier = m_GetNewIdentifier();
-                    Image image = Image.FromFile(fileReference);
+                    Image image = Image.FromStream(new MemoryStream(File.ReadAllBytes(fileReference)));
                     this.InsertEmbeddedImage(image, identifier, fileReference);
                     return identifier;
                 }

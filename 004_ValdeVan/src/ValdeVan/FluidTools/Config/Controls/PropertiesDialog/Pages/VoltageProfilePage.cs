@@ -218,8 +218,8 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 		
 		private List<CanvasPoint> GetWaveformGeneratorVoltageProfile(FTComponent c, string param_name_x, string param_name_y, out double maxX, out double minY, out double maxY)
 		{
-			// Start values are chosen so the first parsed point replaces them; with no points they
-			// stay as they are.
+			// Start values are chosen so the first parsed point replaces them; with no points the
+			// ranges start from 0.
 			minY = 1E+10;
 			maxX = maxY = -1E+10;
 			List<CanvasPoint> list = new List<CanvasPoint>();
@@ -265,6 +265,7 @@ namespace ValdeVan.FluidTools.Config.Controls.PropertiesDialog.Pages
 						}
 					}
 				}
+				if (list.Count == 0) { maxX = minY = maxY = 0.0; }
 				// When the largest time is under 0.001 of the "tp" unit, that amount is added so
 				// the x range is not empty or tiny.
 				double num3 = FTConvert.TimeToSI(0.001, FTConvert.GetTimeUnit(unitString));
